@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+namespace Comfort
+{
+  /// <summary>
+  /// This control reimplements the TabControl with the tab headers hidden
+  /// </summary>
+  public class WizardPages : TabControl
+  {
+    protected override void WndProc(ref Message m)
+    {
+      // Hide tab headers by letting the pages use the whole client area
+      const int TCM_ADJUSTRECT = 0x1328;
+      // Answering TCM_ADJUSTRECT here instead of passing it on lets the pages fill the whole
+      // client area, so no tab headers show.
+      if (m.Msg == TCM_ADJUSTRECT)
+      {
+        m.Result = (IntPtr)1;
+        return;
+      }
+      base.WndProc(ref m);
+    }
+  }
+
+}
