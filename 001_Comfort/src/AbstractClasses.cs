@@ -9,8 +9,6 @@ using System.Windows.Forms.Design;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Text;
-using Comfort.Diagnostics;
-using Comfort.CommUSB;
 using VisualHint.SmartPropertyGrid;
 
 
@@ -281,6 +279,7 @@ namespace Comfort
     [XmlInclude(typeof(UcmVelbus))]
     [XmlInclude(typeof(UcmCbus))]
     [XmlInclude(typeof(UcmGsm))]
+    [XmlInclude(typeof(UcmUniversal))]
     public class UCM : ConfigListItem
     {
         public enum UcmType

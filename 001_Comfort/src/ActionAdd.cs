@@ -73,8 +73,8 @@ namespace Comfort
         public string CounterName
         {
             // The grid edits counters by name, while the number is what is stored.
-            get { return configuration.Counters.GetListItemName(counterNumber); }
-            set { counterNumber = (byte)configuration.Counters.GetListItemNumber(value); }
+            get { return ConfigListItem.GetListItemName(configuration.Counters, counterNumber); }
+            set { counterNumber = (byte)ConfigListItem.GetListItemNumber(configuration.Counters, value); }
         }
 
 		[SRCategory("Add")]
@@ -85,8 +85,8 @@ namespace Comfort
         [VisualHint.SmartPropertyGrid.SortedProperty(3)]
         public string SensorName
         {
-            get { return configuration.SensorResponses.GetListItemName(sensorNumber); }
-            set { sensorNumber = (byte)configuration.SensorResponses.GetListItemNumber(value); }
+            get { return ConfigListItem.GetListItemName(configuration.SensorResponses, sensorNumber); }
+            set { sensorNumber = (byte)ConfigListItem.GetListItemNumber(configuration.SensorResponses, value); }
         }
 
 		/// <summary>

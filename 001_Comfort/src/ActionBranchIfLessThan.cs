@@ -18,7 +18,7 @@ namespace Comfort
 			set{this.value = value;}
 		}
 
-        [SRCategory("BranchIfGreaterThanOrEqual")]
+        [SRCategory("BranchIfLessThan")]
         [SRDisplayName("Description")]
         [SRDescription("_ActionDescription")]
         [VisualHint.SmartPropertyGrid.SortedProperty(100)]
@@ -56,11 +56,11 @@ namespace Comfort
 		/// </summary>
 		public override string GetDescriptionId()
 		{
-			return "BranchIfGreaterThanOrEqual";
+			return "BranchIfLessThan";
 		}
 
 		public static byte ActionCode = 0x8f;
-		private static string template = "BranchIfGreaterThanOrEqual {0} {1}";
+		private static string template = "BranchIfLessThan {0} {1}";
 
 		public static ResponseAction Compile(string line, string[] parameters, Configuration configuration)
 		{

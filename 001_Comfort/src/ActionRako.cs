@@ -3,7 +3,6 @@ using System.Text;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using Util;
 using VisualHint.SmartPropertyGrid;
 using System.Windows.Forms.Design;
 

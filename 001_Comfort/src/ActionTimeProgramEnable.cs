@@ -39,8 +39,8 @@ namespace Comfort
         {
             // The grid shows and edits the program by name, while only the number is kept and
             // encoded.
-            get { return configuration.TimePrograms.GetListItemName(this.timeProgramNumber); }
-            set { this.timeProgramNumber = (byte)configuration.TimePrograms.GetListItemNumber(value); }
+            get { return ConfigListItem.GetListItemName(configuration.TimePrograms, this.timeProgramNumber); }
+            set { this.timeProgramNumber = (byte)ConfigListItem.GetListItemNumber(configuration.TimePrograms, value); }
         }
 
         [SRCategory("TimeProgramEnable")]

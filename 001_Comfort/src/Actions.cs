@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VisualHint.SmartPropertyGrid;
 using System.ComponentModel;
-using Util;
 
 
 namespace Comfort

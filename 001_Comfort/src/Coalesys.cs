@@ -4,8 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Timers;
 using System.Xml.Serialization;
-using TorlaNo;
-using GlacialList;
 
 using System.Windows.Forms.Design;
 namespace Comfort

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using SR = global::Comfort.CultureStrings;
 using VisualHint.SmartPropertyGrid;
 
 namespace Comfort

@@ -131,7 +131,7 @@ namespace Comfort
 		/// <param name="columns">Number of columns</param>
 		/// <param name="pageBreak">True if adding a page break before report</param>
 		/// <param name="orientation">Orientation of page for report</param>
-		public static void Print(ConfigItem item, BuildReport reportMaker, int columns, bool pageBreak, PageOrientation orientation)
+		public static void Print(ConfigItem item, BuildReport reportMaker, int columns, bool pageBreak, PageOrientation orientation = PageOrientation.Portrait)
 		{
 			Assembly assembly;
 			Type configurationType;
@@ -642,7 +642,7 @@ namespace Comfort
 		/// <param name="columns">Number of columns</param>
 		/// <param name="pageBreak">True if adding a page break before report</param>
 		/// <param name="orientation">Orientation of page for report</param>
-		public static void Print(System.Collections.IEnumerable list, BuildReport reportMaker, int columns, bool pageBreak, PageOrientation orientation)
+		public static void Print(System.Collections.IEnumerable list, BuildReport reportMaker, int columns, bool pageBreak, PageOrientation orientation = PageOrientation.Portrait)
 		{
 			Assembly assembly = Assembly.GetAssembly(typeof(Configuration));
 			FieldInfo fieldInfo = null;

@@ -11,7 +11,7 @@ namespace Comfort
 	[Serializable]
 		public class ActionSetMessageTag : ResponseAction
 	{
-		public static byte actionCode = 0x60;
+		public static byte ActionCode = 0x60;
     private static string template = "MessageTag {0} +";
 
 		private string description = "";
@@ -141,7 +141,7 @@ namespace Comfort
 				tagCode = (byte)(this.reminderNumber + 0x2F);
 
       byte[] result = new byte[2];
-      result[0] = actionCode;
+      result[0] = ActionCode;
 			result[1] = tagCode;
 			return result;
 		}

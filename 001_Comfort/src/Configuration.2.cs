@@ -14,7 +14,6 @@ using System.Windows.Forms.Design;
 using System.Windows.Forms.Design.Behavior;
 using System.Windows.Forms.VisualStyles;
 
-using Util;
 using ReportPrinting;
 using VisualHint.SmartPropertyGrid;
 

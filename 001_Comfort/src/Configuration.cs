@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
-using Ccl;
 using VisualHint.SmartPropertyGrid;
 
 namespace Comfort
@@ -29,6 +28,11 @@ namespace Comfort
         public bool OptimizeResponses;
         [XmlIgnore]
         public int DspType;
+        public static class DspTypes
+        {
+            public const int C802 = 0;
+            public const int Type4K = 1;
+        }
         [XmlIgnore]
         public TuningConfig TuningConfig;
 

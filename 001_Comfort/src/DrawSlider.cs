@@ -8,7 +8,6 @@ using System.ComponentModel.Design;
 using System.Xml.Serialization;
 using System.Drawing.Drawing2D;
 
-using Util;
 using VisualHint.SmartPropertyGrid;
 
 namespace Comfort

@@ -5,7 +5,6 @@ using System.Timers;
 using System.Text;
 using System.Windows.Forms;
 
-using TorlaNo;
 using VisualHint.SmartPropertyGrid;
 
 namespace Comfort

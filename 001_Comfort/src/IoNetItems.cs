@@ -722,7 +722,7 @@ namespace Comfort
 			this.parent.Image[addr++] = (byte)((int)siren | (this.strobe ? (int)Bit.Strobe : 0) | (this.dialOut ? (int)Bit.Dialout : 0));
             this.parent.Image[addr++] = (byte)this.AlarmPhraseNumber;
 
-			int responseNumber = GetListItemNumber((ConfigListItem[])this.parent.Responses, this.ResponseName);
+			int responseNumber = GetListItemNumber(this.parent.Responses, this.ResponseName);
 			// The response number takes 1 or 2 bytes. StoreResponseNumber returns the next free
 			// address, so the layout after this point depends on TwoByteResponses.
 			addr = this.parent.StoreResponseNumber(addr, responseNumber);

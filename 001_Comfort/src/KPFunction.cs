@@ -113,8 +113,8 @@ namespace Comfort
       int address = this.parent.IoMap.GetValue("keypadPermissions");
       // One permission bit per key, eight keys per byte; for example key offset 11 gives byte 1,
       // bit 3.
-      int byteAddress = (this.number - ConfigListItem.baseNumber) / 8;
-      int bitNumber = (this.number - ConfigListItem.baseNumber) % 8;
+      int byteAddress = (this.number - this.baseNumber) / 8;
+      int bitNumber = (this.number - this.baseNumber) % 8;
       // Clears the bit first so that a false NeedCode overwrites a previously set bit.
       this.parent.Image[address + byteAddress] &= (Byte)~(1 << bitNumber);
       if (this.needCode)
@@ -133,8 +133,8 @@ namespace Comfort
 
       // extract NeedCode flag from keypadPermissions area of Image
       int address = this.parent.IoMap.GetValue("keypadPermissions");
-      int byteAddress = (this.number - ConfigListItem.baseNumber) / 8;
-      int bitNumber = (this.number - ConfigListItem.baseNumber) % 8;
+      int byteAddress = (this.number - this.baseNumber) / 8;
+      int bitNumber = (this.number - this.baseNumber) % 8;
       // Any set bit means a code is required.
       this.needCode = ((this.parent.Image[address + byteAddress] & (1 << bitNumber)) !=
         0);
@@ -171,7 +171,7 @@ namespace Comfort
       // Response slot for this key: the offset from baseNumber times the response width; for
       // example offset 3 with two-byte responses is Keypad plus 6.
       return this.parent.IoMap.GetValue("Keypad") + (this.number -
-        ConfigListItem.baseNumber) * (this.parent.TwoByteResponses ? 2 : 1);
+        this.baseNumber) * (this.parent.TwoByteResponses ? 2 : 1);
     }
 
     public static KPFunction GetItem(KPFunction[] itemList, int number)

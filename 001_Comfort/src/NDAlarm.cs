@@ -73,7 +73,7 @@ namespace Comfort
       // Offset from the item's number relative to baseNumber, one byte per alarm in the mscalmtab
       // table.
       int i = this.parent.IoMap.GetValue("mscalmtab") + (this.number -
-        ConfigListItem.baseNumber);
+        this.baseNumber);
       // Stores the alarm type's list number, cast to a byte, in place of its name.
       this.parent.Image[i] = (Byte)ConfigListItem.GetListItemNumber(
         this.parent.AlarmTypes, this.alarmTypeName);
@@ -82,7 +82,7 @@ namespace Comfort
     public override void Decode()
     {
       int i = this.parent.IoMap.GetValue("mscalmtab") + (this.number -
-        ConfigListItem.baseNumber);
+        this.baseNumber);
       // The stored byte is mapped back to a name through the AlarmTypes list, so the list order
       // must match the one used by Encode.
       int value = this.parent.Image[i];
@@ -100,7 +100,7 @@ namespace Comfort
     {
       // Shows the address and the value Encode would write, without touching the image.
       return String.Format("({0}) = {1}", this.parent.IoMap.GetValue("mscalmtab") +
-        (this.number - ConfigListItem.baseNumber), ConfigListItem.GetListItemNumber(
+        (this.number - this.baseNumber), ConfigListItem.GetListItemNumber(
         this.parent.AlarmTypes, this.alarmTypeName));
     }
 

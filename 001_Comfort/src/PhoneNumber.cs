@@ -48,10 +48,10 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.SortedProperty(1)]
 		[ReadOnly(true)]
 		[XmlAttribute]
-		[SR.SRListName("NumberShort")]
-		[SR.SRCategory("PhoneNumberProperties")]
-		[SR.SRDisplayName("Number")]
-		[SR.SRDescription("_PhoneNumberIndex")]
+		[SRListName("NumberShort")]
+		[SRCategory("PhoneNumberProperties")]
+		[SRDisplayName("Number")]
+		[SRDescription("_PhoneNumberIndex")]
 		public override int Number
 		{
 			get { return this.number; }
@@ -61,9 +61,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.PropertyValidator(typeof(PropertyValidatorName))]
 		[VisualHint.SmartPropertyGrid.SortedProperty(2)]
 		[XmlAttribute]
-		[SR.SRCategory("Phone Number Properties")]
-		[SR.SRDisplayName("Name")]
-		[SR.SRDescription("_PhoneNumberName")]
+		[SRCategory("Phone Number Properties")]
+		[SRDisplayName("Name")]
+		[SRDescription("_PhoneNumberName")]
 		public override string Name
 		{
 			get { return this.name; }
@@ -81,9 +81,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.SortedProperty(3)]
 		[VisualHint.SmartPropertyGrid.PropertyFeel("list")]
 		[XmlIgnore]
-		[SR.SRCategory("PhoneNumberProperties")]
-		[SR.SRDisplayName("PhoneType")]
-		[SR.SRDescription("_PhoneType")]
+		[SRCategory("PhoneNumberProperties")]
+		[SRDisplayName("PhoneType")]
+		[SRDescription("_PhoneType")]
 		public string DisplayPhoneType
 		{
 			get
@@ -107,9 +107,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.SortedProperty(4)]
 		[VisualHint.SmartPropertyGrid.PropertyValidator(typeof(PropertyValidatorPhoneNumber))]
 		[XmlAttribute]
-		[SR.SRCategory("PhoneNumberProperties")]
-		[SR.SRDisplayName("PhoneNumber")]
-		[SR.SRDescription("_PhoneNumber")]
+		[SRCategory("PhoneNumberProperties")]
+		[SRDisplayName("PhoneNumber")]
+		[SRDescription("_PhoneNumber")]
 		public string DialNumber
 		{
 			get { return this.dialNumber; }

@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Xml;
 using System.Xml.Serialization;
 using VisualHint.SmartPropertyGrid;
-using Util;
 
 namespace Comfort
 {

@@ -43,13 +43,13 @@ namespace Comfort
         {
             get
             {
-                return configuration.SirenTypes.GetListItemName(sirenTypeNumber);
+                return ConfigListItem.GetListItemName(configuration.SirenTypes, sirenTypeNumber);
             }
             set
             {
                 // A name not in the siren type list yields whatever GetListItemNumber returns for
                 // it, cast to a byte.
-                sirenTypeNumber = (byte)configuration.SirenTypes.GetListItemNumber(value);
+                sirenTypeNumber = (byte)ConfigListItem.GetListItemNumber(configuration.SirenTypes, value);
             }
         }
 
@@ -64,7 +64,7 @@ namespace Comfort
             ActionSirenType action = new ActionSirenType();
             action.configuration = configuration;
 
-            int sirenTypeNumber = configuration.SirenTypes.GetListItemNumber(parameters[0]);
+            int sirenTypeNumber = ConfigListItem.GetListItemNumber(configuration.SirenTypes, parameters[0]);
             // Number 0 means the name was not found, so the script line is rejected.
             if (sirenTypeNumber == 0)
                 throw new Exception(string.Format("Siren Type name not present in configuration: {0}", line));
@@ -82,7 +82,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, configuration.SirenTypes.GetListItemName(sirenTypeNumber));
+            return string.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.SirenTypes, sirenTypeNumber));
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -4,7 +4,6 @@ using System.Drawing.Design;
 
 using VisualHint.SmartPropertyGrid;
 
-using Glacier;
 
 namespace Comfort
 {

@@ -1013,8 +1013,8 @@ namespace Comfort
 		}
 
 		[System.ComponentModel.Browsable (false)]
-		public override ResponseAction.LastInputData LastInputData {
-			get { return new ResponseAction.LastInputData (ResponseCondition.ArgumentType.LastUcmCounter, null); }
+		public override LastInputData LastInputData {
+			get { return new LastInputData (ResponseCondition.ArgumentType.LastUcmCounter, null); }
 		}
 
 		[System.ComponentModel.Browsable (false)]
@@ -1054,8 +1054,8 @@ namespace Comfort
 		}
 
 		[System.ComponentModel.Browsable (false)]
-		public override ResponseAction.LastInputData LastInputData {
-			get { return new ResponseAction.LastInputData (ResponseCondition.ArgumentType.LastActionValue, null); }
+		public override LastInputData LastInputData {
+			get { return new LastInputData (ResponseCondition.ArgumentType.LastActionValue, null); }
 		}
 
 		/// <summary>
@@ -1188,8 +1188,8 @@ namespace Comfort
 		/// Reports LastSensor as the value this action produces, with a null argument.
 		/// </summary>
 		[System.ComponentModel.Browsable (false)]
-		public override ResponseAction.LastInputData LastInputData {
-			get { return new ResponseAction.LastInputData (ResponseCondition.ArgumentType.LastSensor, null); }
+		public override LastInputData LastInputData {
+			get { return new LastInputData (ResponseCondition.ArgumentType.LastSensor, null); }
 		}
 
 		/// <summary>

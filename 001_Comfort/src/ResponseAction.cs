@@ -24,7 +24,8 @@ namespace Comfort
             AwayMode,
             NightMode,
             DayMode,
-            VacationMode
+            VacationMode,
+            PartRight
         }
 
         // Action zone state

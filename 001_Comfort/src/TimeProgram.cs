@@ -65,9 +65,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.SortedProperty(2)]
 		[VisualHint.SmartPropertyGrid.PropertyValidator(typeof(PropertyValidatorName))]
 		[XmlAttribute]
-		[SR.SRCategory("TimeProgramProperties")]
-		[SR.SRDisplayName("Name")]
-		[SR.SRDescription("_TimeProgramName")]
+		[SRCategory("TimeProgramProperties")]
+		[SRDisplayName("Name")]
+		[SRDescription("_TimeProgramName")]
 		public override string Name
 		{
 			get { return this.name; }
@@ -78,10 +78,10 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.UITypeEditorTextBoxVisibility(false)]
 		[VisualHint.SmartPropertyGrid.SortedProperty(3)]
 		[Editor(typeof(ResponseNameEditor), typeof(System.Drawing.Design.UITypeEditor))]
-		[SR.SRListName("Response")]
-		[SR.SRCategory("TimeProgramProperties")]
-		[SR.SRDisplayName("ResponseName")]
-		[SR.SRDescription("_TimeProgramResponseName")]
+		[SRListName("Response")]
+		[SRCategory("TimeProgramProperties")]
+		[SRDisplayName("ResponseName")]
+		[SRDescription("_TimeProgramResponseName")]
 		public string ResponseName
 		{
 			// Null means no response. The grid shows the "NullResponse" text instead, and the
@@ -113,9 +113,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.PropertyFeel("datetime")]
 		[ListFormat("HH:mm")]
 		[XmlIgnore]
-		[SR.SRCategory("TimeProgramProperties")]
-		[SR.SRDisplayName("Time")]
-		[SR.SRDescription("_TimeProgramTime")]
+		[SRCategory("TimeProgramProperties")]
+		[SRDisplayName("Time")]
+		[SRDescription("_TimeProgramTime")]
 		public DateTime TimeDisplay
 		{
 			get { return this.time; }
@@ -143,9 +143,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.PropertyLook(typeof(VisualHint.SmartPropertyGrid.PropertyCheckboxLook))]
 		[SRPropertyValueDisplayedAs(new string[8] {"Mon","Tue","Wed","Thu","Fri","Sat","Sun","Hol"})]
 		[XmlIgnore]
-		[SR.SRCategory("TimeProgramProperties")]
-		[SR.SRDisplayName("Days")]
-		[SR.SRDescription("_TimeProgramDays")]
+		[SRCategory("TimeProgramProperties")]
+		[SRDisplayName("Days")]
+		[SRDescription("_TimeProgramDays")]
 		public ConfigItem.Days TimeProgramDaysDisplay
 		{
 			get { return (this.timeProgramDays); }
@@ -162,9 +162,9 @@ namespace Comfort
 
 		[VisualHint.SmartPropertyGrid.PropertyLook(typeof(VisualHint.SmartPropertyGrid.PropertyCheckboxLook))]
 		[SRPropertyValueDisplayedAs(new string[2]{"Yes","No"})]
-		[SR.SRCategory("TimeProgramProperties")]
-		[SR.SRDisplayName("Enabled")]
-		[SR.SRDescription("_TimeProgramEnabled")]
+		[SRCategory("TimeProgramProperties")]
+		[SRDisplayName("Enabled")]
+		[SRDescription("_TimeProgramEnabled")]
 		[VisualHint.SmartPropertyGrid.SortedProperty(6)]
 		[VisualHint.SmartPropertyGrid.PropertyFeel("checkbox")]
 		[XmlAttribute]

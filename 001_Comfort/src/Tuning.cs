@@ -18,9 +18,9 @@ namespace Comfort
 		[XmlAttribute]
 		[System.ComponentModel.ReadOnly(true)]
 		[VisualHint.SmartPropertyGrid.SortedProperty(1)]
-		[SR.SRCategory("TuningProperties")]
-		[SR.SRDisplayName("Index")]
-		[SR.SRDescription("_TuningIndex")]
+		[SRCategory("TuningProperties")]
+		[SRDisplayName("Index")]
+		[SRDescription("_TuningIndex")]
 		public override int Number
 		{
 			get { return this.number; }
@@ -30,9 +30,9 @@ namespace Comfort
 		[XmlAttribute]
 		[VisualHint.SmartPropertyGrid.SortedProperty(2)]
 		[VisualHint.SmartPropertyGrid.PropertyFeel("editupdown")]
-		[SR.SRCategory("TuningProperties")]
-		[SR.SRDisplayName("Value")]
-		[SR.SRDescription("_TuningValue")]
+		[SRCategory("TuningProperties")]
+		[SRDisplayName("Value")]
+		[SRDescription("_TuningValue")]
 		public int Value
 		{
 			get { return this.value; }
@@ -42,9 +42,9 @@ namespace Comfort
 		[VisualHint.SmartPropertyGrid.SortedProperty(3)]
 		[ReadOnly(true)]
 		[ListableAttribute(true)]
-		[SR.SRCategory("TuningProperties")]
-		[SR.SRDisplayName("Description")]
-		[SR.SRDescription("_TuningDescription")]
+		[SRCategory("TuningProperties")]
+		[SRDisplayName("Description")]
+		[SRDescription("_TuningDescription")]
 		[Browsable(false)]
 		[XmlIgnore]
 		public override string Name

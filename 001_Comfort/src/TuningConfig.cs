@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using VisualHint.SmartPropertyGrid;
-using Util;
 
 namespace Comfort
 {

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using VisualHint.SmartPropertyGrid;
-using Util;
 
 namespace Comfort
 {

@@ -4,7 +4,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using VisualHint.SmartPropertyGrid;
-using Util;
 using System.Windows.Forms;
 
 namespace Comfort {

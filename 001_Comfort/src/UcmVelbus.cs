@@ -38,6 +38,7 @@ namespace Comfort
 			VMB6IN,
 			VMB8PB,
 			VMB1TS,
+			Undefined
 		}
 
 		public enum SwitchFunction

@@ -228,8 +228,8 @@ namespace Comfort
             int ioAddr = GetAddress();
             // StoreResponseNumber returns the next address, so the off response lands directly
             // after the on response whatever its width.
-            ioAddr = parent.StoreResponseNumber(ioAddr, parent.Responses.GetListItemNumber(OnResponseName));
-            parent.StoreResponseNumber(ioAddr, parent.Responses.GetListItemNumber(OffResponseName));
+            ioAddr = parent.StoreResponseNumber(ioAddr, ConfigListItem.GetListItemNumber(parent.Responses, OnResponseName));
+            parent.StoreResponseNumber(ioAddr, ConfigListItem.GetListItemNumber(parent.Responses, OffResponseName));
         }
 
         public override void Decode()
@@ -247,9 +247,9 @@ namespace Comfort
             int responseNumber;
             int ioAddr = GetAddress();
             ioAddr = parent.GetResponseNumber(ioAddr, out responseNumber);
-            onResponseName = parent.Responses.GetListItemName(responseNumber);
+            onResponseName = ConfigListItem.GetListItemName(parent.Responses, responseNumber);
             parent.GetResponseNumber(ioAddr, out responseNumber);
-            offResponseName = parent.Responses.GetListItemName(responseNumber);
+            offResponseName = ConfigListItem.GetListItemName(parent.Responses, responseNumber);
         }
 
         public override void GetIoMapRange(List<IoMapRange> rangeList)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Xml.Serialization;
-using Util;
 using VisualHint.SmartPropertyGrid;
 
 namespace Comfort

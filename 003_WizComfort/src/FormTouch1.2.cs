@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Net.Sockets;
 using GlacialComponents.Controls;
-using Util;
 
 namespace WizComfort
 {

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using Comfort;
 using FlatTabControl;
 using GlacialComponents.Controls;
-using UASP.ACTIVE;
 using XCtrls;
 
 namespace WizComfort {

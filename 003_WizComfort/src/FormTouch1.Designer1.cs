@@ -3,7 +3,6 @@ namespace WizComfort
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using UtilityLibrary;
     using Glacier = GlacialComponents.Controls;
 
 

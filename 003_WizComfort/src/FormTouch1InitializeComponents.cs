@@ -5,9 +5,6 @@ using System.IO.Ports;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
-using Util;
-using Util.Windows;
-using Util.Windows.Forms;
 using FTD2XX_NET;
 using System.IO;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Util;
 
 namespace WizComfort
 {
