@@ -16,7 +16,7 @@ namespace ReportPrinting
 	public class ReportDocument : PrintDocument
 	{
 		public string CurrentPageName { get; set; } = "";
-		public Pen ThinPen { get; set; } = new Pen(Color.Black, 0.01f);
+		public Pen ThinPen { get; } = new Pen(Color.Black, 0.01f);
 
 		public PrintRange SelectedPrintRange
 		{
