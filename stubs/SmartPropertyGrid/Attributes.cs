@@ -59,16 +59,16 @@ namespace VisualHint.SmartPropertyGrid
 
 	public class TrackBarSettingsAttribute : Attribute
 	{
-		public TrackBarSettingsAttribute(int minimum, int maximum, int step)
+		public TrackBarSettingsAttribute(int smallChange, int largeChange, int tickFrequency)
 		{
-			Minimum = minimum;
-			Maximum = maximum;
-			Step = step;
+			SmallChange = smallChange;
+			LargeChange = largeChange;
+			TickFrequency = tickFrequency;
 		}
 
-		public int Minimum { get; }
-		public int Maximum { get; }
-		public int Step { get; }
+		public int SmallChange { get; }
+		public int LargeChange { get; }
+		public int TickFrequency { get; }
 	}
 
 	public class ButtonSettingsAttribute : Attribute

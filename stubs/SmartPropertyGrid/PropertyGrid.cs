@@ -3,8 +3,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 
 namespace VisualHint.SmartPropertyGrid
 {
@@ -34,11 +36,31 @@ namespace VisualHint.SmartPropertyGrid
 		private object selectedObject;
 		private List<Property> properties = new List<Property>();
 		private Property selectedProperty;
+		private Dictionary<Property, Control> editors = new Dictionary<Property, Control>();
+		private Panel rows = new Panel();
+		private Label comments = new Label();
+		private ToolTip toolTip = new ToolTip();
+		private bool commentsVisibility;
+		private bool building;
+		private Func<bool> pendingCommit;
+
+		public PropertyGrid()
+		{
+			rows.Dock = DockStyle.Fill;
+			rows.AutoScroll = true;
+			rows.Resize += delegate { ArrangeLabels(); };
+			comments.Dock = DockStyle.Bottom;
+			comments.Height = 60;
+			comments.Visible = false;
+			Controls.Add(rows);
+			Controls.Add(comments);
+			LabelColumnWidthRatio = 0.4;
+		}
 
 		public int AutoCompletionTimerDuration { get; set; }
-		public Color CommentsBackColor { get; set; }
-		public int CommentsHeight { get; set; }
-		public bool CommentsVisibility { get; set; }
+		public Color CommentsBackColor { get { return comments.BackColor; } set { comments.BackColor = value; } }
+		public int CommentsHeight { get { return comments.Height; } set { comments.Height = value; } }
+		public bool CommentsVisibility { get { return commentsVisibility; } set { comments.Visible = commentsVisibility = value; } }
 		public double LabelColumnWidthRatio { get; set; }
 		public NavigationKeyModes NavigationKeyMode { get; set; }
 		public Color PropertyLabelBackColor { get; set; }
@@ -84,44 +106,45 @@ namespace VisualHint.SmartPropertyGrid
 
 		public void RefreshProperties()
 		{
+			string selected = selectedProperty?.Name;
+			building = true;
 			properties.Clear();
-			selectedProperty = null;
 			if (selectedObject != null)
-			{
-				foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(selectedObject).Cast<PropertyDescriptor>()
-					.Where(d => d.IsBrowsable).OrderBy(d => ((SortedPropertyAttribute)d.Attributes[typeof(SortedPropertyAttribute)])?.SortedIndex ?? int.MaxValue))
-					properties.Add(new Property(this, descriptor, selectedObject));
-			}
+				AddProperties(selectedObject, 0);
 			foreach (Property property in properties.ToArray())
 				PropertyCreated?.Invoke(this, new PropertyCreatedEventArgs(new PropertyEnumerator(properties, property)));
-			Invalidate();
+			selectedProperty = properties.FirstOrDefault(p => p.Name == selected);
+			BuildRows();
 		}
 
 		public PropertyEnumerator AppendHyperLinkProperty(PropertyEnumerator after, int id, string text, string comment)
 		{
 			Property property = new Property(this, id, text, comment);
 			properties.Insert(after.Property == null ? properties.Count : properties.IndexOf(after.Property) + 1, property);
+			if (!building)
+				BuildRows();
 			return new PropertyEnumerator(properties, property);
 		}
 
 		public void SelectProperty(PropertyEnumerator propertyEnum)
 		{
-			selectedProperty = propertyEnum.Property;
-			Invalidate();
+			SelectRow(propertyEnum.Property);
 		}
 
 		public void SelectAndFocusProperty(PropertyEnumerator propertyEnum, bool focus)
 		{
-			SelectProperty(propertyEnum);
-			if (focus)
-				Focus();
+			SelectRow(propertyEnum.Property);
+			Control editor;
+			if (focus && propertyEnum.Property != null && editors.TryGetValue(propertyEnum.Property, out editor))
+				editor.Focus();
 		}
 
 		public void ShowProperty(PropertyEnumerator propertyEnum, bool show)
 		{
 			if (propertyEnum.Property != null)
 				propertyEnum.Property.visible = show;
-			Invalidate();
+			if (!building)
+				BuildRows();
 		}
 
 		public object SavePropertiesStates(PropertyStateFlags flags)
@@ -137,6 +160,416 @@ namespace VisualHint.SmartPropertyGrid
 		internal void OnPropertyChanged(Property property)
 		{
 			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(new PropertyEnumerator(properties, property)));
+			RefreshProperties();
+		}
+
+		internal static T Find<T>(PropertyDescriptor descriptor) where T : Attribute
+		{
+			return descriptor == null ? null : (T)descriptor.Attributes[typeof(T)];
+		}
+
+		internal static string Display(object value, string[] shown, TypeConverter converter)
+		{
+			long index = value is bool ? ((bool)value ? 0 : 1) : value is Enum ? Convert.ToInt64(value) : -1;
+			if (shown != null && index >= 0 && index < shown.Length)
+				return shown[index];
+			return value == null ? "" : value is string ? (string)value : converter.ConvertToString(value);
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			Form form = FindForm();
+			if (form != null)
+			{
+				form.FormClosing -= FormClosing;
+				form.FormClosing += FormClosing;
+			}
+		}
+
+		// An edit still open in a text box is committed when the form closes; OK is refused while it fails.
+		private void FormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (pendingCommit != null && !pendingCommit() && ((Form)sender).DialogResult == DialogResult.OK)
+				e.Cancel = true;
+		}
+
+		#region Rows
+		private void AddProperties(object target, int level)
+		{
+			IEnumerable<PropertyDescriptor> descriptors = TypeDescriptor.GetProperties(target).Cast<PropertyDescriptor>().Where(d => d.IsBrowsable)
+				.OrderBy(d => Find<SortedPropertyAttribute>(d)?.SortedIndex ?? int.MaxValue);
+			foreach (IGrouping<string, PropertyDescriptor> category in descriptors.GroupBy(d => d.Category).OrderBy(g => CategoryIndex(g.First())))
+			{
+				if (level == 0)
+					properties.Add(new Property(this, category.Key));
+				foreach (PropertyDescriptor descriptor in category)
+				{
+					Property property = new Property(this, descriptor, target, level);
+					properties.Add(property);
+					object value = property.Value.Current;
+					if (Find<ShowChildPropertiesAttribute>(descriptor)?.Show == true && value != null)
+						AddProperties(value, level + 1);
+				}
+			}
+		}
+
+		// The category attribute of this project carries its place in a SortIndex property.
+		private static int CategoryIndex(PropertyDescriptor descriptor)
+		{
+			Attribute category = descriptor.Attributes[typeof(CategoryAttribute)];
+			object index = category?.GetType().GetProperty("SortIndex")?.GetValue(category, null);
+			return index is int ? (int)index : int.MaxValue;
+		}
+
+		private void BuildRows()
+		{
+			bool focused = rows.ContainsFocus;
+			building = true;
+			pendingCommit = null;
+			Control[] old = rows.Controls.Cast<Control>().ToArray();
+			rows.SuspendLayout();
+			rows.Controls.Clear();
+			rows.AutoScrollPosition = Point.Empty;
+			editors.Clear();
+			int y = 0;
+			foreach (Property property in properties.Where(p => p.visible))
+			{
+				Panel row = new Panel();
+				Label label = property.hyperLink ? new LinkLabel() : new Label();
+				label.Text = property.DisplayName;
+				label.AutoEllipsis = true;
+				label.TextAlign = ContentAlignment.MiddleLeft;
+				label.Padding = new Padding(property.level * 12, 0, 0, 0);
+				label.Click += delegate { SelectRow(property); };
+				toolTip.SetToolTip(label, property.Comment);
+				if (property.hyperLink)
+					((LinkLabel)label).LinkClicked += delegate { HyperLinkPropertyClicked?.Invoke(this, new PropertyHyperLinkClickedEventArgs(new PropertyEnumerator(properties, property))); };
+				if (property.descriptor == null)
+				{
+					label.Dock = DockStyle.Fill;
+					row.Height = 22;
+					if (!property.hyperLink)
+					{
+						label.Font = new Font(Font, FontStyle.Bold);
+						label.BackColor = SystemColors.ControlLight;
+					}
+				}
+				else
+				{
+					Control editor = CreateEditor(property, (int)(rows.ClientSize.Width * (1 - LabelColumnWidthRatio)));
+					editor.Dock = DockStyle.Fill;
+					editor.Enter += delegate { SelectRow(property); };
+					editors[property] = editor;
+					row.Height = Math.Max(24, editor.Height);
+					row.Controls.Add(editor);
+					AddEditorButton(row, property);
+					label.Dock = DockStyle.Left;
+					row.Tag = label;
+					InPlaceCtrlCreated?.Invoke(this, new InPlaceCtrlCreatedEventArgs(editor));
+				}
+				row.Controls.Add(label);
+				row.SetBounds(0, y, rows.ClientSize.Width, row.Height);
+				row.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
+				rows.Controls.Add(row);
+				y += row.Height;
+			}
+			ArrangeLabels();
+			rows.ResumeLayout();
+			foreach (Control control in old)
+				control.Dispose();
+			building = false;
+			Control focus;
+			if (focused && selectedProperty != null && editors.TryGetValue(selectedProperty, out focus))
+				focus.Focus();
+		}
+
+		private void ArrangeLabels()
+		{
+			foreach (Control row in rows.Controls)
+			{
+				if (row.Tag is Label)
+					((Label)row.Tag).Width = (int)(row.Width * LabelColumnWidthRatio);
+			}
+		}
+
+		private void SelectRow(Property property)
+		{
+			if (property == null || property == selectedProperty)
+				return;
+			selectedProperty = property;
+			ShowComment(property.DisplayName + Environment.NewLine + property.Comment, SystemColors.ControlText);
+		}
+
+		private void ShowComment(string text, Color color)
+		{
+			comments.Text = text;
+			comments.ForeColor = color;
+			comments.Visible = commentsVisibility || color != SystemColors.ControlText;
+		}
+		#endregion
+
+		#region Editors
+		private Control CreateEditor(Property property, int width)
+		{
+			PropertyDescriptor descriptor = property.descriptor;
+			Type type = descriptor.PropertyType;
+			object value = property.Value.Current;
+			string feel = Find<PropertyFeelAttribute>(descriptor)?.Feel;
+			PropertyLookAttribute look = Find<PropertyLookAttribute>(descriptor);
+			Type lookType = look?.LookType;
+			string[] shown = Find<PropertyValueDisplayedAsAttribute>(descriptor)?.DisplayedValues;
+			bool checkBox = feel == "checkbox" || lookType == typeof(PropertyCheckboxLook);
+			if (property.Value.ReadOnly)
+				return new TextBox { ReadOnly = true, Text = property.Value.Text, ForeColor = ReadOnlyForeColor.IsEmpty ? SystemColors.GrayText : ReadOnlyForeColor };
+			if (feel == "button" || lookType == typeof(PropertyFullWidthButtonLook))
+			{
+				Button button = new Button { Text = Find<ButtonSettingsAttribute>(descriptor)?.Text ?? property.DisplayName };
+				button.Click += delegate { Post(() => property.Value.SetValue(true)); };
+				return button;
+			}
+			if (checkBox && type.IsEnum && type.IsDefined(typeof(FlagsAttribute), false))
+			{
+				FlowLayoutPanel flow = new FlowLayoutPanel();
+				long bits = value == null ? 0 : Convert.ToInt64(value);
+				foreach (object flag in Enum.GetValues(type))
+				{
+					long bit = Convert.ToInt64(flag);
+					if (bit <= 0 || (bit & (bit - 1)) != 0)
+						continue;
+					int index = (int)Math.Round(Math.Log(bit, 2));
+					CheckBox box = new CheckBox { AutoSize = true, Checked = (bits & bit) != 0, Tag = bit, Text = shown != null && index < shown.Length ? shown[index] : flag.ToString() };
+					box.CheckedChanged += Changed(property, () => Enum.ToObject(type, flow.Controls.Cast<CheckBox>().Where(c => c.Checked).Sum(c => (long)c.Tag)));
+					flow.Controls.Add(box);
+				}
+				return Flow(flow, width);
+			}
+			if (checkBox && type == typeof(bool))
+			{
+				CheckBox box = new CheckBox { Checked = value is bool && (bool)value };
+				box.CheckedChanged += Changed(property, () => box.Checked);
+				return box;
+			}
+			if (feel == "radiobutton" || lookType == typeof(PropertyRadioButtonLook))
+			{
+				FlowLayoutPanel flow = new FlowLayoutPanel();
+				foreach (KeyValuePair<string, object> item in ListValues(property, shown))
+				{
+					RadioButton radio = new RadioButton { AutoSize = true, Text = item.Key, Checked = Equals(item.Value, value) };
+					EventHandler changed = Changed(property, () => item.Value);
+					radio.CheckedChanged += (s, e) => { if (radio.Checked) changed(s, e); };
+					flow.Controls.Add(radio);
+				}
+				return Flow(flow, width);
+			}
+			if (feel == "datetime" || lookType == typeof(PropertyDateTimeLook))
+			{
+				string format = look?.LookArguments.FirstOrDefault() as string;
+				DateTime date = value is DateTime ? (DateTime)value : DateTime.Now;
+				DateTimePicker picker = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = format ?? "dd-MMM-yyyy HH:mm", ShowUpDown = format != null && !format.Contains("d") };
+				picker.Value = date < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime.Date + date.TimeOfDay : date;
+				Func<object> read = () => picker.ShowUpDown ? date.Date + picker.Value.TimeOfDay : picker.Value;
+				picker.CloseUp += Changed(property, read);
+				return Wire(picker, property, read);
+			}
+			if (feel == "trackbar")
+			{
+				PropertyValidatorMinMax range = property.Value.Validator as PropertyValidatorMinMax;
+				TrackBarSettingsAttribute settings = Find<TrackBarSettingsAttribute>(descriptor);
+				int current = value == null ? 0 : Convert.ToInt32(value);
+				TrackBar bar = new TrackBar { AutoSize = false, Height = 28, TickStyle = TickStyle.None };
+				bar.Minimum = Math.Min(current, range == null ? 0 : Convert.ToInt32(range.minimum));
+				bar.Maximum = Math.Max(current, range == null ? 100 : Convert.ToInt32(range.maximum));
+				bar.Value = current;
+				if (settings != null)
+				{
+					bar.SmallChange = settings.SmallChange;
+					bar.LargeChange = settings.LargeChange;
+				}
+				bar.MouseUp += (s, e) => Changed(property, () => bar.Value)(s, e);
+				bar.KeyUp += (s, e) => Changed(property, () => bar.Value)(s, e);
+				return bar;
+			}
+			if (feel == "editupdown" && (type.IsPrimitive || type == typeof(decimal)) && type != typeof(bool) && type != typeof(char))
+			{
+				NumericUpDown upDown = new NumericUpDown { Minimum = -1000000000, Maximum = 1000000000 };
+				if (type == typeof(float) || type == typeof(double) || type == typeof(decimal))
+					upDown.DecimalPlaces = 2;
+				else
+				{
+					upDown.Minimum = Convert.ToDecimal(type.GetField("MinValue").GetValue(null));
+					upDown.Maximum = Convert.ToDecimal(type.GetField("MaxValue").GetValue(null));
+				}
+				upDown.Value = value == null ? 0 : Convert.ToDecimal(value);
+				upDown.ValueChanged += Changed(property, () => upDown.Value);
+				return Wire(upDown, property, () => upDown.Value);
+			}
+			if (feel == "list" || type.IsEnum || type == typeof(bool) || shown != null)
+			{
+				List<KeyValuePair<string, object>> items = ListValues(property, shown);
+				string text = property.Value.Text;
+				ComboBox combo = new ComboBox { DropDownStyle = items.Count > 0 ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown };
+				combo.Items.AddRange(items.Select(i => (object)i.Key).ToArray());
+				if (items.Count == 0)
+				{
+					combo.Text = text;
+					return Wire(combo, property, () => combo.Text);
+				}
+				combo.SelectedIndex = items.FindIndex(i => Equals(i.Value, value) || i.Key == text);
+				combo.SelectionChangeCommitted += Changed(property, () => items[combo.SelectedIndex].Value);
+				return combo;
+			}
+			TextBox textBox = new TextBox { Text = property.Value.Text, UseSystemPasswordChar = lookType == typeof(PropertyPasswordLook) };
+			textBox.ReadOnly = Find<UITypeEditorTextBoxVisibilityAttribute>(descriptor)?.Visible == false || !descriptor.Converter.CanConvertFrom(typeof(string));
+			if (lookType == typeof(PropertyMultilineEditLook))
+			{
+				textBox.Multiline = true;
+				textBox.ScrollBars = ScrollBars.Vertical;
+				textBox.Height = 20 * (Find<PropertyHeightMultiplierAttribute>(descriptor)?.Multiplier ?? 3);
+			}
+			else
+				textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) Changed(property, () => textBox.Text)(s, e); };
+			return Wire(textBox, property, () => textBox.Text);
+		}
+
+		// A property with a UITypeEditor gets a "..." button that opens the editor.
+		private void AddEditorButton(Panel row, Property property)
+		{
+			UITypeEditor typeEditor = property.Value.ReadOnly ? null : (UITypeEditor)property.descriptor.GetEditor(typeof(UITypeEditor));
+			EditorContext context = new EditorContext(this, property);
+			if (typeEditor == null || typeEditor.GetEditStyle(context) == UITypeEditorEditStyle.None)
+				return;
+			Button button = new Button { Text = "...", Width = 26, Dock = DockStyle.Right };
+			button.Click += (s, e) =>
+			{
+				object value = typeEditor.EditValue(context, context, property.Value.GetValue());
+				Changed(property, () => value)(s, e);
+			};
+			row.Controls.Add(button);
+		}
+
+		private List<KeyValuePair<string, object>> ListValues(Property property, string[] shown)
+		{
+			PropertyDescriptor descriptor = property.descriptor;
+			DisplayedValuesNeededEventArgs e = new DisplayedValuesNeededEventArgs(new PropertyEnumerator(properties, property));
+			DisplayedValuesNeeded?.Invoke(this, e);
+			IEnumerable<object> values = e.DisplayedValues;
+			if (values == null && descriptor.PropertyType == typeof(bool))
+				values = new object[] { true, false };
+			else if (values == null && descriptor.PropertyType.IsEnum)
+				values = Enum.GetValues(descriptor.PropertyType).Cast<object>();
+			else if (values == null && descriptor.Converter.GetStandardValuesSupported())
+				values = descriptor.Converter.GetStandardValues().Cast<object>();
+			else if (values == null)
+				values = shown ?? new string[0];
+			return values.Select(v => new KeyValuePair<string, object>(Display(v, shown, descriptor.Converter), v)).ToList();
+		}
+
+		private static Control Flow(FlowLayoutPanel flow, int width)
+		{
+			flow.Height = flow.GetPreferredSize(new Size(width, 0)).Height;
+			return flow;
+		}
+
+		private Control Wire(Control editor, Property property, Func<object> read)
+		{
+			editor.Enter += delegate { pendingCommit = () => Commit(property, read()); };
+			editor.Leave += (s, e) =>
+			{
+				Changed(property, read)(s, e);
+				pendingCommit = null;
+			};
+			return editor;
+		}
+
+		// The value is read at once and committed after the editor's event, as a commit rebuilds the rows.
+		private EventHandler Changed(Property property, Func<object> read)
+		{
+			return delegate
+			{
+				if (building)
+					return;
+				object value = read();
+				Post(() => Commit(property, value));
+			};
+		}
+
+		private void Post(Action action)
+		{
+			if (IsHandleCreated)
+				BeginInvoke(action);
+			else
+				action();
+		}
+
+		private bool Commit(Property property, object value)
+		{
+			try
+			{
+				if (Equals(property.Value.Convert(value), property.Value.GetValue()))
+					return true;
+			}
+			catch (Exception)
+			{
+			}
+			if (property.Value.Set(value))
+				return true;
+			ShowComment(PropertyValidatorBase.Message.Length > 0 ? PropertyValidatorBase.Message : "Invalid value", Color.Red);
+			BuildRows();
+			return false;
+		}
+		#endregion
+	}
+
+	internal class EditorContext : ITypeDescriptorContext, IWindowsFormsEditorService
+	{
+		private PropertyGrid grid;
+		private Property property;
+		private Form dropDown;
+
+		public EditorContext(PropertyGrid grid, Property property)
+		{
+			this.grid = grid;
+			this.property = property;
+		}
+
+		public IContainer Container { get { return null; } }
+		public object Instance { get { return property.target; } }
+		public PropertyDescriptor PropertyDescriptor { get { return property.descriptor; } }
+
+		public bool OnComponentChanging()
+		{
+			return true;
+		}
+
+		public void OnComponentChanged()
+		{
+		}
+
+		public object GetService(Type serviceType)
+		{
+			return serviceType.IsInstanceOfType(this) ? this : null;
+		}
+
+		public DialogResult ShowDialog(Form dialog)
+		{
+			return dialog.ShowDialog(grid.FindForm());
+		}
+
+		public void DropDownControl(Control control)
+		{
+			dropDown = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Location = Cursor.Position, ClientSize = control.Size };
+			control.Dock = DockStyle.Fill;
+			dropDown.Controls.Add(control);
+			dropDown.Deactivate += delegate { if (dropDown.Visible) dropDown.Close(); };
+			dropDown.ShowDialog(grid.FindForm());
+			dropDown.Controls.Remove(control);
+			dropDown.Dispose();
+		}
+
+		public void CloseDropDown()
+		{
+			dropDown?.Close();
 		}
 	}
 
@@ -185,18 +618,32 @@ namespace VisualHint.SmartPropertyGrid
 	{
 		internal bool visible = true;
 		internal int id;
+		internal bool hyperLink;
+		internal int level;
+		internal PropertyDescriptor descriptor;
+		internal object target;
 
-		internal Property(PropertyGrid grid, PropertyDescriptor descriptor, object target)
+		internal Property(PropertyGrid grid, PropertyDescriptor descriptor, object target, int level)
 		{
+			this.descriptor = descriptor;
+			this.target = target;
+			this.level = level;
 			Name = descriptor.Name;
 			DisplayName = descriptor.DisplayName;
 			Comment = descriptor.Description;
 			Value = new PropertyValue(grid, this, descriptor, target);
 		}
 
+		internal Property(PropertyGrid grid, string category)
+		{
+			Name = DisplayName = category;
+			Value = new PropertyValue(grid, this, null, null);
+		}
+
 		internal Property(PropertyGrid grid, int id, string text, string comment)
 		{
 			this.id = id;
+			hyperLink = true;
 			Name = DisplayName = text;
 			Comment = comment;
 			Value = new PropertyValue(grid, this, null, null);
@@ -222,11 +669,34 @@ namespace VisualHint.SmartPropertyGrid
 			this.descriptor = descriptor;
 			this.target = target;
 			ReadOnly = descriptor == null || descriptor.IsReadOnly;
+			PropertyValidatorAttribute validator = PropertyGrid.Find<PropertyValidatorAttribute>(descriptor);
+			if (validator != null)
+				Validator = (PropertyValidatorBase)Activator.CreateInstance(validator.ValidatorType, validator.ValidatorArguments);
 		}
 
 		public bool ReadOnly { get; set; }
 		public PropertyValidatorBase Validator { get; set; }
 		public object PreviousValue { get; private set; }
+
+		internal object Current
+		{
+			get
+			{
+				try
+				{
+					return GetValue();
+				}
+				catch (Exception)
+				{
+					return null;
+				}
+			}
+		}
+
+		internal string Text
+		{
+			get { return PropertyGrid.Display(Current, PropertyGrid.Find<PropertyValueDisplayedAsAttribute>(descriptor)?.DisplayedValues, descriptor.Converter); }
+		}
 
 		public object GetValue()
 		{
@@ -235,15 +705,40 @@ namespace VisualHint.SmartPropertyGrid
 
 		public void SetValue(object value)
 		{
+			Set(value);
+		}
+
+		internal object Convert(object value)
+		{
+			Type type = Nullable.GetUnderlyingType(descriptor.PropertyType) ?? descriptor.PropertyType;
+			if (value == null || type.IsInstanceOfType(value))
+				return value;
+			if (value is string)
+				return descriptor.Converter.ConvertFromString((string)value);
+			return System.Convert.ChangeType(value, type);
+		}
+
+		// Converts, validates and sets the value; a refused value leaves the property as it was and the reason in PropertyValidatorBase.Message.
+		internal bool Set(object value)
+		{
+			PropertyValidatorBase.Message = "";
 			if (descriptor == null)
-				return;
-			if (value is string && descriptor.PropertyType != typeof(string))
-				value = descriptor.Converter.ConvertFromString((string)value);
+				return false;
+			try
+			{
+				value = Convert(value);
+			}
+			catch (Exception e)
+			{
+				PropertyValidatorBase.Message = (e.InnerException ?? e).Message;
+				return false;
+			}
 			if (Validator != null && !Validator.Check(value, true))
-				return;
+				return false;
 			PreviousValue = GetValue();
 			descriptor.SetValue(target, value);
 			grid.OnPropertyChanged(property);
+			return true;
 		}
 	}
 

@@ -12,8 +12,8 @@ namespace VisualHint.SmartPropertyGrid
 
 	public class PropertyValidatorMinMax : PropertyValidatorBase
 	{
-		private object minimum;
-		private object maximum;
+		internal object minimum;
+		internal object maximum;
 
 		public PropertyValidatorMinMax(object minimum, object maximum)
 		{
