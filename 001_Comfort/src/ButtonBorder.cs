@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using VisualHint.SmartPropertyGrid;
-using DrawTools;
 
 namespace Comfort
 {

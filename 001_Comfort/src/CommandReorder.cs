@@ -40,7 +40,7 @@ namespace Comfort
             if (moveToFront)
                 list.Insert(0, t);
             else
-                list.Add(t);
+                list.Insert(list.Count, t);
         }
     }
 }

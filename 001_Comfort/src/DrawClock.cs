@@ -259,13 +259,13 @@ namespace Comfort
 		/// </summary>
 		private void StartTimer()
 		{
-			timer = new Timer();
+			timer = new System.Windows.Forms.Timer();
 			timer.Interval = 1000;
 			timer.Tick += new EventHandler(timer_Tick);
 			timer.Enabled = true;
 		}
 		[NonSerialized]
-		private Timer timer = null;
+		private System.Windows.Forms.Timer timer = null;
 		private void timer_Tick(object sender, EventArgs e)
 		{
 			if (Parent != null)

@@ -147,6 +147,7 @@ namespace Comfort
 			ZoneNotReady = 4,
 			RS485AlarmId = 5,
 		}
+        public enum TextKind { Text = 1, Security = 9, Bitmap = 24 }
         [Browsable(false), XmlIgnore]
         public Size ScreenSize
         {
