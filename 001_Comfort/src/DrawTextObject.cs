@@ -126,7 +126,7 @@ namespace Comfort
 			int y1 = kt03.Image[address+3] + (kt03.Image[address+4] << 8);
 			int x2 = kt03.Image[address+5] + (kt03.Image[address+6] << 8);
 			int y2 = kt03.Image[address+7] + (kt03.Image[address+8] << 8);
-			obj.Rectangle = new Rectangle(x1, y1, x2 - x1 + 1, y2 - y1 + 1);
+			obj.Rectangle = DecodeCoordinates(kt03, new Rectangle(x1, y1, x2 - x1 + 1, y2 - y1 + 1));
 			return obj;
 		}
 	}

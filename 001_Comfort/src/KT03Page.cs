@@ -41,7 +41,8 @@ namespace Comfort
 			{
 				parentKT03 = value;
 				Screen.Configuration = value.Parent;
-				Screen.Size = value.ScreenSize;
+				Screen.ScaleScreen = value.ScaleScreen;
+				Screen.Size = new Size(value.ScreenSize.Width * value.ScaleScreen, value.ScreenSize.Height * value.ScaleScreen);
 			}
 		}
 

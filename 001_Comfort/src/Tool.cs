@@ -44,7 +44,8 @@ namespace Comfort
 		{
 			Point point = new Point(e.X / drawArea.ScaleScreen, e.Y / drawArea.ScaleScreen);
 			GraphicsList list = drawArea.GraphicsList;
-			DrawObject hit = list.DrawObjects.Find(o => o.HitTest(point) >= 0);
+			// A handle of a selected object comes before the objects in front of it.
+			DrawObject hit = list.DrawObjects.Find(o => o.HitTest(point) > 0) ?? list.DrawObjects.Find(o => o.HitTest(point) == 0);
 			if (hit == null)
 				list.UnselectAll();
 			else if (hit.HitTest(point) > 0)
