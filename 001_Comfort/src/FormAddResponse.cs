@@ -211,8 +211,8 @@ namespace Comfort
 				Response item = comfortPropertyGrid1.SelectedObject as Response;
 				// Entering a description can generate a name, and AdjustUI then enables OK.
 				if (item.Name.Length == 0) item.AutoGenerateName();
-				AdjustUI();
 			}
+			AdjustUI();
 		}
 	}
 }

@@ -1,18 +1,30 @@
 using System;
+using System.ComponentModel;
+using System.Drawing.Design;
 using System.Windows.Forms;
-using System.Windows.Forms.Design;
 
 namespace Comfort
 {
 	/// <summary>
 	/// Property grid editor that chooses an image file.
 	/// </summary>
-	public class ImageFileNameEditor : FileNameEditor
+	public class ImageFileNameEditor : UITypeEditor
 	{
-		protected override void InitializeDialog(OpenFileDialog openFileDialog)
+		public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
 		{
-			base.InitializeDialog(openFileDialog);
-			openFileDialog.Filter = "Images (*.bmp;*.png;*.jpg;*.gif)|*.bmp;*.png;*.jpg;*.jpeg;*.gif|*.*|*.*";
+			return UITypeEditorEditStyle.Modal;
+		}
+
+		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+		{
+			using (OpenFileDialog openFileDialog = new OpenFileDialog())
+			{
+				openFileDialog.Filter = "Images (*.bmp;*.png;*.jpg;*.gif)|*.bmp;*.png;*.jpg;*.jpeg;*.gif|*.*|*.*";
+				openFileDialog.FileName = value as string;
+				if (openFileDialog.ShowDialog() == DialogResult.OK)
+					return openFileDialog.FileName;
+			}
+			return value;
 		}
 	}
 }

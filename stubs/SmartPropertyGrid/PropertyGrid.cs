@@ -190,7 +190,7 @@ namespace VisualHint.SmartPropertyGrid
 		// An edit still open in a text box is committed when the form closes; OK is refused while it fails.
 		private void FormClosing(object sender, FormClosingEventArgs e)
 		{
-			if (pendingCommit != null && !pendingCommit() && ((Form)sender).DialogResult == DialogResult.OK)
+			if (((Form)sender).DialogResult == DialogResult.OK && pendingCommit != null && !pendingCommit())
 				e.Cancel = true;
 		}
 
@@ -269,11 +269,13 @@ namespace VisualHint.SmartPropertyGrid
 					InPlaceCtrlCreated?.Invoke(this, new InPlaceCtrlCreatedEventArgs(editor));
 				}
 				row.Controls.Add(label);
-				row.SetBounds(0, y, rows.ClientSize.Width, row.Height);
+				row.Top = y;
 				row.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
 				rows.Controls.Add(row);
 				y += row.Height;
 			}
+			foreach (Control row in rows.Controls)
+				row.Width = rows.ClientSize.Width - (y > rows.ClientSize.Height ? SystemInformation.VerticalScrollBarWidth : 0);
 			ArrangeLabels();
 			rows.ResumeLayout();
 			foreach (Control control in old)
@@ -295,7 +297,7 @@ namespace VisualHint.SmartPropertyGrid
 
 		private void SelectRow(Property property)
 		{
-			if (property == null || property == selectedProperty)
+			if (building || property == null || property == selectedProperty)
 				return;
 			selectedProperty = property;
 			ShowComment(property.DisplayName + Environment.NewLine + property.Comment, SystemColors.ControlText);
@@ -416,7 +418,9 @@ namespace VisualHint.SmartPropertyGrid
 					return Wire(combo, property, () => combo.Text);
 				}
 				combo.SelectedIndex = items.FindIndex(i => Equals(i.Value, value) || i.Key == text);
-				combo.SelectionChangeCommitted += Changed(property, () => items[combo.SelectedIndex].Value);
+				EventHandler changed = Changed(property, () => combo.SelectedIndex < 0 ? value : items[combo.SelectedIndex].Value);
+				combo.SelectedIndexChanged += (s, e) => { if (!combo.DroppedDown) changed(s, e); };
+				combo.DropDownClosed += changed;
 				return combo;
 			}
 			TextBox textBox = new TextBox { Text = property.Value.Text, UseSystemPasswordChar = lookType == typeof(PropertyPasswordLook) };
@@ -474,11 +478,7 @@ namespace VisualHint.SmartPropertyGrid
 		private Control Wire(Control editor, Property property, Func<object> read)
 		{
 			editor.Enter += delegate { pendingCommit = () => Commit(property, read()); };
-			editor.Leave += (s, e) =>
-			{
-				Changed(property, read)(s, e);
-				pendingCommit = null;
-			};
+			editor.Leave += Changed(property, read);
 			return editor;
 		}
 
@@ -506,7 +506,7 @@ namespace VisualHint.SmartPropertyGrid
 		{
 			try
 			{
-				if (Equals(property.Value.Convert(value), property.Value.GetValue()))
+				if (value is string && (string)value == property.Value.Text || Equals(property.Value.Convert(value), property.Value.GetValue()))
 					return true;
 			}
 			catch (Exception)
