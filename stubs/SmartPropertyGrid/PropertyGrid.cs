@@ -263,7 +263,8 @@ namespace VisualHint.SmartPropertyGrid
 					editors[property] = editor;
 					row.Height = Math.Max(24, editor.Height);
 					row.Controls.Add(editor);
-					AddEditorButton(row, property);
+					if (editor is TextBox || editor is ComboBox)
+						AddEditorButton(row, property);
 					label.Dock = DockStyle.Left;
 					row.Tag = label;
 					InPlaceCtrlCreated?.Invoke(this, new InPlaceCtrlCreatedEventArgs(editor));
@@ -461,7 +462,7 @@ namespace VisualHint.SmartPropertyGrid
 			if (values == null && descriptor.PropertyType == typeof(bool))
 				values = new object[] { true, false };
 			else if (values == null && descriptor.PropertyType.IsEnum)
-				values = Enum.GetValues(descriptor.PropertyType).Cast<object>();
+				values = Enum.GetValues(descriptor.PropertyType).Cast<object>().Distinct();
 			else if (values == null && descriptor.Converter.GetStandardValuesSupported())
 				values = descriptor.Converter.GetStandardValues().Cast<object>();
 			else if (values == null)
