@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using System.IO;
+using Comfort;
+using Xunit;
+
+namespace Comfort.Tests
+{
+	public class ModelTests
+	{
+		internal static SystemSettings Settings()
+		{
+			SystemSettings settings = new SystemSettings();
+			settings.Company = "HomePanel";
+			settings.SoftwareProductName = "WizComfort";
+			return settings;
+		}
+
+		internal static Configuration NewConfiguration(int fileSystem)
+		{
+			Configuration configuration = new Configuration(fileSystem, fileSystem == 18 ? 0 : 1, true, "WizComfort");
+			configuration.Initialize(Settings(), false);
+			return configuration;
+		}
+
+		internal static Response AddResponse(Configuration configuration, string name, params string[] source)
+		{
+			Response response = new Response(configuration, configuration.Responses.Count + 1, name);
+			List<string> errors = new List<string>();
+			response.Actions = Response.Compile(source, configuration, errors);
+			Assert.Empty(errors);
+			response.ActionSource = source;
+			configuration.Responses.Add(response);
+			return response;
+		}
+
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ResponseSurvivesEncodeAndDecode(bool branches)
+		{
+			Configuration configuration = NewConfiguration(18);
+			configuration.Modules.UseBranchActions = branches;
+			string name = configuration.Outputs[1].Name;
+			string[] source = {
+				"If Counter " + configuration.Counters[0].Name + " = 3 Then",
+				"Output " + name + " On",
+				"Else",
+				"Output " + name + " Off",
+				"End If" };
+			AddResponse(configuration, "Lights", source);
+			configuration.Encode();
+
+			Configuration decoded = new Configuration(18, 0, true, "WizComfort");
+			decoded.Image = configuration.Image;
+			decoded.Initialize(Settings(), false);
+			decoded.Modules.UseBranchActions = branches;
+			decoded.Decode(null);
+			Assert.Equal(source, decoded.Responses[0].ActionSource);
+		}
+	}
+}
