@@ -96,7 +96,7 @@ namespace Comfort
 		private int alertTime;
 		private int lineCutTimer;
 		private int sirenDelay;
-		private string zoneOffWord;
+		private string zoneOffWord = "";
 		private bool useBranchActions;
 
 		/// <summary>

@@ -10,8 +10,8 @@ namespace Comfort.Tests
 		internal static SystemSettings Settings()
 		{
 			SystemSettings settings = new SystemSettings();
-			settings.Company = "HomePanel";
-			settings.SoftwareProductName = "WizComfort";
+			settings.Company = "OpenHome";
+			settings.SoftwareProductName = "PanelTouch";
 			return settings;
 		}
 
