@@ -330,12 +330,12 @@ namespace Comfort
 				if ( digit > 9 )
 					digit = 0;
 				// The odd nibble replaces the whole byte, which clears the old low nibble before
-				// it is ORed in. Bytes past the code's length are not written, so unused nibbles
-				// are never set to 0xF here.
+				// it is written. Bytes and the high nibble past the code's length keep the 0xF that
+				// Configuration.Encode fills the image with, which Decode skips.
 				if ( ( i & 1 ) != 0 )
 					parent.Image[offset + ( i / 2 )] = (byte)( digit << 4 );
 				else
-					parent.Image[offset + ( i / 2 )] |= digit;
+					parent.Image[offset + ( i / 2 )] = (byte)( ( parent.Image[offset + ( i / 2 )] & 0xF0 ) | digit );
 			}
 			// One flag byte per user, indexed from baseNumber.
 			offset = parent.IoMap.GetValue( "authorizflags" ) + ( number - baseNumber );
