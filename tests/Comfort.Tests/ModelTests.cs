@@ -42,10 +42,11 @@ namespace Comfort.Tests
 			configuration.Modules.UseBranchActions = branches;
 			string name = configuration.Outputs[1].Name;
 			string[] source = {
-				"If Counter " + configuration.Counters[0].Name + " = 3 Then",
+				"If Counter " + configuration.Counters[0].Name + " >= 3 Then",
 				"Output " + name + " On",
 				"Else",
 				"Output " + name + " Off",
+				"MessageTag Reminder 2",
 				"End If" };
 			AddResponse(configuration, "Lights", source);
 			configuration.Encode();
@@ -56,6 +57,43 @@ namespace Comfort.Tests
 			decoded.Modules.UseBranchActions = branches;
 			decoded.Decode(null);
 			Assert.Equal(source, decoded.Responses[0].ActionSource);
+		}
+
+		[Fact]
+		public void ConfigurationSurvivesXmlSaveAndLoad()
+		{
+			Configuration configuration = NewConfiguration(34);
+			configuration.Zones[0].Name = "FrontDoor";
+			configuration.UCMs = new UCM[] { new UcmUniversal() };
+			AddResponse(configuration, "Chime", "Output " + configuration.Outputs[1].Name + " On");
+			string file = Path.GetTempFileName();
+			Util.XmlSerialize(configuration, file);
+
+			Configuration loaded = Util.XmlDeserialize<Configuration>(file);
+			File.Delete(file);
+			loaded.Initialize(Settings(), false);
+			Assert.Equal("FrontDoor", loaded.Zones[0].Name);
+			Assert.IsType<UcmUniversal>(loaded.UCMs[0]);
+			Assert.Equal(configuration.Responses[0].ActionSource, loaded.Responses[0].ActionSource);
+		}
+
+		[Fact]
+		public void UndoAndRedoOfAResponseEdit()
+		{
+			Configuration configuration = NewConfiguration(18);
+			Response response = AddResponse(configuration, "Lights", "Output " + configuration.Outputs[1].Name + " On");
+			response.Unpack();
+			ResponseUndoManager undoManager = new ResponseUndoManager();
+			undoManager.CheckPoint(response);
+			response.UnpackedActions.RemoveAt(0);
+			undoManager.CheckPoint(response);
+			undoManager.CheckPoint(response);
+
+			Response undone = undoManager.Undo();
+			Assert.Single(undone.UnpackedActions);
+			Assert.False(undoManager.CanUndo());
+			Assert.Empty(undoManager.Redo().UnpackedActions);
+			Assert.False(undoManager.CanRedo());
 		}
 	}
 }
