@@ -18,9 +18,7 @@ namespace ComfortExample
 			Configuration configuration = new Configuration(fileSystem, fileSystem < 27 ? 0 : 1, true, "PanelTouch");
 			configuration.Initialize(Settings(), false);
 			Save(configuration, args[1]);
-			Console.WriteLine("File system {0} ({1}): {2} zones, {3} outputs, {4} counters, {5} time programs",
-				configuration.FileSystem, configuration.IoMap.Model, configuration.Zones.Length, configuration.Outputs.Length,
-				configuration.Counters.Length, configuration.TimePrograms.Length);
+			PrintSummary(configuration);
 		}
 
 		[Command("add-response", "<file.cclx> <name> <source line>...")]
@@ -87,9 +85,7 @@ namespace ComfortExample
 		{
 			Configuration configuration = Load(args[0]).ToFileSystem(int.Parse(args[1]));
 			Save(configuration, args[2]);
-			Console.WriteLine("File system {0} ({1}): {2} zones, {3} outputs, {4} counters, {5} responses",
-				configuration.FileSystem, configuration.IoMap.Model, configuration.Zones.Length, configuration.Outputs.Length,
-				configuration.Counters.Length, configuration.Responses.Count);
+			PrintSummary(configuration);
 		}
 
 		[Command("event", "<file.cclx> <entry>")]
@@ -104,6 +100,13 @@ namespace ComfortExample
 		{
 			ResponseCollection.Export(Load(args[0]), args.Skip(2).ToArray(), FullPath(args[1]));
 			Console.WriteLine("Exported to {0}", args[1]);
+		}
+
+		static void PrintSummary(Configuration configuration)
+		{
+			Console.WriteLine("File system {0} ({1}): {2} zones, {3} outputs, {4} counters, {5} responses",
+				configuration.FileSystem, configuration.IoMap.Model, configuration.Zones.Length, configuration.Outputs.Length,
+				configuration.Counters.Length, configuration.Responses.Count);
 		}
 	}
 }

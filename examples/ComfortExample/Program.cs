@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using Comfort;
 
 namespace ComfortExample
@@ -28,6 +29,7 @@ namespace ComfortExample
 	partial class Program
 	{
 		static string callerFolder = Environment.CurrentDirectory;
+		static StringBuilder usage = new StringBuilder();
 
 		static int Main(string[] args)
 		{
@@ -36,8 +38,13 @@ namespace ComfortExample
 			foreach (MethodInfo method in typeof(Program).GetMethods(BindingFlags.Static | BindingFlags.NonPublic))
 			{
 				CommandAttribute command = (CommandAttribute)Attribute.GetCustomAttribute(method, typeof(CommandAttribute));
-				if (command == null || args.Length == 0 || command.Name != args[0])
+				if (command == null)
 					continue;
+				if (args.Length == 0 || command.Name != args[0])
+				{
+					usage.AppendLine(string.Format("  {0} {1}", command.Name, command.Usage));
+					continue;
+				}
 				string[] commandArgs = new string[args.Length - 1];
 				Array.Copy(args, 1, commandArgs, 0, commandArgs.Length);
 				if (commandArgs.Length < command.Usage.Split('<').Length - 1)
@@ -56,13 +63,7 @@ namespace ComfortExample
 					return 1;
 				}
 			}
-			Console.Error.WriteLine("usage: ComfortExample <command> <args>, where the commands are:");
-			foreach (MethodInfo method in typeof(Program).GetMethods(BindingFlags.Static | BindingFlags.NonPublic))
-			{
-				CommandAttribute command = (CommandAttribute)Attribute.GetCustomAttribute(method, typeof(CommandAttribute));
-				if (command != null)
-					Console.Error.WriteLine("  {0} {1}", command.Name, command.Usage);
-			}
+			Console.Error.Write("usage: ComfortExample <command> <args>, where the commands are:" + Environment.NewLine + usage);
 			return 1;
 		}
 
