@@ -183,19 +183,19 @@ namespace Comfort
 			if ((timeProgramDays & ConfigItem.Days.Monday) != 0)
 				CCL.Append(", Mon=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Tuesday) != 0)
-				CCL.Append(", Mon=Tue");
+				CCL.Append(", Tue=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Wednesday) != 0)
-				CCL.Append(", Mon=Wed");
+				CCL.Append(", Wed=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Thursday) != 0)
-				CCL.Append(", Mon=Thu");
+				CCL.Append(", Thu=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Friday) != 0)
-				CCL.Append(", Mon=Fri");
+				CCL.Append(", Fri=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Saturday) != 0)
-				CCL.Append(", Mon=Sat");
+				CCL.Append(", Sat=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Sunday) != 0)
-				CCL.Append(", Mon=Sun");
+				CCL.Append(", Sun=Yes");
 			if ((timeProgramDays & ConfigItem.Days.Holiday) != 0)
-				CCL.Append(", Mon=Hol");
+				CCL.Append(", Hol=Yes");
 
 			// Time is always formatted "HH:mm", so the split gives exactly two parts.
 			string[] time = Time.Split(new char[] { ':' });
