@@ -62,8 +62,10 @@ namespace Comfort.Tests
 		{
 			Configuration configuration = ModelTests.NewConfiguration(18);
 			ModelTests.AddResponse(configuration, "Lights", "Bypass Zone05");
+			configuration.TimePrograms[0].TimeProgramDaysDisplay = ConfigItem.Days.Tuesday | ConfigItem.Days.Holiday;
 			Response.EncodeResponses(configuration);
 			string ccl = configuration.ToCCL();
+			Assert.Contains("TimeProgram=" + configuration.TimePrograms[0].Name + ", Tue=Yes, Hol=Yes, Hours=", ccl);
 			Assert.StartsWith("Version=18", ccl);
 			Assert.Contains("Zone=Zone05, Number=5,", ccl);
 			Assert.Contains("Response=Lights, Number=1, Description=\"\"\r\nBypass Zone05\r\n! ActionCodes=75,5, 255\r\nEnd Response", ccl.Replace(Environment.NewLine, "\r\n"));
