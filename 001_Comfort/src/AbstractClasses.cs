@@ -300,7 +300,9 @@ namespace Comfort
             Smartfit = 13,
             Ulti = 14,
             Velbus = 15,
-            ZWave = 16
+            ZWave = 16,
+            UcmPlus = 17,
+            IntercomAudioCoupler = 18
         }
 
         /// <summary>

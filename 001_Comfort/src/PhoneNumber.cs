@@ -24,6 +24,7 @@ namespace Comfort
 			/// A combined value, 6.
 			/// </summary>
 			SMS      = Pager|CMS,
+			Intercom = 8,
 		};
 
 		private PhoneType type = PhoneType.None;

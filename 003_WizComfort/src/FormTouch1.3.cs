@@ -205,7 +205,7 @@ namespace WizComfort
                 if (screen.Primary)
                 {
                     int  taskbarHandle = FindWindow("Shell_TrayWnd", "");
-                    ShowWindow(taskbarHandle, (int)SW.HIDE);
+                    ShowWindow(taskbarHandle, SW_HIDE);
 
                     FormBorderStyle    = FormBorderStyle.None;
                     // On the primary display the form covers the screen from (0, 0) with the
@@ -324,7 +324,7 @@ namespace WizComfort
         private void buttonLogin_Click(object sender, EventArgs e)
         {
             // With no panel or a logged out panel the button logs in; otherwise it logs out.
-            if (panel == null || panel.Status == ComfortPanel.LoginStatus.LoggedOut)
+            if (panel == null || panel.Status == ComfortPanel.LoginStatus.Logout)
             {
                 Login(true);
             }
@@ -359,7 +359,7 @@ namespace WizComfort
                 }
 
                 ComfortPanel.UcmError error = panel.Login(Pin, false);
-                if (error == ComfortPanel.UcmError.NoError)
+                if (error == ComfortPanel.UcmError.Success)
                     break;
 
                 switch (error)
@@ -373,7 +373,7 @@ namespace WizComfort
                     case ComfortPanel.UcmError.NoResponse:
                         MessageBox.Show(SR.GetString("LoginNoResponse"),   systemSettings.HardwareProductName);
                         break;
-                    case ComfortPanel.UcmError.Authorization:
+                    case ComfortPanel.UcmError.NoAuth:
                         MessageBox.Show(SR.GetString("LoginNoAuth"),       systemSettings.HardwareProductName);
                         break;
                 }
@@ -510,7 +510,7 @@ namespace WizComfort
             labelDateTime.Text = DateTime.Now.ToString("dd-MMM-yyyy HH:mm:ss");
 
             // A Timeout of 0 or less turns the automatic logout off.
-            if (settings.Timeout > 0 && panel != null && panel.Status != ComfortPanel.LoginStatus.LoggedOut)
+            if (settings.Timeout > 0 && panel != null && panel.Status != ComfortPanel.LoginStatus.Logout)
             {
                 // The count rises by the timer interval in milliseconds, e.g. 1000 per tick at a
                 // one second interval.
@@ -890,7 +890,7 @@ namespace WizComfort
                 bool   isTrackBar     = false;
                 string trackBarText   = "";
 
-                if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.ZoneValue)
+                if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.Zone)
                 {
                     Zone zone = (Zone)ConfigListItem.GetListItem(configuration.Zones, cmItemStatusUpdate.FeedbackName);
                     if (zone != null)
@@ -940,7 +940,7 @@ namespace WizComfort
                         feedbackText   = output.Status;
                     }
                 }
-                else if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.SensorResponse)
+                else if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.Sensor)
                 {
                     SensorResponse sensorResponse = (SensorResponse)ConfigListItem.GetListItem(configuration.SensorResponses, cmItemStatusUpdate.FeedbackName);
                     if (sensorResponse != null)
@@ -1260,7 +1260,7 @@ namespace WizComfort
             foreach (Response response in configuration.Responses)
             {
                 // Only hide responses that have no action source
-                string actionSource = response.ActionSource;
+                string[] actionSource = response.ActionSource;
                 // Responses with an empty action source get no row.
                 if (actionSource.Length != 0)
                 {

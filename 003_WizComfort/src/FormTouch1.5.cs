@@ -174,7 +174,7 @@ namespace WizComfort {
 				address = settings.UcmSerialPort;
 			} else if (connection == ComfortPanel.ConnectionType.Network) {
 				address = settings.UcmNetworkAddress + ":" + settings.UcmNetworkPort;
-			} else if (connection == ComfortPanel.ConnectionType.Usb) {
+			} else if (connection == ComfortPanel.ConnectionType.USB) {
 				address = settings.UsbSerialNumber;
 			}
 			Handshake handshake = (settings.UcmHandshake == WizSettings.HandshakeType.Hardware) ? Handshake.RequestToSend : Handshake.None;
@@ -574,7 +574,7 @@ namespace WizComfort {
                             // The index is 0-based here, while I?/A?/IP messages carry 1-based
                             // zone numbers.
                             int n = ((i - 2) * 4) + j;
-                            Zone.ZoneStatus c = ((t & (1 << j)) != 0x00) ? Zone.ZoneStatus.Open : Zone.ZoneStatus.Closed;
+                            Zone.ZoneStatus c = ((t & (1 << j)) != 0x00) ? Zone.ZoneStatus.On : Zone.ZoneStatus.Off;
                             Zone z = configuration.Zones[n];
                             z.Status = c.ToString();
                             listViewZones.Items[n].SubItems[2].Text = z.Status;
@@ -631,7 +631,7 @@ namespace WizComfort {
                         for (int j = 0; j < 8; j++)
                         {
                             int n = ((i - 2) * 4) + j;
-                            configuration.ScsRioResponses[n].InputStatus = ((t & (1 << j)) != 0x00) ? Zone.ZoneStatus.Open.ToString() : Zone.ZoneStatus.Closed.ToString();
+                            configuration.ScsRioResponses[n].InputStatus = ((t & (1 << j)) != 0x00) ? Zone.ZoneStatus.On.ToString() : Zone.ZoneStatus.Off.ToString();
                             listViewScsRio.Items[n].SubItems[2].Text = configuration.ScsRioResponses[n].InputStatus;
                         }
                     }
@@ -687,7 +687,7 @@ namespace WizComfort {
                 {
                     configuration.AlarmTypeNo = int.Parse(message.Substring(2, 2), NumberStyles.HexNumber);
                     configuration.AlarmState = (AlarmType.AlarmState)int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    if (configuration.AlarmState == AlarmType.AlarmState.Off)
+                    if (configuration.AlarmState == AlarmType.AlarmState.Idle)
                     {
                         configuration.EntryExitTimer = 0;
                         timerEntryExit.Enabled = false;
@@ -767,7 +767,7 @@ namespace WizComfort {
 
                         // Entries are pulled one at a time, and each reply triggers the next "E?"
                         // request.
-                        panel.RequestUcm("E?");
+                        panel.RequestUcm("E?", false);
                     }
                 }
                 else if (message.StartsWith("AM04"))

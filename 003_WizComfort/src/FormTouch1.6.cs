@@ -26,7 +26,7 @@ namespace WizComfort
       // Only the Tools, Update and System Information pages stay usable without a login. From any
       // other page a logged-out user is sent Home, and the back history is cleared so Back cannot
       // return to a page that needs a login.
-      bool login = (panel != null) && (panel.Status != ComfortPanel.LoginStatus.NotLoggedIn);
+      bool login = (panel != null) && (panel.Status != ComfortPanel.LoginStatus.Logout);
       if (!login && tabControlMain.SelectedTab != tabPageTools && tabControlMain.SelectedTab != tabPageUpdate && tabControlMain.SelectedTab != tabPageSystemInformation)
       {
         goBackStack.Clear();
@@ -63,15 +63,15 @@ namespace WizComfort
         buttonAway.ImageNormal = null;
         buttonNight.ImageNormal = null;
         buttonDay.ImageNormal = null;
-        if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Away)
+        if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.AwayMode)
         {
           buttonAway.ImageNormal = Resources.Away36;
         }
-        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Night)
+        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.NightMode)
         {
           buttonNight.ImageNormal = Resources.Night36;
         }
-        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Day)
+        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.DayMode)
         {
           buttonDay.ImageNormal = Resources.Day36;
         }
@@ -81,19 +81,19 @@ namespace WizComfort
         buttonDay.Invalidate();
 
         // Any mode not listed here shows the unlocked image.
-        if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Away)
+        if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.AwayMode)
         {
           pictureBoxSecurityMode.Image = Resources.LockOn;
         }
-        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Night)
+        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.NightMode)
         {
           pictureBoxSecurityMode.Image = Resources.Night;
         }
-        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Day)
+        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.DayMode)
         {
           pictureBoxSecurityMode.Image = Resources.Day;
         }
-        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.Vacation)
+        else if (configuration.SecurityMode == ResponseAction.ActionSecurityMode.VacationMode)
         {
           pictureBoxSecurityMode.Image = Resources.Vacation;
         }
@@ -275,7 +275,7 @@ namespace WizComfort
       configuration.SetParent();
       configuration.SetNonSerializedValues(systemSettings);
 
-      configuration.ApplicationTarget = Configuration.ApplicationTargetType.Wizard;
+      configuration.ApplicationTarget = Configuration.ApplicationTargetType.WizComfort800x600;
 
       LoadControls();
     }

@@ -106,4 +106,21 @@ namespace WizComfort
     private bool aborted;
     private ProgressInfo lastProgressInfo;
   }
+
+  public delegate void ProgressWorkerDoWork();
+
+  [System.Serializable]
+  public class ProgressInfo
+  {
+    public ProgressInfo(int percent, string message, string title)
+    {
+      Percent = percent;
+      Message = message;
+      Title = title;
+    }
+
+    public int Percent { get; set; }
+    public string Message { get; set; }
+    public string Title { get; set; }
+  }
 }
