@@ -398,7 +398,6 @@ namespace WizComfort {
 		bool LoadConfiguration() {
 			try {
 				OpenConfiguration();
-				LoadControls();
 			} catch (Exception ex) {
 				// OK returns false so the settings can be edited. Cancel exits the application and
 				// then kills the process.

@@ -233,6 +233,7 @@ namespace WizComfort
     {
 
       string path = settings.CclxFile;
+      configurationFile = path;
       if (string.IsNullOrEmpty(path))
       {
         throw new Exception("No configuration file specified yet");
