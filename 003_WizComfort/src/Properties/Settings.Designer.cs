@@ -28,7 +28,7 @@ namespace WizComfort.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Home Panel Software")]
+        [global::System.Configuration.DefaultSettingValueAttribute("HomePanel")]
         public string Company {
             get {
                 return ((string)(this["Company"]));
@@ -36,7 +36,7 @@ namespace WizComfort.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Home Panel Software")]
+        [global::System.Configuration.DefaultSettingValueAttribute("HomePanel")]
         public string Publisher {
             get {
                 return ((string)(this["Publisher"]));
