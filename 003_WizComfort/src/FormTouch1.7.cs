@@ -38,8 +38,8 @@ namespace WizComfort
             if (settings.CclxFile != configurationFile)
             {
                 LoadConfiguration();
-                AdjustUI();
             }
+            AdjustUI();
         }
 
         //
