@@ -25,7 +25,7 @@ namespace WizComfort.Tests
 		// A configuration made and saved by the library, as the configuration editor does.
 		static string MakeConfiguration()
 		{
-			SystemSettings system = new SystemSettings { Company = "HomePanel", SoftwareProductName = "WizComfort" };
+			SystemSettings system = new SystemSettings { Company = "OpenHome", SoftwareProductName = "PanelTouch" };
 			Configuration configuration = new Configuration(34, 1, true, system.SoftwareProductName);
 			configuration.Initialize(system, false);
 			configuration.DoorStations = new[] { new DoorStation(configuration, "Front Door") { Number = 1 } };

@@ -20,7 +20,7 @@ namespace WizComfort.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("WizComfort")]
+        [global::System.Configuration.DefaultSettingValueAttribute("PanelTouch")]
         public string SoftwareProductName {
             get {
                 return ((string)(this["SoftwareProductName"]));
@@ -28,7 +28,7 @@ namespace WizComfort.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("HomePanel")]
+        [global::System.Configuration.DefaultSettingValueAttribute("OpenHome")]
         public string Company {
             get {
                 return ((string)(this["Company"]));
@@ -36,7 +36,7 @@ namespace WizComfort.Properties {
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("HomePanel")]
+        [global::System.Configuration.DefaultSettingValueAttribute("OpenHome")]
         public string Publisher {
             get {
                 return ((string)(this["Publisher"]));
