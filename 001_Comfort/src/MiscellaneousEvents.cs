@@ -29,5 +29,10 @@ namespace Comfort
 		{
 			return string.Empty;
 		}
+
+		public static string GetHeading()
+		{
+			return SR.GetString("MiscellaneousEvents");
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the ReportPrinting report layout library: the builder and the sections it keeps in order.
+// Stand-in for the ReportPrinting report layout library: the builder and the sections it keeps in order for the document to print.
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -43,6 +43,8 @@ namespace ReportPrinting
 		public DataView DataView { get; }
 		public float MaxDetailRowHeight { get; }
 		public bool SuppressHeaderRow { get; set; }
+		public TextStyle HeaderStyle { get; } = new TextStyle(TextStyle.TableHeader);
+		public TextStyle RowStyle { get; } = new TextStyle(TextStyle.TableRow);
 		public List<DataColumn> Columns { get; } = new List<DataColumn>();
 		public List<string> Headers { get; } = new List<string>();
 	}
@@ -68,6 +70,7 @@ namespace ReportPrinting
 		public ReportBuilder(ReportDocument document)
 		{
 			Document = document;
+			document.Builder = this;
 			layouts.Push(new SectionLayout(1, 0));
 		}
 
@@ -76,6 +79,7 @@ namespace ReportPrinting
 		public Pen DefaultTablePen { get; set; }
 		public float MaxDetailRowHeight { get; set; }
 		public string[] PageHeader { get; private set; }
+		public TextStyle PageHeaderStyle { get; private set; } = new TextStyle(TextStyle.PageHeader);
 		public string PageFooter { get; private set; }
 		public HorizontalAlignment PageFooterAlignment { get; private set; }
 		public bool PageHeaderLine { get; private set; }
@@ -117,6 +121,7 @@ namespace ReportPrinting
 		public void AddPageHeader(string leftEven, string centerEven, string rightEven, string leftOdd, string centerOdd, string rightOdd)
 		{
 			PageHeader = new[] { leftEven, centerEven, rightEven, leftOdd, centerOdd, rightOdd };
+			PageHeaderStyle = new TextStyle(TextStyle.PageHeader);
 		}
 
 		public void AddPageHeaderLine()
