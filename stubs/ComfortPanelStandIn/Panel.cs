@@ -197,6 +197,7 @@ namespace ComfortPanelStandIn
 						sb.AppendFormat("{0:X2}", (256 - SumOfBytes(sb.ToString())) & 0xFF);
 						reply.Add(sb.ToString());
 					}
+					// Firmware word 01, version 7.201, the file system, 64-byte transfers, DSP type 1.
 					else if(c == "V?") reply.Add(string.Format("V?0107C9{0:X2}4001", FileSystem));
 					else if(c == "v?") reply.Add(string.Format("v?{0:X2}{1:X2}01010101", Image[0], Image[1]));
 					else if(c == "U?") reply.Add("U?" + Modules[0x11] + "11");
