@@ -11,8 +11,9 @@ namespace ComfortPanelStandIn
 {
 	public class Panel
 	{
-		// Commands written to the event log; an entry's type is the index + 1, its parameter the byte after the prefix (after the house code for X!).
-		static readonly string[] logged = { "KD", "R!", "X!", "IR", "O!", "DA4B", "DA4C", "DA6C", "DA6D", "DA8C", "DA58", "C!", "s!", "DT" };
+		// Commands written to the event log with their event type (Config/eventlog.cfgx); the parameter is the byte after the prefix (after the house code for X!).
+		static readonly Dictionary<string, int> logged = new Dictionary<string, int>() { { "DA4B", 4 }, { "DT", 13 }, { "KD", 14 }, { "R!", 15 }, { "X!", 16 }, { "IR", 17 }, { "O!", 18 }, { "DA4C", 19 }, { "DA6C", 20 }, { "DA6D", 21 }, { "DA8C", 22 }, { "DA58", 23 }, { "C!", 24 }, { "s!", 25 } };
+		const int signedIn = 7, armed = 5, disarmed = 6, configurationWritten = 12;
 
 		public readonly byte[] Image = new byte[0x8000];
 		public readonly Dictionary<string, int> Codes = new Dictionary<string, int>();
@@ -154,12 +155,25 @@ namespace ComfortPanelStandIn
 			return string.Format("KL{0:D2}{1:D2}{2:D2}{3:D2}", mode != 0 ? 1 : 0, mode == 0 ? 1 : 0, (Trouble & 0x01) == 0 ? 1 : 0, 0);
 		}
 
+		void Log(int type, int param)
+		{
+			events.Add(string.Format("EV00{0:MMddHHmm}{1:X2}{2:X2}", Clock, type, param));
+		}
+
 		void Key(int key, List<string> reply)
 		{
 			if(key <= 9) keys += key;
 			else keys = "";
-			if(key >= 0x0D && key <= 0x0F) mode = key - 0x0C;
-			else if(mode != 0 && Codes.ContainsKey(keys)) mode = 0;
+			if(key >= 0x0D && key <= 0x0F)
+			{
+				mode = key - 0x0C;
+				Log(armed, mode);
+			}
+			else if(mode != 0 && Codes.ContainsKey(keys))
+			{
+				mode = 0;
+				Log(disarmed, Codes[keys]);
+			}
 			else return;
 			keys = "";
 			reply.Add(string.Format("MD{0:X2}", mode));
@@ -177,6 +191,7 @@ namespace ComfortPanelStandIn
 					{
 						int number;
 						user = Codes.TryGetValue(c.Substring(2), out number) ? number : 0;
+						if(user != 0) Log(signedIn, user);
 						reply.Add(string.Format("LU{0:D2}", user));
 						return reply;
 					}
@@ -187,6 +202,7 @@ namespace ComfortPanelStandIn
 						int address = Hex(c, 2, 4), length = Hex(c, 6);
 						if(c.Length != 10 + length * 2 || address + length > Image.Length || (SumOfBytes(c) & 0xFF) != 0) throw new FormatException();
 						for(int i = 0; i < length; i++) Image[address + i] = (byte)Hex(c, 8 + i * 2);
+						if(events.Count == 0 || Hex(events[events.Count - 1], 12) != configurationWritten) Log(configurationWritten, 0);
 						reply.Add("OK");
 					}
 					else if(c.StartsWith("UL"))
@@ -259,12 +275,12 @@ namespace ComfortPanelStandIn
 					}
 					else if(!c.StartsWith("X!") && !c.StartsWith("IR") && !c.StartsWith("DA6D") && !c.StartsWith("DA8C") && c != "DA581B") throw new FormatException();
 
-					for(int i = 0; i < logged.Length; i++)
+					foreach(KeyValuePair<string, int> command in logged)
 					{
-						if(!c.StartsWith(logged[i])) continue;
-						int param, p = logged[i].Length + (logged[i] == "X!" ? 1 : 0);
+						if(!c.StartsWith(command.Key)) continue;
+						int param, p = command.Key.Length + (command.Key == "X!" ? 1 : 0);
 						int.TryParse(c.Length >= p + 2 ? c.Substring(p, 2) : "", NumberStyles.HexNumber, null, out param);
-						events.Add(string.Format("EV00{0:MMddHHmm}{1:X2}{2:X2}", Clock, i + 1, param));
+						Log(command.Value, param);
 						break;
 					}
 				}
