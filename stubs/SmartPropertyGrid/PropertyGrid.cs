@@ -240,6 +240,7 @@ namespace VisualHint.SmartPropertyGrid
 				label.Text = property.DisplayName;
 				label.AutoEllipsis = true;
 				label.TextAlign = ContentAlignment.MiddleLeft;
+				label.Width = (int)(rows.ClientSize.Width * LabelColumnWidthRatio);
 				label.Padding = new Padding(property.level * 12, 0, 0, 0);
 				label.Click += delegate { SelectRow(property); };
 				toolTip.SetToolTip(label, property.Comment);
@@ -293,6 +294,7 @@ namespace VisualHint.SmartPropertyGrid
 			{
 				if (row.Tag is Label)
 					((Label)row.Tag).Width = (int)(row.Width * LabelColumnWidthRatio);
+				row.PerformLayout();
 			}
 		}
 
@@ -437,7 +439,6 @@ namespace VisualHint.SmartPropertyGrid
 			return Wire(textBox, property, () => textBox.Text);
 		}
 
-		// A property with a UITypeEditor gets a "..." button that opens the editor.
 		private void AddEditorButton(Panel row, Property property)
 		{
 			UITypeEditor typeEditor = property.Value.ReadOnly ? null : (UITypeEditor)property.descriptor.GetEditor(typeof(UITypeEditor));
