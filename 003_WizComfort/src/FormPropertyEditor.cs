@@ -10,8 +10,16 @@ namespace WizComfort
     public class FormPropertyEditor : Form
     {
         private ComfortPropertyGrid propertyGrid1 = new ComfortPropertyGrid();
+        private int userNumber;
+
+        /// <summary>
+        /// A user other than user 1 changes only the name and the sign-in code; the permissions
+        /// are shown read-only.
+        /// </summary>
         public FormPropertyEditor(int userNumber) : this()
         {
+            this.userNumber = userNumber;
+            propertyGrid1.PropertyCreated += propertyGrid1_PropertyCreated;
         }
 
         public FormPropertyEditor()
@@ -32,6 +40,15 @@ namespace WizComfort
         public ComfortPropertyGrid PropertyGrid1
         {
             get { return propertyGrid1; }
+        }
+
+        void propertyGrid1_PropertyCreated(object sender, VisualHint.SmartPropertyGrid.PropertyCreatedEventArgs e)
+        {
+            string name = e.PropertyEnum.Property.Name;
+            if (userNumber != 1 && name != "Name" && name != "PlainSignInCode")
+            {
+                e.PropertyEnum.Property.Value.ReadOnly = true;
+            }
         }
     }
 }

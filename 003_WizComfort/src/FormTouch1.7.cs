@@ -22,23 +22,52 @@ namespace WizComfort
         }
 
         /// <summary>
-        /// Shows the settings page so that the configuration file and the panel connection can be
-        /// set; the program goes on without a configuration until then.
+        /// Shows the settings page and edits the settings in a dialog: OK saves them, Cancel
+        /// restores the saved ones. Returns true on OK.
         /// </summary>
         private bool EditSettings()
         {
-            LoadSettings();
             tabControlMain.SelectedTab = tabPageTools;
             tabControlTools.SelectedTab = tabPageSettings;
-            return true;
+            FormPropertyEditor form = new FormPropertyEditor();
+            form.PropertyGrid1.SelectedObject = settings;
+            form.Text = "Settings";
+            bool ok = form.ShowDialog() == DialogResult.OK;
+            if (ok)
+            {
+                settings.Save();
+            }
+            else
+            {
+                settings.Reload();
+            }
+            LoadSettings();
+            return ok;
         }
 
+        /// <summary>
+        /// A new configuration file is opened, and edited again while it fails and the settings
+        /// dialog is accepted; a new panel connection takes the place of the old one, which is
+        /// logged out; the timeout counts again from now.
+        /// </summary>
         private void UpdateFromSettings()
         {
-            if (settings.CclxFile != configurationFile)
+            while (settings.CclxFile != configurationFile && !LoadConfiguration() && EditSettings())
             {
-                LoadConfiguration();
             }
+            if (panel != null)
+            {
+                ComfortPanel previous = panel;
+                CreatePanel(true);
+                if (panel != previous)
+                {
+                    ComfortPanel created = panel;
+                    panel = previous;
+                    Logout();
+                    panel = created;
+                }
+            }
+            elapsedTime = 0;
             AdjustUI();
         }
 

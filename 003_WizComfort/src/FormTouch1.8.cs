@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace WizComfort
 {
     // Handlers of the panel jobs (event log, update of the panel) and of the settings grid; they
-    // get their work with those jobs. Saving the settings applies them at once.
+    // get their work with those jobs.
     public partial class FormTouch1 : Form
     {
         void buttonWriteToComfort_Click(object sender, EventArgs e)
@@ -30,12 +30,16 @@ namespace WizComfort
 
         void bitmapButtonEditSettings_Click(object sender, EventArgs e)
         {
-            settings.Save();
-            UpdateFromSettings();
+            if (EditSettings())
+            {
+                UpdateFromSettings();
+            }
         }
 
+        // The page shows the settings; Edit Settings changes them.
         void comfortPropertyGridSettings_PropertyCreated(object sender, VisualHint.SmartPropertyGrid.PropertyCreatedEventArgs e)
         {
+            e.PropertyEnum.Property.Value.ReadOnly = true;
         }
 
         void comfortPropertyGridSettings_SelectedObjectChanged(object sender, VisualHint.SmartPropertyGrid.SelectedObjectChangedEventArgs e)

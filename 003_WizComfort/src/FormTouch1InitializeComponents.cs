@@ -833,6 +833,7 @@ namespace WizComfort
 			this.tabPageSettings.Size = new System.Drawing.Size(764, 418);
 			this.tabPageSettings.TabIndex = 0;
 			this.tabPageSettings.Text = "Settings";
+			this.bitmapButtonEditSettings.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
 			this.bitmapButtonEditSettings.BackColor = System.Drawing.SystemColors.Control;
 			this.bitmapButtonEditSettings.BorderColor = System.Drawing.Color.DarkBlue;
 			this.bitmapButtonEditSettings.FocusRectangleEnabled = true;
@@ -864,7 +865,7 @@ namespace WizComfort
 			this.comfortPropertyGridSettings.CommentsBackColor = System.Drawing.SystemColors.Info;
 			this.comfortPropertyGridSettings.CommentsHeight = 80;
 			this.comfortPropertyGridSettings.CommentsVisibility = true;
-			this.comfortPropertyGridSettings.Dock = System.Windows.Forms.DockStyle.Top;
+			this.comfortPropertyGridSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
 			this.comfortPropertyGridSettings.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.5F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.comfortPropertyGridSettings.Location = new System.Drawing.Point(3, 3);
 			this.comfortPropertyGridSettings.Name = "comfortPropertyGridSettings";

@@ -37,6 +37,9 @@ namespace GlacialComponents.Controls
 
 	public class GLSubItem
 	{
+		private string text = "";
+		internal GLItem item;
+
 		public Color BackColor { get; set; }
 		public bool Checked { get; set; }
 		public Control Control { get; set; }
@@ -45,7 +48,15 @@ namespace GlacialComponents.Controls
 		public HorizontalAlignment ImageAlignment { get; set; }
 		public int ImageIndex { get; set; } = -1;
 		public int Index { get; set; }
-		public string Text { get; set; } = "";
+		public string Text
+		{
+			get { return text; }
+			set
+			{
+				text = value;
+				item?.Parent?.Invalidate();
+			}
+		}
 	}
 
 	public class GLItem
@@ -54,7 +65,7 @@ namespace GlacialComponents.Controls
 
 		public GLItem()
 		{
-			SubItems = new GLSubItemCollection();
+			SubItems = new GLSubItemCollection { item = this };
 		}
 
 		public Color BackColor { get; set; }
@@ -100,6 +111,14 @@ namespace GlacialComponents.Controls
 
 	public class GLSubItemCollection : Collection<GLSubItem>
 	{
+		internal GLItem item;
+
+		protected override void InsertItem(int index, GLSubItem subItem)
+		{
+			subItem.item = item;
+			base.InsertItem(index, subItem);
+		}
+
 		public GLSubItem Add(string text)
 		{
 			GLSubItem subItem = new GLSubItem { Text = text, Index = Count };
