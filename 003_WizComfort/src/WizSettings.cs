@@ -6,6 +6,15 @@ namespace WizComfort {
         public WizSettings() {
         }
         
+        // Mono writes a setting still at its default value as empty, so each value is set again
+        // before it is saved.
+        public override void Save() {
+            foreach (global::System.Configuration.SettingsProperty property in this.Properties) {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+        
         public enum HandshakeType : int {
             None = 0,
             Hardware = 1,
