@@ -1,21 +1,25 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
+using VisualHint.SmartPropertyGrid;
 
 namespace Comfort
 {
 	/// <summary>
-	/// A list view with one row per object of ObjectList; each row's Tag is its object.
+	/// A list view with one row per object of ObjectList and one column per listable property of the list's item type; each row's Tag is its object.
 	/// </summary>
 	public class PropertyListView : ListView
 	{
 		private IList objectList;
+		private Type itemType;
+		private List<PropertyDescriptor> columns = new List<PropertyDescriptor>();
 
 		public PropertyListView()
 		{
 			View = View.Details;
-			Columns.Add(SR.GetString("Action"), 220);
-			Columns.Add(SR.GetString("Description"), 200);
 		}
 
 		public IList ObjectList
@@ -24,8 +28,33 @@ namespace Comfort
 			set
 			{
 				objectList = value;
+				Type type = value == null ? null : value.GetType().IsArray ? value.GetType().GetElementType() : value.GetType().GetGenericArguments()[0];
+				if (type != itemType)
+				{
+					itemType = type;
+					SetColumns();
+				}
 				UpdateList();
 			}
+		}
+
+		// The columns: properties marked Listable, then the other browsable ones not marked unlistable, in their sorted order.
+		private void SetColumns()
+		{
+			Columns.Clear();
+			columns.Clear();
+			if (itemType == null)
+				return;
+			foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(itemType))
+			{
+				ListableAttribute listable = (ListableAttribute)property.Attributes[typeof(ListableAttribute)];
+				if (listable != null ? listable.Listable : property.IsBrowsable)
+					columns.Add(property);
+			}
+			columns = columns.OrderBy(p => ((SortedPropertyAttribute)p.Attributes[typeof(SortedPropertyAttribute)])?.SortedIndex
+				?? (p.Attributes[typeof(ListableAttribute)] != null ? int.MaxValue - 1 : int.MaxValue)).ToList();
+			foreach (PropertyDescriptor property in columns)
+				Columns.Add(property.DisplayName, Columns.Count == 0 ? 230 : 110);
 		}
 
 		/// <summary>
@@ -36,14 +65,10 @@ namespace Comfort
 			int selected = SelectedIndices.Count > 0 ? SelectedIndices[0] : -1;
 			BeginUpdate();
 			Items.Clear();
-			if (objectList != null)
+			for (int i = 0; objectList != null && i < objectList.Count; i++)
 			{
-				for (int i = 0; i < objectList.Count; i++)
-				{
-					ListViewItem item = new ListViewItem(new string[2]);
-					Items.Add(item);
-					UpdateRow(i);
-				}
+				Items.Add(new ListViewItem(new string[columns.Count]));
+				UpdateRow(i);
 			}
 			EndUpdate();
 			if (selected >= 0 && selected < Items.Count)
@@ -58,14 +83,11 @@ namespace Comfort
 			object o = objectList[index];
 			ListViewItem item = Items[index];
 			item.Tag = o;
-			ResponseAction action = o as ResponseAction;
-			if (action != null)
+			for (int i = 0; i < columns.Count; i++)
 			{
-				item.SubItems[0].Text = new string(' ', 4 * action.Indent) + action.ToSource();
-				item.SubItems[1].Text = action.Description;
+				object value = columns[i].GetValue(o);
+				item.SubItems[i].Text = value == null ? "" : columns[i].Converter.ConvertToString(value);
 			}
-			else
-				item.SubItems[0].Text = o.ToString();
 		}
 	}
 }
