@@ -6,23 +6,24 @@ using System.Windows.Forms;
 namespace Comfort
 {
 	/// <summary>
-	/// Dialog to pick one EnOcean module from the modules found, listed by their ID.
+	/// Dialog to pick one EnOcean module from the modules found, listed with their ID, index and type.
 	/// </summary>
 	public class FormSelectEnOceanModule : Form
 	{
-		private ListBox listBox;
-		private Dictionary<string, EnOceanModule> modules;
+		private PropertyListView listView;
 
 		public FormSelectEnOceanModule(Dictionary<string, EnOceanModule> modules)
 		{
-			this.modules = modules;
-			listBox = new ListBox();
-			listBox.Dock = DockStyle.Fill;
-			foreach (string id in modules.Keys)
-				listBox.Items.Add(id);
-			if (listBox.Items.Count > 0)
-				listBox.SelectedIndex = 0;
-			AddDialogButtons(this, listBox, "SelectEnOceanModule");
+			listView = new PropertyListView();
+			listView.Dock = DockStyle.Fill;
+			listView.FullRowSelect = true;
+			listView.MultiSelect = false;
+			listView.HideSelection = false;
+			listView.ObjectList = new List<EnOceanModule>(modules.Values);
+			if (listView.Items.Count > 0)
+				listView.Items[0].Selected = true;
+			AddDialogButtons(this, listView, "SelectEnOceanModule");
+			ClientSize = new Size(480, 300);
 		}
 
 		/// <summary>
@@ -30,9 +31,7 @@ namespace Comfort
 		/// </summary>
 		public EnOceanModule GetModule()
 		{
-			if (listBox.SelectedItem == null)
-				return null;
-			return modules[(string)listBox.SelectedItem];
+			return listView.SelectedItems.Count > 0 ? (EnOceanModule)listView.SelectedItems[0].Tag : null;
 		}
 
 		/// <summary>
