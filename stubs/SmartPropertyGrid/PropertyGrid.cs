@@ -435,8 +435,8 @@ namespace VisualHint.SmartPropertyGrid
 				textBox.Height = 20 * (Find<PropertyHeightMultiplierAttribute>(descriptor)?.Multiplier ?? 3);
 			}
 			else
-				textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) Changed(property, () => textBox.Text)(s, e); };
-			return Wire(textBox, property, () => textBox.Text);
+				textBox.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter && !textBox.ReadOnly) Changed(property, () => textBox.Text)(s, e); };
+			return textBox.ReadOnly ? textBox : Wire(textBox, property, () => textBox.Text);
 		}
 
 		private void AddEditorButton(Panel row, Property property)
