@@ -715,9 +715,7 @@ namespace WizComfort {
                     if (message != "DBFF")
                     {
                         doorbellPressed = true;
-                        // This holds a character code. Subtracting '0' below turns '1' into
-                        // station number 1.
-                        int doorStationNumber = '1';
+                        int doorStationNumber = 1;
                         if (message.Length >= 4)
                         {
                             int.TryParse(message.Substring(2, 2), out doorStationNumber);
@@ -726,7 +724,7 @@ namespace WizComfort {
                         tabControlCommunication.SelectedTab = tabPageIntercom;
                         foreach (object o in comboBoxIntercom.Items)
                         {
-                            if (o is DoorStation && ((DoorStation)o).Number == doorStationNumber - '0')
+                            if (o is DoorStation && ((DoorStation)o).Number == doorStationNumber)
                             {
                                 comboBoxIntercom.SelectedItem = o;
                                 break;

@@ -12,18 +12,18 @@ namespace WizComfort.Tests
 {
 	public class StartTests
 	{
-		static T Get<T>(object form, string field)
+		internal static T Get<T>(object form, string field)
 		{
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		static void Call(object form, string method, params object[] args)
+		internal static void Call(object form, string method, params object[] args)
 		{
 			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 
 		// A configuration made and saved by the library, as the configuration editor does.
-		static string MakeConfiguration()
+		internal static string MakeConfiguration()
 		{
 			SystemSettings system = new SystemSettings { Company = "OpenHome", SoftwareProductName = "PanelTouch" };
 			Configuration configuration = new Configuration(34, 1, true, system.SoftwareProductName);
@@ -47,12 +47,12 @@ namespace WizComfort.Tests
 		}
 
 		// Answers the next modal dialog (the configuration error box, the write dialog) with the action given.
-		static void OnDialog(Action<Form> answer)
+		internal static void OnDialog(Action<Form> answer, Func<Form, bool> which = null)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && (which == null || which(f)));
 				if (dialog != null)
 				{
 					timer.Stop();
