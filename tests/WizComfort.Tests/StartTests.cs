@@ -17,9 +17,9 @@ namespace WizComfort.Tests
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		internal static void Call(object form, string method, params object[] args)
+		internal static object Call(object form, string method, params object[] args)
 		{
-			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+			return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 
 		// A configuration made and saved by the library, as the configuration editor does.
