@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Comfort;
 using Panel = ComfortPanelStandIn.Panel;
 using GlacialComponents.Controls;
-using WizComfort;
 using Xunit;
 using static WizComfort.Tests.StartTests;
 
@@ -92,16 +91,6 @@ namespace WizComfort.Tests
 			return ReadEventLog().Where(entry => entry.StartsWith("Key pressed ")).Select(entry => entry.Substring(12)).ToList();
 		}
 
-		[Fact]
-		public void MonitorListsTheTrafficWithThePinMasked()
-		{
-			List<string> rows = Monitor();
-			Assert.Equal("> LI****", rows[0]);
-			Assert.Contains("< LU01", rows);
-			Assert.Contains("> Y?", rows);
-			Assert.DoesNotContain(rows, row => row.Contains("1234"));
-		}
-
 		// Answers the file dialog with the file name given, as a user types it and presses the button.
 		static void OnFileDialog(string filename)
 		{
@@ -113,6 +102,16 @@ namespace WizComfort.Tests
 					box.Text = filename;
 				dialog.AcceptButton.PerformClick();
 			});
+		}
+
+		[Fact]
+		public void MonitorListsTheTrafficWithThePinMasked()
+		{
+			List<string> rows = Monitor();
+			Assert.Equal("> LI****", rows[0]);
+			Assert.Contains("< LU01", rows);
+			Assert.Contains("> Y?", rows);
+			Assert.DoesNotContain(rows, row => row.Contains("1234"));
 		}
 
 		[Fact]
@@ -242,7 +241,7 @@ namespace WizComfort.Tests
 		}
 	}
 
-	// The line between WizComfort and the stand-in; with noise on, every image block written loses one digit on the way.
+	// The line between WizComfort and the stand-in; with noise on, every image block written has one digit changed on the way.
 	class Line
 	{
 		public bool Noise;
