@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Comfort
@@ -8,6 +9,12 @@ namespace Comfort
   /// </summary>
   public class WizardPages : TabControl
   {
+    // Where TCM_ADJUSTRECT is not sent (Mono), the pages are given the whole client area here.
+    public override Rectangle DisplayRectangle
+    {
+      get { return ClientRectangle; }
+    }
+
     protected override void WndProc(ref Message m)
     {
       // Hide tab headers by letting the pages use the whole client area
