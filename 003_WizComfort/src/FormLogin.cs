@@ -19,6 +19,10 @@ namespace WizComfort
             textBoxPin.Location = new Point(10, 10);
             textBoxPin.Width = 210;
             numericKeypad.Location = new Point(10, 45);
+            foreach (Control key in numericKeypad.Controls[0].Controls)
+            {
+                key.GotFocus += delegate { textBoxPin.Focus(); };
+            }
             Controls.AddRange(new Control[] { textBoxPin, numericKeypad, buttonOK, buttonCancel });
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;

@@ -52,6 +52,12 @@ namespace ComfortPanelStandIn
 			set { Image[2] = (byte)value; }
 		}
 
+		// What the panel's own inputs and logic change: a zone ('Z'), a flag ('F'), an SCS/RIO input ('z') or output ('y'); the next poll reports it.
+		public void SetState(char kind, int number, int state)
+		{
+			lock(this) (kind == 'Z' ? zones : kind == 'F' ? flags : kind == 'z' ? rioInputs : rioOutputs)[number - 1] = state;
+		}
+
 		DateTime Clock
 		{
 			get { return DateTime.Now + clockOffset; }

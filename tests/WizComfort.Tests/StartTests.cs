@@ -12,18 +12,18 @@ namespace WizComfort.Tests
 {
 	public class StartTests
 	{
-		static T Get<T>(object form, string field)
+		internal static T Get<T>(object form, string field)
 		{
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		static void Call(object form, string method, params object[] args)
+		internal static void Call(object form, string method, params object[] args)
 		{
 			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 
 		// A configuration made and saved by the library, as the configuration editor does.
-		static string MakeConfiguration()
+		internal static string MakeConfiguration(Action<Configuration> change = null)
 		{
 			SystemSettings system = new SystemSettings { Company = "OpenHome", SoftwareProductName = "PanelTouch" };
 			Configuration configuration = new Configuration(34, 1, true, system.SoftwareProductName);
@@ -33,12 +33,13 @@ namespace WizComfort.Tests
 			response.ActionSource = new[] { "Output 1 On" };
 			configuration.Responses.Add(response);
 			configuration.IrTxs[0].Device = "Demo Television";
+			change?.Invoke(configuration);
 			string path = Path.GetFullPath("start.cclx");
 			Util.XmlSerialize(configuration, path);
 			return path;
 		}
 
-		static FormTouch1 Start(string cclxFile)
+		internal static FormTouch1 Start(string cclxFile)
 		{
 			WizSettings settings = new WizSettings();
 			settings.CclxFile = cclxFile;
@@ -47,7 +48,7 @@ namespace WizComfort.Tests
 		}
 
 		// Answers the next modal dialog (the configuration error box, the write dialog) with the action given.
-		static void OnDialog(Action<Form> answer)
+		internal static void OnDialog(Action<Form> answer)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
