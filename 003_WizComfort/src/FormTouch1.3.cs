@@ -890,7 +890,7 @@ namespace WizComfort
                 bool   isTrackBar     = false;
                 string trackBarText   = "";
 
-                if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.Zone)
+                if (cmItemStatusUpdate.FeedbackType == ControlMenuItem.Feedback.AnalogInput)
                 {
                     Zone zone = (Zone)ConfigListItem.GetListItem(configuration.Zones, cmItemStatusUpdate.FeedbackName);
                     if (zone != null)

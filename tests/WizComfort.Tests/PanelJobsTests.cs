@@ -130,5 +130,93 @@ namespace WizComfort.Tests
 			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
 			Assert.Equal(new[] { "0701", "0701" }, Events());
 		}
+
+		[Fact]
+		public void AutomaticLogoutAfterTheTimeout()
+		{
+			settings.Timeout = 2;
+			settings.Save();
+			LogIn();
+			Click("timerDateTime_Tick");
+			Click("timerDateTime_Tick");
+			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
+			Click("timerDateTime_Tick");
+			Assert.Equal(ComfortPanel.LoginStatus.Logout, form.Panel.Status);
+			Assert.Equal("Login", Get<Control>(form, "buttonLogin").Text);
+			Assert.Equal(DateTime.Now.ToString("dd-MMM-yyyy"), Get<Control>(form, "labelDateTime").Text.Substring(0, 11));
+		}
+
+		[Fact]
+		public void HomePageShowsTheAlarmTroublesAndEntryTime()
+		{
+			standIn.AlarmType = 2;
+			standIn.AlarmState = 2;
+			standIn.Trouble = 0x21;
+			LogIn();
+			Click("buttonKeypad_Click");
+			Assert.Equal(System.Drawing.Color.DarkOrange, Get<PictureBox>(form, "pictureBoxAlarmState").BackColor);
+			Assert.Equal("Alarm Type: " + form.Configuration.AlarmTypes.First(a => a.Number == 2).Name, Get<Control>(form, "labelAlarmType").Text);
+			Assert.True(Get<PictureBox>(form, "pictureBoxACFailure").Visible);
+			Assert.True(Get<PictureBox>(form, "pictureBoxPhoneTrouble").Visible);
+			Assert.False(Get<PictureBox>(form, "pictureBoxLowBattery").Visible);
+			Assert.NotNull(Get<PictureBox>(form, "pictureBoxSecurityMode").Image);
+
+			Call(form, "UpdateStatus", "EX011E");
+			Click("timerEntryExit_Tick");
+			Assert.Equal("Entry Time = 29 seconds", Get<Control>(form, "labelEntryExitTime").Text);
+			Call(form, "UpdateStatus", "AM1911");
+			Assert.Equal("UCM 1", Get<Control>(form, "labelCommsFailure").Text.Substring(0, 5));
+			Call(form, "UpdateStatus", "AL0000");
+			Assert.False(Get<Control>(form, "labelEntryExitTime").Visible);
+		}
+
+		[Fact]
+		public void KeypadKeysArmAndDisarmAndTheLedsFollow()
+		{
+			LogIn();
+			Click("keypad_Click", "buttonAway");
+			Assert.True(WaitFor(() => Get<LED>(form, "ledArm").LEDState == LED.State.On));
+			Assert.Equal(LED.State.Off, Get<LED>(form, "ledOff").LEDState);
+			Assert.Equal(ResponseAction.ActionSecurityMode.AwayMode, form.Configuration.SecurityMode);
+			Assert.NotNull(Get<XCtrls.BitmapButton>(form, "buttonAway").ImageNormal);
+			foreach (string key in new[] { "button1", "button2", "button3", "button4" })
+				Click("keypad_Click", key);
+			Assert.True(WaitFor(() => Get<LED>(form, "ledOff").LEDState == LED.State.On));
+			Assert.Equal(ResponseAction.ActionSecurityMode.SecurityOff, form.Configuration.SecurityMode);
+			Assert.Null(Get<XCtrls.BitmapButton>(form, "buttonAway").ImageNormal);
+		}
+
+		[Fact]
+		public void ControlMenuShowsLiveFeedbackAndRunsASubItem()
+		{
+			standIn.SetState('Z', 1, 1);
+			LogIn(configuration =>
+			{
+				ControlMenuItem[] items = configuration.ControlMenuGroups[1].ControlMenuItems;
+				configuration.ControlMenuGroups[1].PhraseWord1 = "Lights";
+				items[0].PhraseWord1 = "Hall";
+				items[0].FeedbackType = ControlMenuItem.Feedback.Output;
+				items[0].FeedbackName = configuration.Outputs[0].Name;
+				items[0].ControlMenuSubItems[1].PhraseWord1 = "On";
+				items[0].ControlMenuSubItems[1].ResponseName = "Lights";
+				items[1].PhraseWord1 = "Door";
+				items[1].FeedbackType = ControlMenuItem.Feedback.Zone;
+				items[1].FeedbackName = configuration.Zones[0].Name;
+			});
+			Row("listViewHomeControlMenu", 1);
+			Call(form, "listViewHomeControlMenu_MouseDown", null, null);
+			GLItem hall = Row("listViewHomeControlMenu", 2), door = Get<GlacialList>(form, "listViewHomeControlMenu").Items[3];
+			Assert.Equal("Off", hall.SubItems[1].Text);
+			Assert.Equal("On", door.SubItems[1].Text);
+			Assert.Null(door.SubItems[2].Control);
+
+			form.Panel.RequestUcm("O!0101", false);
+			Assert.True(WaitFor(() => hall.SubItems[1].Text == "On"));
+			Call(form, "listViewHomeControlMenu_MouseDown", null, null);
+			Control on = Get<GlacialList>(form, "listViewHomeControlMenu").Items[3].SubItems[1].Control;
+			Assert.Equal("On", on.Text);
+			Call(form, "ExecuteControlMenuSubItem", on, EventArgs.Empty);
+			Assert.Equal(new[] { "0701", "1201", "0F01" }, Events());
+		}
 	}
 }
