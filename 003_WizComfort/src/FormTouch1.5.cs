@@ -590,8 +590,8 @@ namespace WizComfort {
                 {
                     int i = int.Parse(message.Substring(2, 2), NumberStyles.HexNumber);
                     int c = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    configuration.Outputs[i - 1].Status = ((Output.OutputStatus)c).ToString();
-                    listViewOutputs.Items[i - 1].SubItems[2].Text = configuration.Outputs[i - 1].Status;
+                    configuration.Outputs[i].Status = ((Output.OutputStatus)c).ToString();
+                    listViewOutputs.Items[i].SubItems[2].Text = configuration.Outputs[i].Status;
                     UpdateFeedbackItems();
                 }
                 else if (message.StartsWith("Y?"))
@@ -601,7 +601,7 @@ namespace WizComfort {
                         int t = int.Parse(message.Substring(i, 2), NumberStyles.HexNumber);
                         for (int j = 0; j < 8; j++)
                         {
-                            int n = ((i - 2) * 4) + j;
+                            int n = ((i - 2) * 4) + j + 1;
                             Output.OutputStatus c = ((t & (1 << j)) != 0x00) ? Output.OutputStatus.On : Output.OutputStatus.Off;
                             configuration.Outputs[n].Status = c.ToString();
                             listViewOutputs.Items[n].SubItems[2].Text = configuration.Outputs[n].Status;

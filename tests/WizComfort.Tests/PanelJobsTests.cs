@@ -196,7 +196,7 @@ namespace WizComfort.Tests
 				configuration.ControlMenuGroups[1].PhraseWord1 = "Lights";
 				items[0].PhraseWord1 = "Hall";
 				items[0].FeedbackType = ControlMenuItem.Feedback.Output;
-				items[0].FeedbackName = configuration.Outputs[0].Name;
+				items[0].FeedbackName = configuration.Outputs[1].Name;
 				items[0].ControlMenuSubItems[1].PhraseWord1 = "On";
 				items[0].ControlMenuSubItems[1].ResponseName = "Lights";
 				items[1].PhraseWord1 = "Door";
@@ -217,6 +217,110 @@ namespace WizComfort.Tests
 			Assert.Equal("On", on.Text);
 			Call(form, "ExecuteControlMenuSubItem", on, EventArgs.Empty);
 			Assert.Equal(new[] { "0701", "1201", "0F01" }, Events());
+		}
+
+		[Fact]
+		public void X10CommandsReachThePanel()
+		{
+			LogIn();
+			Get<ComboBox>(form, "comboBoxHousecode").Text = "C";
+			Get<ComboBox>(form, "comboBoxUnit").Text = "3";
+			Get<ComboBox>(form, "comboBoxSteps").Text = "2";
+			Get<ComboBox>(form, "comboBoxDimValue").Text = "40";
+			foreach (string button in new[] { "On", "Off", "Bright", "Dim", "PresetDim", "AllLightsOn", "AllUnitsOff", "AllLightsOff" })
+				Click("buttonX10" + button + "_Click");
+			Assert.Equal(new[] { "0701", "1003", "1003", "1502", "1003", "1502", "1003", "1628", "1003", "1000", "1000", "1000" }, Events());
+			Assert.True(WaitFor(() => SentLines().Count(l => l.StartsWith("X!")) == 8));
+			Assert.Equal(new[] { "X!C0305", "X!C0307", "DA6D02", "X!C030B", "DA6D02", "X!C0309", "DA8C2831", "X!C030F", "X!C0003", "X!C0001", "X!C000D" }, SentLines().Where(l => l.StartsWith("X!") || l.StartsWith("DA")));
+		}
+
+		[Fact]
+		public void ResponseAndIrCodeRunOnThePanel()
+		{
+			LogIn();
+			Row("listViewResponses", 0);
+			Call(form, "ExecuteResponse", null, EventArgs.Empty);
+			Row("listViewIrTx", 0);
+			Get<ComboBox>(form, "comboBoxIrOutput").SelectedIndex = 1;
+			Call(form, "ExecuteIrTx", null, EventArgs.Empty);
+			Assert.Equal(new[] { "0701", "0F01", "1102" }, Events());
+		}
+
+		[Fact]
+		public void ZoneStatesAndBypassRestoreOmit()
+		{
+			standIn.SetState('Z', 2, 1);
+			LogIn();
+			Assert.Equal("On", Get<GlacialList>(form, "listViewZones").Items[1].SubItems[2].Text);
+			GLItem zone = Row("listViewZones", 0);
+			Call(form, "BypassZone", null, EventArgs.Empty);
+			Assert.Equal("Off, Bypassed", zone.SubItems[2].Text);
+			Assert.Equal("Restore", zone.SubItems[3].Control.Text);
+			Call(form, "BypassZone", null, EventArgs.Empty);
+			Assert.Equal("Bypass", zone.SubItems[3].Control.Text);
+			Call(form, "OmitZone", null, EventArgs.Empty);
+			Assert.Equal(new[] { "0701", "0401", "1301", "1401" }, Events());
+			Assert.True(WaitFor(() => form.Configuration.Zones[0].Bypassed));
+		}
+
+		[Fact]
+		public void OutputsSwitchOnOffAndToggle()
+		{
+			LogIn();
+			GLItem output = Row("listViewOutputs", 2);
+			Call(form, "OutputOn", null, EventArgs.Empty);
+			Assert.True(WaitFor(() => output.SubItems[2].Text == "On"));
+			Call(form, "OutputOff", null, EventArgs.Empty);
+			Assert.True(WaitFor(() => output.SubItems[2].Text == "Off"));
+			Call(form, "OutputToggle", null, EventArgs.Empty);
+			Assert.True(WaitFor(() => output.SubItems[2].Text == "On"));
+			form.Configuration.Outputs[2].Status = "";
+			Assert.Equal("Y?0200", form.Panel.RequestUcm("Y?", "Y?", 2000));
+			Assert.True(WaitFor(() => form.Configuration.Outputs[2].Status == "On"));
+		}
+
+		[Fact]
+		public void ScsRioSensorsCountersAndFlagsShowThePanelsValues()
+		{
+			standIn.SetState('z', 1, 1);
+			standIn.SetState('y', 2, 1);
+			standIn.SetState('F', 3, 1);
+			LogIn();
+			GLItem rio = Get<GlacialList>(form, "listViewScsRio").Items[0], rio2 = Get<GlacialList>(form, "listViewScsRio").Items[1];
+			Assert.Equal(new[] { "On", "Off", "Off", "On" }, new[] { rio.SubItems[2].Text, rio.SubItems[3].Text, rio2.SubItems[2].Text, rio2.SubItems[3].Text });
+			Assert.Equal("1", Get<GlacialList>(form, "listViewFlags").Items[2].SubItems[2].Text);
+			Assert.Equal("0", Get<GlacialList>(form, "listViewFlags").Items[1].SubItems[2].Text);
+			form.Configuration.Counters[1].Set(form.Panel, 7);
+			form.Configuration.SensorResponses[2].Set(form.Panel, 200);
+			Assert.True(WaitFor(() => Get<GlacialList>(form, "listViewCounters").Items[1].SubItems[2].Text == "7"));
+			Assert.True(WaitFor(() => Get<GlacialList>(form, "listViewSensors").Items[2].SubItems[2].Text == "200"));
+		}
+
+		[Fact]
+		public void LostConnectionLogsOutAndLoginReportsIt()
+		{
+			LogIn();
+			standIn.Stop();
+			GLItem output = Row("listViewOutputs", 0);
+			Assert.True(WaitFor(() =>
+			{
+				Call(form, "OutputOn", null, EventArgs.Empty);
+				return Get<Control>(form, "buttonLogin").Text == "Login";
+			}));
+			Assert.False(form.Panel.Connected);
+			int dialogs = 0;
+			Action<Form> answer = null;
+			answer = dialog =>
+			{
+				dialogs++;
+				dialog.DialogResult = dialog is FormLogin ? DialogResult.Cancel : DialogResult.OK;
+				if (dialogs < 2)
+					OnDialog(answer);
+			};
+			OnDialog(answer);
+			Click("buttonLogin_Click");
+			Assert.Equal(2, dialogs);
+			Assert.Equal(ComfortPanel.LoginStatus.Logout, form.Panel.Status);
 		}
 	}
 }
