@@ -20,6 +20,8 @@ namespace WizComfort.Tests
 		readonly Panel standIn = new Panel();
 		readonly WizSettings settings = new WizSettings();
 		FormTouch1 form;
+		int answered;
+		bool pinKeptFocus;
 
 		public PanelJobsTests()
 		{
@@ -64,7 +66,26 @@ namespace WizComfort.Tests
 			Assert.True(WaitFor(() => Get<Thread>(form, "statusThread") == null && Get<Queue<object>>(form, "progressQueue").Count == 0));
 		}
 
-		void Click(string handler, string button = null)
+		// Answers the next modal dialogs in turn: the PIN dialog with the PIN given (null cancels), a message box with OK.
+		void Answer(params string[] pins)
+		{
+			OnDialog(dialog =>
+			{
+				answered++;
+				if (dialog is FormLogin)
+				{
+					TextBox pin = dialog.Controls.OfType<TextBox>().First();
+					dialog.Controls.OfType<NumericKeypad>().First().Controls[0].Controls[1].Focus();
+					pinKeptFocus = pin.Focused;
+					pin.Text = pins[0];
+				}
+				dialog.DialogResult = pins[0] == null ? DialogResult.Cancel : DialogResult.OK;
+				if (pins.Length > 1)
+					Answer(pins.Skip(1).ToArray());
+			});
+		}
+
+		void Handle(string handler, string button = null)
 		{
 			Call(form, handler, button == null ? null : Get<Control>(form, button), EventArgs.Empty);
 		}
@@ -98,20 +119,10 @@ namespace WizComfort.Tests
 			settings.Save();
 			form = Start(MakeConfiguration());
 			form.Show();
-			int dialogs = 0;
-			Action<Form> answer = null;
-			answer = dialog =>
-			{
-				dialogs++;
-				if (dialog is FormLogin)
-					dialog.Controls.OfType<TextBox>().First().Text = dialogs == 1 ? "9999" : "1234";
-				dialog.DialogResult = DialogResult.OK;
-				if (dialogs < 3)
-					OnDialog(answer);
-			};
-			OnDialog(answer);
-			Click("buttonLogin_Click");
-			Assert.Equal(3, dialogs);
+			Answer("9999", "", "1234");
+			Handle("buttonLogin_Click");
+			Assert.Equal(3, answered);
+			Assert.True(pinKeptFocus);
 			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
 			Assert.Equal("Logout", Get<Control>(form, "buttonLogin").Text);
 			Assert.True(Get<Control>(form, "buttonKeypad").Enabled);
@@ -119,14 +130,14 @@ namespace WizComfort.Tests
 			Authorisation.Decrypt(new WizSettings().LastSigninCode, Authorisation.SIGNIN_KEY, saved);
 			Assert.Equal("1234", saved.ToString());
 
-			Click("buttonLogin_Click");
+			Handle("buttonLogin_Click");
 			Assert.Equal(ComfortPanel.LoginStatus.Logout, form.Panel.Status);
 			Assert.Equal("Login", Get<Control>(form, "buttonLogin").Text);
 			Assert.False(Get<Control>(form, "buttonKeypad").Enabled);
 
 			form.Dispose();
 			form = Start(MakeConfiguration());
-			Click("buttonLogin_Click");
+			Handle("buttonLogin_Click");
 			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
 			Assert.Equal(new[] { "0701", "0701" }, Events());
 		}
@@ -137,10 +148,10 @@ namespace WizComfort.Tests
 			settings.Timeout = 2;
 			settings.Save();
 			LogIn();
-			Click("timerDateTime_Tick");
-			Click("timerDateTime_Tick");
+			Handle("timerDateTime_Tick");
+			Handle("timerDateTime_Tick");
 			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
-			Click("timerDateTime_Tick");
+			Handle("timerDateTime_Tick");
 			Assert.Equal(ComfortPanel.LoginStatus.Logout, form.Panel.Status);
 			Assert.Equal("Login", Get<Control>(form, "buttonLogin").Text);
 			Assert.Equal(DateTime.Now.ToString("dd-MMM-yyyy"), Get<Control>(form, "labelDateTime").Text.Substring(0, 11));
@@ -153,7 +164,7 @@ namespace WizComfort.Tests
 			standIn.AlarmState = 2;
 			standIn.Trouble = 0x21;
 			LogIn();
-			Click("buttonKeypad_Click");
+			Handle("buttonKeypad_Click");
 			Assert.Equal(System.Drawing.Color.DarkOrange, Get<PictureBox>(form, "pictureBoxAlarmState").BackColor);
 			Assert.Equal("Alarm Type: " + form.Configuration.AlarmTypes.First(a => a.Number == 2).Name, Get<Control>(form, "labelAlarmType").Text);
 			Assert.True(Get<PictureBox>(form, "pictureBoxACFailure").Visible);
@@ -162,7 +173,7 @@ namespace WizComfort.Tests
 			Assert.NotNull(Get<PictureBox>(form, "pictureBoxSecurityMode").Image);
 
 			Call(form, "UpdateStatus", "EX011E");
-			Click("timerEntryExit_Tick");
+			Handle("timerEntryExit_Tick");
 			Assert.Equal("Entry Time = 29 seconds", Get<Control>(form, "labelEntryExitTime").Text);
 			Call(form, "UpdateStatus", "AM1911");
 			Assert.Equal("UCM 1", Get<Control>(form, "labelCommsFailure").Text.Substring(0, 5));
@@ -174,13 +185,13 @@ namespace WizComfort.Tests
 		public void KeypadKeysArmAndDisarmAndTheLedsFollow()
 		{
 			LogIn();
-			Click("keypad_Click", "buttonAway");
+			Handle("keypad_Click", "buttonAway");
 			Assert.True(WaitFor(() => Get<LED>(form, "ledArm").LEDState == LED.State.On));
 			Assert.Equal(LED.State.Off, Get<LED>(form, "ledOff").LEDState);
 			Assert.Equal(ResponseAction.ActionSecurityMode.AwayMode, form.Configuration.SecurityMode);
 			Assert.NotNull(Get<XCtrls.BitmapButton>(form, "buttonAway").ImageNormal);
 			foreach (string key in new[] { "button1", "button2", "button3", "button4" })
-				Click("keypad_Click", key);
+				Handle("keypad_Click", key);
 			Assert.True(WaitFor(() => Get<LED>(form, "ledOff").LEDState == LED.State.On));
 			Assert.Equal(ResponseAction.ActionSecurityMode.SecurityOff, form.Configuration.SecurityMode);
 			Assert.Null(Get<XCtrls.BitmapButton>(form, "buttonAway").ImageNormal);
@@ -228,7 +239,7 @@ namespace WizComfort.Tests
 			Get<ComboBox>(form, "comboBoxSteps").Text = "2";
 			Get<ComboBox>(form, "comboBoxDimValue").Text = "40";
 			foreach (string button in new[] { "On", "Off", "Bright", "Dim", "PresetDim", "AllLightsOn", "AllUnitsOff", "AllLightsOff" })
-				Click("buttonX10" + button + "_Click");
+				Handle("buttonX10" + button + "_Click");
 			Assert.Equal(new[] { "0701", "1003", "1003", "1502", "1003", "1502", "1003", "1628", "1003", "1000", "1000", "1000" }, Events());
 			Assert.True(WaitFor(() => SentLines().Count(l => l.StartsWith("X!")) == 8));
 			Assert.Equal(new[] { "X!C0305", "X!C0307", "DA6D02", "X!C030B", "DA6D02", "X!C0309", "DA8C2831", "X!C030F", "X!C0003", "X!C0001", "X!C000D" }, SentLines().Where(l => l.StartsWith("X!") || l.StartsWith("DA")));
@@ -308,18 +319,9 @@ namespace WizComfort.Tests
 				return Get<Control>(form, "buttonLogin").Text == "Login";
 			}));
 			Assert.False(form.Panel.Connected);
-			int dialogs = 0;
-			Action<Form> answer = null;
-			answer = dialog =>
-			{
-				dialogs++;
-				dialog.DialogResult = dialog is FormLogin ? DialogResult.Cancel : DialogResult.OK;
-				if (dialogs < 2)
-					OnDialog(answer);
-			};
-			OnDialog(answer);
-			Click("buttonLogin_Click");
-			Assert.Equal(2, dialogs);
+			Answer("", null);
+			Handle("buttonLogin_Click");
+			Assert.Equal(2, answered);
 			Assert.Equal(ComfortPanel.LoginStatus.Logout, form.Panel.Status);
 		}
 	}
