@@ -17,9 +17,9 @@ namespace WizComfort.Tests
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		internal static void Call(object form, string method, params object[] args)
+		internal static object Call(object form, string method, params object[] args)
 		{
-			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+			return form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
 		}
 
 		// A configuration made and saved by the library, as the configuration editor does.
@@ -48,12 +48,12 @@ namespace WizComfort.Tests
 		}
 
 		// Answers the next modal dialog (the configuration error box, the write dialog) with the action given.
-		internal static void OnDialog(Action<Form> answer)
+		internal static void OnDialog(Action<Form> answer, Func<Form, bool> which = null)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 100 };
 			timer.Tick += delegate
 			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && (which == null || which(f)));
 				if (dialog != null)
 				{
 					timer.Stop();
