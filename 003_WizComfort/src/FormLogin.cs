@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -26,7 +27,7 @@ namespace WizComfort
             Controls.AddRange(new Control[] { textBoxPin, numericKeypad, buttonOK, buttonCancel });
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;
-            ClientSize = new Size(numericKeypad.Width + 20, 350);
+            ClientSize = new Size(Math.Max(numericKeypad.Width, textBoxPin.Width) + 20, 350);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Login";
