@@ -8,7 +8,6 @@ using GlacialComponents.Controls;
 namespace WizComfort
 {
     // Handlers of the panel jobs (event log, update of the panel) and of the settings grid.
-    // Saving the settings applies them at once.
     public partial class FormTouch1 : Form
     {
         const string eventLogFilter = "Event Log Files (*.txt)|*.txt";
@@ -105,12 +104,16 @@ namespace WizComfort
 
         void bitmapButtonEditSettings_Click(object sender, EventArgs e)
         {
-            settings.Save();
-            UpdateFromSettings();
+            if (EditSettings())
+            {
+                UpdateFromSettings();
+            }
         }
 
+        // The page shows the settings; Edit Settings changes them.
         void comfortPropertyGridSettings_PropertyCreated(object sender, VisualHint.SmartPropertyGrid.PropertyCreatedEventArgs e)
         {
+            e.PropertyEnum.Property.Value.ReadOnly = true;
         }
 
         void comfortPropertyGridSettings_SelectedObjectChanged(object sender, VisualHint.SmartPropertyGrid.SelectedObjectChangedEventArgs e)

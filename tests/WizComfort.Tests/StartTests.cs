@@ -79,7 +79,11 @@ namespace WizComfort.Tests
 		[Fact]
 		public void StartWithAMissingConfigurationFileShowsTheSettings()
 		{
-			OnDialog(dialog => dialog.DialogResult = DialogResult.OK);
+			OnDialog(dialog =>
+			{
+				dialog.DialogResult = DialogResult.OK;
+				OnDialog(settings => settings.DialogResult = DialogResult.OK, f => f is FormPropertyEditor);
+			});
 			using (FormTouch1 form = Start(Path.GetFullPath("missing.cclx")))
 			{
 				Assert.Null(form.Configuration);
