@@ -42,6 +42,7 @@ namespace WizComfort.Tests
 		{
 			form?.Dispose();
 			standIn.Stop();
+			settings.Reset();
 		}
 
 		// Runs the message loop, as the program's timers and the panel's replies need, until the condition holds.
