@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,10 +20,14 @@ namespace WizComfort
             textBoxPin.Location = new Point(10, 10);
             textBoxPin.Width = 210;
             numericKeypad.Location = new Point(10, 45);
+            foreach (Control key in numericKeypad.Controls[0].Controls)
+            {
+                key.GotFocus += delegate { textBoxPin.Focus(); };
+            }
             Controls.AddRange(new Control[] { textBoxPin, numericKeypad, buttonOK, buttonCancel });
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;
-            ClientSize = new Size(numericKeypad.Width + 20, 350);
+            ClientSize = new Size(Math.Max(numericKeypad.Width, textBoxPin.Width) + 20, 350);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Login";

@@ -23,7 +23,7 @@ namespace WizComfort.Tests
 		}
 
 		// A configuration made and saved by the library, as the configuration editor does.
-		internal static string MakeConfiguration()
+		internal static string MakeConfiguration(Action<Configuration> change = null)
 		{
 			SystemSettings system = new SystemSettings { Company = "OpenHome", SoftwareProductName = "PanelTouch" };
 			Configuration configuration = new Configuration(34, 1, true, system.SoftwareProductName);
@@ -33,6 +33,7 @@ namespace WizComfort.Tests
 			response.ActionSource = new[] { "Output 1 On" };
 			configuration.Responses.Add(response);
 			configuration.IrTxs[0].Device = "Demo Television";
+			change?.Invoke(configuration);
 			string path = Path.GetFullPath("start.cclx");
 			Util.XmlSerialize(configuration, path);
 			return path;
