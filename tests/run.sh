@@ -10,7 +10,7 @@ for dll in "$root"/tests/*/bin/Debug/net48/*.Tests.dll; do
 	dir="$(dirname "$dll")"
 	cp -n "$runner"/* "$dir"/
 	out="$(mktemp)"
-	(cd "$dir" && MONO_IOMAP=all xvfb-run -a mono xunit.console.exe "$(basename "$dll")" -noshadow -parallel none) | tee "$out" || status=1
+	(cd "$dir" && MONO_IOMAP=all timeout 1500 xvfb-run -a mono xunit.console.exe "$(basename "$dll")" -noshadow -parallel none) | tee "$out" || status=1
 	line="$(grep -E '^=== TEST EXECUTION SUMMARY|Total: [0-9]+' "$out" | tail -1)"
 	t=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/'); f=$(echo "$line" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
 	e=$(echo "$line" | sed -E 's/.*Errors: ([0-9]+).*/\1/'); s=$(echo "$line" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')

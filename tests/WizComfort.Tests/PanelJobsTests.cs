@@ -46,17 +46,6 @@ namespace WizComfort.Tests
 		}
 
 		// Runs the message loop, as the program's timers and the panel's replies need, until the condition holds.
-		static bool WaitFor(Func<bool> condition)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!condition() && watch.ElapsedMilliseconds < 5000)
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			return condition();
-		}
-
 		// Starts the program and logs in with the saved PIN from the Login button; returns when the status poll is shown.
 		void LogIn(Action<Configuration> change = null)
 		{

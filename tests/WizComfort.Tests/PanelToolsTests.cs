@@ -39,7 +39,7 @@ namespace WizComfort.Tests
 			form = new FormTouch1();
 			form.Show();
 			Call(form, "Login", true);
-			Until(() => Get<Thread>(form, "statusThread") == null && !Get<bool>(form, "readingEventLog"));
+			Assert.True(WaitFor(() => Get<Thread>(form, "statusThread") == null && !Get<bool>(form, "readingEventLog")));
 		}
 
 		public void Dispose()
@@ -48,17 +48,6 @@ namespace WizComfort.Tests
 			form.Dispose();
 			standIn.Stop();
 			settings.Reset();
-		}
-
-		static void Until(Func<bool> done)
-		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (!done())
-			{
-				Assert.True(DateTime.Now < end, "timed out");
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
 		}
 
 		void Click(string button)
@@ -82,7 +71,7 @@ namespace WizComfort.Tests
 		List<string> ReadEventLog()
 		{
 			Click("buttonReadEventLog");
-			Until(() => !Get<bool>(form, "readingEventLog"));
+			Assert.True(WaitFor(() => !Get<bool>(form, "readingEventLog")));
 			return Rows("listViewEventLog").Select(row => row.Substring(12)).ToList();
 		}
 
@@ -173,7 +162,7 @@ namespace WizComfort.Tests
 			Click("buttonReadEventLog");
 			Assert.True(Get<Button>(form, "buttonCancelReadEventLog").Visible);
 			Click("buttonCancelReadEventLog");
-			Until(() => !Get<bool>(form, "readingEventLog"));
+			Assert.True(WaitFor(() => !Get<bool>(form, "readingEventLog")));
 			Assert.Empty(Rows("listViewEventLog"));
 			Assert.True(Get<Button>(form, "buttonReadEventLog").Enabled);
 			Assert.False(Get<Button>(form, "buttonCancelReadEventLog").Visible);

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Comfort;
 using GlacialComponents.Controls;
@@ -12,6 +14,17 @@ namespace WizComfort.Tests
 {
 	public class StartTests
 	{
+		internal static bool WaitFor(Func<bool> condition)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!condition() && watch.ElapsedMilliseconds < 20000)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			return condition();
+		}
+
 		internal static T Get<T>(object form, string field)
 		{
 			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
