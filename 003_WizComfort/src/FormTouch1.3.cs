@@ -1077,8 +1077,10 @@ namespace WizComfort
 
             comboBoxHousecode.SelectedIndex = 0;
 
-            // Units 1 to 16, steps 1 to 10 and dim values 0 to 63 are added on each call without
-            // clearing first.
+            // Units 1 to 16, steps 1 to 10 and dim values 0 to 63.
+            comboBoxUnit.Items.Clear();
+            comboBoxSteps.Items.Clear();
+            comboBoxDimValue.Items.Clear();
             for (int i = 1; i <= 16; i++)
             {
                 comboBoxUnit.Items.Add(i.ToString());
