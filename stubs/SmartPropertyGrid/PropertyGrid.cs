@@ -418,7 +418,9 @@ namespace VisualHint.SmartPropertyGrid
 				if (items.Count == 0)
 				{
 					combo.Text = text;
-					return Wire(combo, property, () => combo.Text);
+					bool typed = false;
+					combo.TextUpdate += delegate { typed = true; };
+					return Wire(combo, property, () => typed ? combo.Text : text);
 				}
 				combo.SelectedIndex = items.FindIndex(i => Equals(i.Value, value) || i.Key == text);
 				EventHandler changed = Changed(property, () => combo.SelectedIndex < 0 ? value : items[combo.SelectedIndex].Value);
