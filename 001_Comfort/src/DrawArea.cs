@@ -34,9 +34,6 @@ namespace Comfort
 		private GraphicsList graphicsList;
 		private int scaleScreen = 1;
 		private bool simulation;
-		private bool encoding;
-		private Configuration configuration;
-		private ComfortPanel panel;
 		private DrawToolType activeTool;
 		private Tool tool = new ToolPointer();
 		private readonly List<Command> history = new List<Command>();
@@ -92,26 +89,14 @@ namespace Comfort
 		/// <summary>
 		/// True while the objects are drawn for the keypad image
 		/// </summary>
-		public bool Encoding
-		{
-			get { return encoding; }
-			set { encoding = value; }
-		}
+		public bool Encoding { get; set; }
 
-		public Configuration Configuration
-		{
-			get { return configuration; }
-			set { configuration = value; }
-		}
+		public Configuration Configuration { get; set; }
 
 		/// <summary>
 		/// The connected panel, or null when offline
 		/// </summary>
-		public ComfortPanel Panel
-		{
-			get { return panel; }
-			set { panel = value; }
-		}
+		public ComfortPanel Panel { get; set; }
 
 		public DrawToolType ActiveTool
 		{
@@ -234,7 +219,7 @@ namespace Comfort
 			g.ScaleTransform(scaleScreen, scaleScreen);
 			for (int i = graphicsList.Count - 1; i >= 0; i--)
 				graphicsList[i].Draw(g);
-			if (!simulation && !encoding)
+			if (!simulation && !Encoding)
 				foreach (DrawObject drawObject in graphicsList.Selection)
 					drawObject.DrawTracker(g);
 			g.ResetTransform();
