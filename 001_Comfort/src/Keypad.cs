@@ -74,11 +74,6 @@ namespace Comfort
 			return "";
 		}
 
-		public static string GetHeading()
-		{
-			return "Keypads";
-		}
-
 		/// <summary>
 		/// Updates the keypad list from the keypads the panel can see. A keypad found again keeps
 		/// its pages and settings; one that does not answer stays in the list.
