@@ -9,15 +9,9 @@ namespace Comfort
 	/// <summary>
 	/// A dictionary that XmlSerializer can write and read (as item/key/value elements).
 	/// </summary>
-	[Serializable]
 	[XmlRoot("dictionary")]
 	public class SerializableDictionary<TKey, TValue> : Dictionary<TKey, TValue>, IXmlSerializable
 	{
-		public SerializableDictionary() {}
-
-		protected SerializableDictionary(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
-			: base(info, context) {}
-
 		public XmlSchema GetSchema()
 		{
 			return null;
