@@ -16,9 +16,7 @@ namespace Comfort
 			listBox = new ListBox();
 			listBox.Dock = DockStyle.Fill;
 			listBox.SelectionMode = multiSelect ? SelectionMode.MultiExtended : SelectionMode.One;
-			listBox.Items.Add("NullResponse");
-			foreach (Response response in configuration.Responses)
-				listBox.Items.Add(response.Name);
+			listBox.Items.AddRange(ConfigListItem.GetNameList(configuration.Responses.ToArray(), true, false));
 			int index = listBox.Items.IndexOf(name);
 			if (index >= 0)
 				listBox.SetSelected(index, true);
