@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
@@ -38,12 +39,9 @@ namespace Comfort
 		{
 			if (source == null)
 				return null;
-			using (MemoryStream stream = new MemoryStream())
+			using (MemoryStream stream = new MemoryStream(Serialize(source)))
 			{
-				BinaryFormatter formatter = new BinaryFormatter();
-				formatter.Serialize(stream, source);
-				stream.Position = 0;
-				return formatter.Deserialize(stream);
+				return new BinaryFormatter().Deserialize(stream);
 			}
 		}
 
@@ -58,16 +56,7 @@ namespace Comfort
 				return true;
 			if (a.GetType() != b.GetType() || !a.GetType().IsSerializable)
 				return false;
-			byte[] bytesA = Serialize(a);
-			byte[] bytesB = Serialize(b);
-			if (bytesA.Length != bytesB.Length)
-				return false;
-			for (int i = 0; i < bytesA.Length; i++)
-			{
-				if (bytesA[i] != bytesB[i])
-					return false;
-			}
-			return true;
+			return Serialize(a).SequenceEqual(Serialize(b));
 		}
 
 		static byte[] Serialize(object o)
