@@ -63,12 +63,10 @@ namespace VisualHint.SmartPropertyGrid
 		{
 			SmallChange = smallChange;
 			LargeChange = largeChange;
-			TickFrequency = tickFrequency;
 		}
 
 		public int SmallChange { get; }
 		public int LargeChange { get; }
-		public int TickFrequency { get; }
 	}
 
 	public class ButtonSettingsAttribute : Attribute
@@ -76,11 +74,9 @@ namespace VisualHint.SmartPropertyGrid
 		public ButtonSettingsAttribute(string text, bool fullWidth)
 		{
 			Text = text;
-			FullWidth = fullWidth;
 		}
 
 		public string Text { get; }
-		public bool FullWidth { get; }
 	}
 
 	public class ShowChildPropertiesAttribute : Attribute
@@ -97,10 +93,7 @@ namespace VisualHint.SmartPropertyGrid
 	{
 		public PropertyIdAttribute(int id)
 		{
-			Id = id;
 		}
-
-		public int Id { get; }
 	}
 
 	public class PropertyHeightMultiplierAttribute : Attribute
