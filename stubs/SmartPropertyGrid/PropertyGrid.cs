@@ -119,7 +119,7 @@ namespace VisualHint.SmartPropertyGrid
 
 		public PropertyEnumerator AppendHyperLinkProperty(PropertyEnumerator after, int id, string text, string comment)
 		{
-			Property property = new Property(this, id, text, comment);
+			Property property = new Property(this, text, comment);
 			properties.Insert(after.Property == null ? properties.Count : properties.IndexOf(after.Property) + 1, property);
 			if (!building)
 				BuildRows();
@@ -621,7 +621,6 @@ namespace VisualHint.SmartPropertyGrid
 	public class Property
 	{
 		internal bool visible = true;
-		internal int id;
 		internal bool hyperLink;
 		internal int level;
 		internal PropertyDescriptor descriptor;
@@ -635,22 +634,21 @@ namespace VisualHint.SmartPropertyGrid
 			Name = descriptor.Name;
 			DisplayName = descriptor.DisplayName;
 			Comment = descriptor.Description;
-			Value = new PropertyValue(grid, this, descriptor, target);
+			Value = new PropertyValue(grid, this);
 		}
 
 		internal Property(PropertyGrid grid, string category)
 		{
 			Name = DisplayName = category;
-			Value = new PropertyValue(grid, this, null, null);
+			Value = new PropertyValue(grid, this);
 		}
 
-		internal Property(PropertyGrid grid, int id, string text, string comment)
+		internal Property(PropertyGrid grid, string text, string comment)
 		{
-			this.id = id;
 			hyperLink = true;
 			Name = DisplayName = text;
 			Comment = comment;
-			Value = new PropertyValue(grid, this, null, null);
+			Value = new PropertyValue(grid, this);
 		}
 
 		public string Name { get; }
@@ -663,15 +661,12 @@ namespace VisualHint.SmartPropertyGrid
 	{
 		private PropertyGrid grid;
 		private Property property;
-		private PropertyDescriptor descriptor;
-		private object target;
 
-		internal PropertyValue(PropertyGrid grid, Property property, PropertyDescriptor descriptor, object target)
+		internal PropertyValue(PropertyGrid grid, Property property)
 		{
 			this.grid = grid;
 			this.property = property;
-			this.descriptor = descriptor;
-			this.target = target;
+			PropertyDescriptor descriptor = property.descriptor;
 			ReadOnly = descriptor == null || descriptor.IsReadOnly;
 			PropertyValidatorAttribute validator = PropertyGrid.Find<PropertyValidatorAttribute>(descriptor);
 			if (validator != null)
@@ -699,12 +694,12 @@ namespace VisualHint.SmartPropertyGrid
 
 		internal string Text
 		{
-			get { return PropertyGrid.Display(Current, PropertyGrid.Find<PropertyValueDisplayedAsAttribute>(descriptor)?.DisplayedValues, descriptor.Converter); }
+			get { return PropertyGrid.Display(Current, PropertyGrid.Find<PropertyValueDisplayedAsAttribute>(property.descriptor)?.DisplayedValues, property.descriptor.Converter); }
 		}
 
 		public object GetValue()
 		{
-			return descriptor?.GetValue(target);
+			return property.descriptor?.GetValue(property.target);
 		}
 
 		public void SetValue(object value)
@@ -714,6 +709,7 @@ namespace VisualHint.SmartPropertyGrid
 
 		internal object Convert(object value)
 		{
+			PropertyDescriptor descriptor = property.descriptor;
 			Type type = Nullable.GetUnderlyingType(descriptor.PropertyType) ?? descriptor.PropertyType;
 			if (value == null || type.IsInstanceOfType(value))
 				return value;
@@ -726,7 +722,7 @@ namespace VisualHint.SmartPropertyGrid
 		internal bool Set(object value)
 		{
 			PropertyValidatorBase.Message = "";
-			if (descriptor == null)
+			if (property.descriptor == null)
 				return false;
 			try
 			{
@@ -740,7 +736,7 @@ namespace VisualHint.SmartPropertyGrid
 			if (Validator != null && !Validator.Check(value, true))
 				return false;
 			PreviousValue = GetValue();
-			descriptor.SetValue(target, value);
+			property.descriptor.SetValue(property.target, value);
 			grid.OnPropertyChanged(property);
 			return true;
 		}
