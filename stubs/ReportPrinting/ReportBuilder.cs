@@ -34,14 +34,12 @@ namespace ReportPrinting
 
 	public class SectionTable : ReportSection
 	{
-		public SectionTable(DataView dataView, float maxDetailRowHeight)
+		public SectionTable(DataView dataView)
 		{
 			DataView = dataView;
-			MaxDetailRowHeight = maxDetailRowHeight;
 		}
 
 		public DataView DataView { get; }
-		public float MaxDetailRowHeight { get; }
 		public bool SuppressHeaderRow { get; set; }
 		public TextStyle HeaderStyle { get; } = new TextStyle(TextStyle.TableHeader);
 		public TextStyle RowStyle { get; } = new TextStyle(TextStyle.TableRow);
@@ -51,14 +49,6 @@ namespace ReportPrinting
 
 	public class SectionLayout : ReportSection
 	{
-		public SectionLayout(int columns, float gap)
-		{
-			ColumnCount = columns;
-			Gap = gap;
-		}
-
-		public int ColumnCount { get; }
-		public float Gap { get; }
 		public List<ReportSection> Sections { get; } = new List<ReportSection>();
 	}
 
@@ -71,7 +61,7 @@ namespace ReportPrinting
 		{
 			Document = document;
 			document.Builder = this;
-			layouts.Push(new SectionLayout(1, 0));
+			layouts.Push(new SectionLayout());
 		}
 
 		public ReportDocument Document { get; }
@@ -108,7 +98,7 @@ namespace ReportPrinting
 
 		public void StartColumnLayout(int columns, float gap)
 		{
-			SectionLayout layout = new SectionLayout(columns, gap);
+			SectionLayout layout = new SectionLayout();
 			Add(layout);
 			layouts.Push(layout);
 		}
@@ -157,7 +147,7 @@ namespace ReportPrinting
 
 		public SectionTable AddTable(DataView dataView, bool defaultLayout)
 		{
-			table = new SectionTable(dataView, MaxDetailRowHeight);
+			table = new SectionTable(dataView);
 			Add(table);
 			return table;
 		}
