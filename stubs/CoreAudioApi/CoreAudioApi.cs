@@ -43,7 +43,7 @@ namespace CoreAudioApi
 			get { return level; }
 			set
 			{
-				level = System.Math.Max(0f, System.Math.Min(1f, value));
+				level = value;
 				OnVolumeNotification?.Invoke(new AudioVolumeNotificationData(level));
 			}
 		}
