@@ -8,11 +8,6 @@ namespace Comfort.Tests
 {
 	public class ConfigurationJobsTests
 	{
-		static string TempFile()
-		{
-			return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-		}
-
 		[Fact]
 		public void ResponseAndTimeProgramSurviveDumpAndDecode()
 		{
@@ -25,7 +20,7 @@ namespace Comfort.Tests
 			program.TimeProgramDaysDisplay = ConfigItem.Days.Monday | ConfigItem.Days.Holiday;
 			program.Enabled = true;
 			configuration.Encode();
-			string dump = TempFile();
+			string dump = Path.GetTempFileName();
 			configuration.WriteDump(dump);
 
 			Configuration decoded = Configuration.ReadDump(dump, "PanelTouch");
@@ -50,10 +45,7 @@ namespace Comfort.Tests
 			configuration.Authorisations[2].PlainSignInCode = code;
 			configuration.Encode();
 
-			Configuration decoded = new Configuration(18, 0, true, "PanelTouch");
-			decoded.Image = configuration.Image;
-			decoded.Initialize(ModelTests.Settings(), false);
-			decoded.Decode(null);
+			Configuration decoded = ModelTests.Decode(configuration);
 			Assert.Equal(code, decoded.Authorisations[2].PlainSignInCode);
 		}
 
@@ -125,7 +117,7 @@ namespace Comfort.Tests
 			ModelTests.AddResponse(configuration, "Lights", "Output " + configuration.Outputs[2].Name + " On");
 			ModelTests.AddResponse(configuration, "Night", "Do Lights", "Bypass Zone05");
 			Response.EncodeResponses(configuration);
-			string file = TempFile();
+			string file = Path.GetTempFileName();
 			ResponseCollection.Export(configuration, new[] { "Night" }, file);
 
 			ResponseCollection collection = Util.XmlDeserialize<ResponseCollection>(file);
@@ -138,7 +130,7 @@ namespace Comfort.Tests
 		[Fact]
 		public void IoMapRejectsMissingBlockAndBadLine()
 		{
-			string file = TempFile();
+			string file = Path.GetTempFileName();
 			File.WriteAllText(file, ">18\nmodel=Std18\nZoneCount=32\n>20\nZoneCount 32\n");
 			Assert.Equal(32, new IoMap(file, 18).GetValue("zonecount", true));
 			Exception missing = Assert.Throws<Exception>(() => new IoMap(file, 19));

@@ -44,10 +44,7 @@ namespace Comfort.Tests
 			Response.Compile(source, configuration, errors);
 			Assert.Empty(errors);
 			configuration.Encode();
-			Configuration decoded = new Configuration(18, 0, true, "WizComfort");
-			decoded.Image = configuration.Image;
-			decoded.Initialize(ModelTests.Settings(), false);
-			decoded.Decode(null);
+			Configuration decoded = ModelTests.Decode(configuration);
 			Assert.Equal(source, decoded.Responses[0].ActionSource);
 		}
 
@@ -144,10 +141,7 @@ namespace Comfort.Tests
 
 		static void SetProperty(ComfortPropertyGrid grid, string name, object value)
 		{
-			PropertyEnumerator property = grid.FirstProperty;
-			while (property.Property.Name != name)
-				property = property.MoveNext();
-			property.Property.Value.SetValue(value);
+			GridTests.Row(grid, name).Value.SetValue(value);
 		}
 
 		// Works the next dialog of type T once its ShowDialog runs, then presses OK (when the work has not closed it); a failure cancels it and is thrown after.

@@ -8,7 +8,7 @@ namespace Comfort.Tests
 {
 	public class GridTests
 	{
-		private static Property Row(ComfortPropertyGrid grid, string name)
+		internal static Property Row(ComfortPropertyGrid grid, string name)
 		{
 			for (PropertyEnumerator row = grid.FirstProperty; row.Property != null; row = row.MoveNext())
 			{

@@ -33,6 +33,16 @@ namespace Comfort.Tests
 			return response;
 		}
 
+		// The configuration that a file system 18 panel holding the encoded image decodes to.
+		internal static Configuration Decode(Configuration configuration)
+		{
+			Configuration decoded = new Configuration(18, 0, true, "WizComfort");
+			decoded.Image = configuration.Image;
+			decoded.Initialize(Settings(), false);
+			decoded.Decode(null);
+			return decoded;
+		}
+
 		[Theory]
 		[InlineData(false)]
 		[InlineData(true)]
