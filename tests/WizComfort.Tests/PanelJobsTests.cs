@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -26,12 +25,7 @@ namespace WizComfort.Tests
 		public PanelJobsTests()
 		{
 			standIn.Codes["1234"] = 1;
-			StringBuilder pin = new StringBuilder();
-			Authorisation.Encrypt("1234", Authorisation.SIGNIN_KEY, pin);
-			settings.LastSigninCode = pin.ToString();
-			settings.UcmInterface = ComfortPanel.ConnectionType.Network;
-			settings.UcmNetworkAddress = "127.0.0.1";
-			settings.UcmNetworkPort = standIn.Start(0);
+			UseStandIn(settings, standIn.Start(0));
 			settings.UcmHandshake = WizSettings.HandshakeType.None;
 			settings.Timeout = 0;
 			settings.AutoLoadEventLog = false;
@@ -45,7 +39,6 @@ namespace WizComfort.Tests
 			settings.Reset();
 		}
 
-		// Runs the message loop, as the program's timers and the panel's replies need, until the condition holds.
 		// Starts the program and logs in with the saved PIN from the Login button; returns when the status poll is shown.
 		void LogIn(Action<Configuration> change = null)
 		{

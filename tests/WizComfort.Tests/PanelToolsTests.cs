@@ -27,13 +27,8 @@ namespace WizComfort.Tests
 		{
 			standIn.Codes["1234"] = 1;
 			standIn.FileSystem = 34;
-			StringBuilder pin = new StringBuilder();
-			Authorisation.Encrypt("1234", Authorisation.SIGNIN_KEY, pin);
 			settings.CclxFile = MakeConfiguration();
-			settings.UcmInterface = ComfortPanel.ConnectionType.Network;
-			settings.UcmNetworkAddress = "127.0.0.1";
-			settings.UcmNetworkPort = line.Start(standIn.Start(0));
-			settings.LastSigninCode = pin.ToString();
+			UseStandIn(settings, line.Start(standIn.Start(0)));
 			settings.AutoLoadEventLog = true;
 			settings.Save();
 			form = new FormTouch1();

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Comfort;
@@ -14,6 +15,7 @@ namespace WizComfort.Tests
 {
 	public class StartTests
 	{
+		// Runs the message loop, as the program's timers and the panel's replies need, until the condition holds.
 		internal static bool WaitFor(Func<bool> condition)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
@@ -58,6 +60,17 @@ namespace WizComfort.Tests
 			settings.CclxFile = cclxFile;
 			settings.Save();
 			return new FormTouch1();
+		}
+
+		// Sets the panel at the port given, over the network, with the PIN 1234 saved as the last one used.
+		internal static void UseStandIn(WizSettings settings, int port)
+		{
+			StringBuilder pin = new StringBuilder();
+			Authorisation.Encrypt("1234", Authorisation.SIGNIN_KEY, pin);
+			settings.LastSigninCode = pin.ToString();
+			settings.UcmInterface = ComfortPanel.ConnectionType.Network;
+			settings.UcmNetworkAddress = "127.0.0.1";
+			settings.UcmNetworkPort = port;
 		}
 
 		// Answers the next modal dialog (the configuration error box, the write dialog) with the action given.
