@@ -592,9 +592,7 @@ namespace Comfort
 
             onResponseName = ConfigListItem.GetListItemName(parent.Responses, responseNumber);
 
-            // The return value is not kept, so next still points at the off response rather than
-            // at the third byte read below.
-            parent.GetResponseNumber(next, out responseNumber);
+            next = parent.GetResponseNumber(next, out responseNumber);
 
             offResponseName = ConfigListItem.GetListItemName(parent.Responses, responseNumber);
 
