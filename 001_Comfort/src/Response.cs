@@ -1704,12 +1704,10 @@ namespace Comfort
                     responseCondition.Configuration = parent;
                     responseCondition.Argument = lastInputData.Argument;
                     responseCondition.Name = lastInputData.Name;
-                    // Exit-if-zero means the response continues only when the value is zero. The
-                    // If therefore carries the opposite test and holds just the exit.
                     if (action is ActionExitIfZero)
-                        responseCondition.ZeroCompare = ResponseCondition.ZeroComparison.NotEqualsZero;
-                    else
                         responseCondition.ZeroCompare = ResponseCondition.ZeroComparison.EqualsZero;
+                    else
+                        responseCondition.ZeroCompare = ResponseCondition.ZeroComparison.NotEqualsZero;
                     responseIf.Conditions.Add(responseCondition);
                     ActionExitResponse actionExitResponse = new ActionExitResponse();
                     actionExitResponse.ParentAction = responseIf;
