@@ -404,7 +404,6 @@ namespace Comfort
                 string[] tparts = rTemplate.Split(' ');
 
                 rParams.Clear();
-                match = true;
 
                 // Without a "+" part the word count must equal the template's; with one, the "+"
                 // slot takes all the remaining words.
@@ -412,6 +411,7 @@ namespace Comfort
                 {
                     continue;
                 }
+                match = true;
 
                 for (int j = 0; j < parts.Count; j++)
                 {
