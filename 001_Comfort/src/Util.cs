@@ -46,7 +46,8 @@ namespace Comfort
 		}
 
 		/// <summary>
-		/// Two objects are equal when they are equal by value or serialize to the same bytes.
+		/// Two objects are equal when they are equal by value or serialize to the same bytes; configuration
+		/// items when what the configuration file keeps of them (their XML) is equal.
 		/// </summary>
 		public static bool IsEqual(object a, object b)
 		{
@@ -54,6 +55,8 @@ namespace Comfort
 				return a == b;
 			if (a.Equals(b))
 				return true;
+			if (a is ConfigItem && a.GetType() == b.GetType())
+				return ToXml(a) == ToXml(b);
 			if (a.GetType() != b.GetType() || !a.GetType().IsSerializable)
 				return false;
 			return Serialize(a).SequenceEqual(Serialize(b));
@@ -70,6 +73,13 @@ namespace Comfort
 		#endregion
 
 		#region XML
+		static string ToXml(object o)
+		{
+			StringWriter writer = new StringWriter();
+			new XmlSerializer(o.GetType()).Serialize(writer, o);
+			return writer.ToString();
+		}
+
 		public static void XmlSerialize<T>(T o, string filename)
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(T));
