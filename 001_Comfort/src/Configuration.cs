@@ -701,6 +701,9 @@ namespace Comfort
             }
             if (types == null || types.Contains(typeof(IrTx)))
                 IrTx.DecodeAll(this);
+            if (types == null || types.Contains(typeof(Response)))
+                foreach (Response response in Responses)
+                    response.ActionSource = Response.ToSource(response.Actions, this);
         }
 
         public string ToCCL()
