@@ -84,6 +84,38 @@ namespace Comfort.Tests
 		}
 
 		[Fact]
+		public void IdenticalConfigurationsHaveNoChangedItems()
+		{
+			Configuration last = ModelTests.NewConfiguration(18);
+			Configuration configuration = ModelTests.NewConfiguration(18);
+			ModelTests.AddResponse(last, "Lights", "Bypass Zone05");
+			ModelTests.AddResponse(configuration, "Lights", "Bypass Zone05");
+			Assert.Empty(configuration.GetChangedItems(last));
+		}
+
+		[Fact]
+		public void DecodedZoneKeepsPartitionAndAnnounce()
+		{
+			Configuration configuration = ModelTests.NewConfiguration(34);
+			configuration.Zones[2].Partition = 2;
+			configuration.Zones[2].Announce = true;
+			configuration.Encode();
+			Zone zone = ModelTests.Decode(configuration).Zones[2];
+			Assert.Equal(2, zone.Partition);
+			Assert.True(zone.Announce);
+		}
+
+		[Fact]
+		public void DecodedResponsesNameTheDecodedZones()
+		{
+			Configuration configuration = ModelTests.NewConfiguration(18);
+			configuration.Zones[11].Name = "Garage";
+			ModelTests.AddResponse(configuration, "Shut", "Bypass Garage");
+			configuration.Encode();
+			Assert.Equal(new[] { "Bypass Garage" }, ModelTests.Decode(configuration).Responses[0].ActionSource);
+		}
+
+		[Fact]
 		public void ConvertResizesToTheOtherFileSystem()
 		{
 			Configuration configuration = ModelTests.NewConfiguration(18);

@@ -33,10 +33,10 @@ namespace Comfort.Tests
 			return response;
 		}
 
-		// The configuration that a file system 18 panel holding the encoded image decodes to.
+		// The configuration that a panel of the same file system holding the encoded image decodes to.
 		internal static Configuration Decode(Configuration configuration)
 		{
-			Configuration decoded = new Configuration(18, 0, true, "WizComfort");
+			Configuration decoded = new Configuration(configuration.FileSystem, configuration.DspType, true, "WizComfort");
 			decoded.Image = configuration.Image;
 			decoded.Initialize(Settings(), false);
 			decoded.Decode(null);
@@ -67,6 +67,27 @@ namespace Comfort.Tests
 			decoded.Modules.UseBranchActions = branches;
 			decoded.Decode(null);
 			Assert.Equal(source, decoded.Responses[0].ActionSource);
+		}
+
+		[Fact]
+		public void ExitIfDecodesToSourceThatEncodesAlike()
+		{
+			Configuration configuration = NewConfiguration(18);
+			Response response = AddResponse(configuration, "Night", "If Input Zone04 = 0 Then", "Output Output02 On", "End If");
+			configuration.Encode();
+
+			Configuration again = NewConfiguration(18);
+			Response decoded = AddResponse(again, "Night", Decode(configuration).Responses[0].ActionSource);
+			Response.EncodeResponses(again);
+			Assert.Equal(response.ActionCodes, decoded.ActionCodes);
+		}
+
+		[Fact]
+		public void UnknownKeywordIsASyntaxError()
+		{
+			List<string> errors = new List<string>();
+			Response.Compile(new[] { "Outptu Output02 On" }, NewConfiguration(18), errors);
+			Assert.Equal("Invalid syntax: Outptu Output02 On", Assert.Single(errors));
 		}
 
 		[Fact]
