@@ -28,6 +28,7 @@ namespace ComfortExample
 			Response response = new Response(configuration, configuration.Responses.Count + 1, args[1]);
 			Compile(configuration, response, args.Skip(2).ToArray());
 			configuration.Responses.Add(response);
+			Response.EncodeResponses(configuration);
 			Save(configuration, args[0]);
 			Console.WriteLine("Response {0} {1}: {2}", response.Number, response.Name, string.Join(" / ", response.ActionSource));
 		}

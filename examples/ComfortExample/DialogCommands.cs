@@ -71,7 +71,8 @@ namespace ComfortExample
 
 		static void SaveResponse(Configuration configuration, Response response, string filename)
 		{
-			response.ActionSource = Response.ToSource(response.Actions, configuration);
+			Compile(configuration, response, Response.ToSource(response.Actions, configuration));
+			Response.EncodeResponses(configuration);
 			Save(configuration, filename);
 			Console.WriteLine("{0}: {1}", response.Name, string.Join(" / ", response.ActionSource));
 		}
