@@ -33,6 +33,7 @@ namespace WizComfort
             if (progressWorker.Run(DownloadWork))
             {
                 writtenConfiguration = (Configuration)Util.Clone(configuration);
+                writtenConfiguration.SetParent();
             }
             else
             {
