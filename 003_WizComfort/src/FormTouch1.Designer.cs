@@ -41,6 +41,9 @@ namespace WizComfort
             GlacialComponents.Controls.GLColumn column1x4 = new GlacialComponents.Controls.GLColumn();
             GlacialComponents.Controls.GLColumn column2x7 = new GlacialComponents.Controls.GLColumn();
             GlacialComponents.Controls.GLColumn column3x6 = new GlacialComponents.Controls.GLColumn();
+            GlacialComponents.Controls.GLColumn column4x3 = new GlacialComponents.Controls.GLColumn();
+            GlacialComponents.Controls.GLColumn column5x1 = new GlacialComponents.Controls.GLColumn();
+            GlacialComponents.Controls.GLColumn column6x = new GlacialComponents.Controls.GLColumn();
             GlacialComponents.Controls.GLItem item1x4 = new GlacialComponents.Controls.GLItem();
             GlacialComponents.Controls.GLSubItem subItem1x4 = new GlacialComponents.Controls.GLSubItem();
             GlacialComponents.Controls.GLSubItem subItem2x10 = new GlacialComponents.Controls.GLSubItem();
@@ -566,10 +569,16 @@ namespace WizComfort
             column3x6.Text = "Status";
             column3x6.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
             column3x6.Width = 100;
+            column4x3.Width = 90;
+            column5x1.Width = 90;
+            column6x.Width = 90;
             this.listViewOutputs.Columns.AddRange(new GlacialComponents.Controls.GLColumn[] {
             column1x4,
             column2x7,
-            column3x6});
+            column3x6,
+            column4x3,
+            column5x1,
+            column6x});
             this.listViewOutputs.ControlStyle = GlacialComponents.Controls.GLControlStyles.SuperFlat;
             this.listViewOutputs.Dock = System.Windows.Forms.DockStyle.Fill;
             this.listViewOutputs.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));

@@ -261,12 +261,18 @@ namespace WizComfort.Tests
 		public void OutputsSwitchOnOffAndToggle()
 		{
 			LogIn();
-			GLItem output = Row("listViewOutputs", 2);
-			Call(form, "OutputOn", null, EventArgs.Empty);
+			Handle("buttonInputsOutputs_Click");
+			Get<TabControl>(form, "tabControlSecurity").SelectedTab = Get<TabPage>(form, "tabPageOutputs");
+			GlacialList list = Get<GlacialList>(form, "listViewOutputs");
+			Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, list.HeaderHeight + 2 * list.ItemHeight + 1, 0));
+			GLItem output = list.Items[2];
+			Assert.True(WaitFor(() => output.SubItems[5].Control.Parent == list && output.SubItems[5].Control.Visible));
+			Assert.False(list.Items[1].SubItems[3].Control.Visible);
+			((Button)output.SubItems[3].Control).PerformClick();
 			Assert.True(WaitFor(() => output.SubItems[2].Text == "On"));
-			Call(form, "OutputOff", null, EventArgs.Empty);
+			((Button)output.SubItems[4].Control).PerformClick();
 			Assert.True(WaitFor(() => output.SubItems[2].Text == "Off"));
-			Call(form, "OutputToggle", null, EventArgs.Empty);
+			((Button)output.SubItems[5].Control).PerformClick();
 			Assert.True(WaitFor(() => output.SubItems[2].Text == "On"));
 			form.Configuration.Outputs[2].Status = "";
 			Assert.Equal("Y?0200", form.Panel.RequestUcm("Y?", "Y?", 2000));
