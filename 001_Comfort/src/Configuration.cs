@@ -358,6 +358,7 @@ namespace Comfort
                 Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                             Path.Combine(systemSettings.Company, systemSettings.SoftwareProductName));
             IrDatabase = new IrDatabase(Path.Combine(configPath, "ifr"));
+            IrTx.RefreshAll(this);
             string configDataFolder = Path.Combine(Application.StartupPath, "Config");
             List<TuningConfig> list = Util.XmlDeserialize<List<TuningConfig>>(Path.Combine(configDataFolder, "tuning.cfgx"));
             TuningConfig = list[DspType];

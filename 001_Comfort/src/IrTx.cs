@@ -17,6 +17,7 @@ namespace Comfort
   {
     private string device;
     private IrOperation operation;
+    private string operationName;
     private int bytes;
     private int total;
 
@@ -122,23 +123,25 @@ namespace Comfort
     [SRCategory("IRTransmitCodeProperties")]
     [SortedProperty(4)]
     [PropertyFeel("list")]
-    [XmlIgnore]
+    [XmlAttribute]
     public string OperationName
     {
       get
       {
 	if(operation==null)
-	  return null;
+	  return operationName;
 	return operation.Name;
       }
       set
       {
 	// An empty name clears the operation. Any other name is looked up under the current device, so
-	// the device must already be set and known to the IR database, or the lookup throws.
+	// the device must already be set and known to the IR database, or the lookup throws. Without a
+	// parent (while the file is read) only the name is kept, for RefreshAll to look up.
 	if(value=="")
 	  Operation=null;
-	else
+	else if(parent!=null)
 	  Operation=parent.IrDatabase.Devices[device].Operations[value];
+	operationName=value;
       }
     }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Comfort;
@@ -40,9 +42,9 @@ namespace WizComfort.Tests
 		}
 
 		// Starts the program and logs in with the saved PIN from the Login button; returns when the status poll is shown.
-		void LogIn(Action<Configuration> change = null)
+		void LogIn(Action<Configuration> change = null, string cclxFile = null)
 		{
-			form = Start(MakeConfiguration(change));
+			form = Start(cclxFile ?? MakeConfiguration(change));
 			form.Show();
 			Call(form, "buttonLogin_Click", null, EventArgs.Empty);
 			Assert.Equal(ComfortPanel.LoginStatus.User, form.Panel.Status);
@@ -78,6 +80,16 @@ namespace WizComfort.Tests
 			GlacialList glacialList = Get<GlacialList>(form, list);
 			foreach (GLItem item in glacialList.Items)
 				item.Selected = item == glacialList.Items[index];
+			return glacialList.Items[index];
+		}
+
+		// Selects the row with the mouse, as the user does on the open page; returns when the list shows the row's buttons.
+		GLItem Select(string list, int index)
+		{
+			GlacialList glacialList = Get<GlacialList>(form, list);
+			Call(glacialList, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, glacialList.HeaderHeight + index * glacialList.ItemHeight + 1, 0));
+			Control button = glacialList.Items[index].SubItems.Last().Control;
+			Assert.True(WaitFor(() => button.Parent == glacialList && button.Visible));
 			return glacialList.Items[index];
 		}
 
@@ -229,15 +241,28 @@ namespace WizComfort.Tests
 		}
 
 		[Fact]
-		public void ResponseAndIrCodeRunOnThePanel()
+		public void ResponseRunsOnThePanel()
 		{
 			LogIn();
 			Row("listViewResponses", 0);
 			Call(form, "ExecuteResponse", null, EventArgs.Empty);
-			Row("listViewIrTx", 0);
+			Assert.Equal(new[] { "0701", "0F01" }, Events());
+		}
+
+		[Fact]
+		public void IrCodeNamedInTheFileIsListedAndSent()
+		{
+			string file = MakeConfiguration();
+			File.WriteAllText(file, Regex.Replace(File.ReadAllText(file), "<IrTx Number=\"1\".*?</IrTx>", "<IrTx Number=\"1\" Name=\"TV\" Device=\"Demo Television\" OperationName=\"Power\" />", RegexOptions.Singleline));
+			LogIn(null, file);
+			Handle("buttonControl_Click");
+			Get<TabControl>(form, "tabControlControl").SelectedTab = Get<TabPage>(form, "tabPageIrTx");
+			GLItem ir = Select("listViewIrTx", 0);
+			Assert.Equal("Power", ir.SubItems[3].Text);
+			Assert.Equal("03,26,10,08,01,03,01,00,1A,2B,01,FE", form.Configuration.IrTxs[0].Codes);
 			Get<ComboBox>(form, "comboBoxIrOutput").SelectedIndex = 1;
-			Call(form, "ExecuteIrTx", null, EventArgs.Empty);
-			Assert.Equal(new[] { "0701", "0F01", "1102" }, Events());
+			((Button)ir.SubItems[4].Control).PerformClick();
+			Assert.Equal(new[] { "0701", "1102" }, Events());
 		}
 
 		[Fact]
@@ -263,11 +288,8 @@ namespace WizComfort.Tests
 			LogIn();
 			Handle("buttonInputsOutputs_Click");
 			Get<TabControl>(form, "tabControlSecurity").SelectedTab = Get<TabPage>(form, "tabPageOutputs");
-			GlacialList list = Get<GlacialList>(form, "listViewOutputs");
-			Call(list, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, list.HeaderHeight + 2 * list.ItemHeight + 1, 0));
-			GLItem output = list.Items[2];
-			Assert.True(WaitFor(() => output.SubItems[5].Control.Parent == list && output.SubItems[5].Control.Visible));
-			Assert.False(list.Items[1].SubItems[3].Control.Visible);
+			GLItem output = Select("listViewOutputs", 2);
+			Assert.False(Get<GlacialList>(form, "listViewOutputs").Items[1].SubItems[3].Control.Visible);
 			((Button)output.SubItems[3].Control).PerformClick();
 			Assert.True(WaitFor(() => output.SubItems[2].Text == "On"));
 			((Button)output.SubItems[4].Control).PerformClick();
