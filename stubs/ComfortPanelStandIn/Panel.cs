@@ -163,7 +163,8 @@ namespace ComfortPanelStandIn
 
 		void Log(int type, int param)
 		{
-			events.Add(string.Format("EV00{0:MMddHHmm}{1:X2}{2:X2}", Clock, type, param));
+			events.Add(string.Format("{0:MMddHHmm}{1:X2}{2:X2}", Clock, type, param));
+			if(events.Count > 255) events.RemoveAt(0);
 		}
 
 		void Key(int key, List<string> reply)
@@ -208,7 +209,7 @@ namespace ComfortPanelStandIn
 						int address = Hex(c, 2, 4), length = Hex(c, 6);
 						if(c.Length != 10 + length * 2 || address + length > Image.Length || (SumOfBytes(c) & 0xFF) != 0) throw new FormatException();
 						for(int i = 0; i < length; i++) Image[address + i] = (byte)Hex(c, 8 + i * 2);
-						if(events.Count == 0 || Hex(events[events.Count - 1], 12) != configurationWritten) Log(configurationWritten, 0);
+						if(events.Count == 0 || Hex(events[events.Count - 1], 8) != configurationWritten) Log(configurationWritten, 0);
 						reply.Add("OK");
 					}
 					else if(c.StartsWith("UL"))
@@ -276,7 +277,7 @@ namespace ComfortPanelStandIn
 					else if(c.StartsWith("R!")) reply.Add("OK");
 					else if(c == "E?")
 					{
-						reply.Add(eventIndex < events.Count ? events[eventIndex++] : "EVFF");
+						reply.Add(eventIndex < events.Count ? string.Format("EV{0:X2}{1}", eventIndex, events[eventIndex++]) : "EVFF");
 						if(reply[0] == "EVFF") eventIndex = 0;
 					}
 					else if(!c.StartsWith("X!") && !c.StartsWith("IR") && !c.StartsWith("DA6D") && !c.StartsWith("DA8C") && c != "DA581B") throw new FormatException();

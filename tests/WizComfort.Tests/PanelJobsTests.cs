@@ -319,6 +319,20 @@ namespace WizComfort.Tests
 		}
 
 		[Fact]
+		public void EventLogReadEndsAtThePanelsLastEntry()
+		{
+			LogIn();
+			for (int i = 0; i < 300; i++)
+				standIn.Answer("C!0101");
+			Get<System.Windows.Forms.Timer>(form, "timerProgress").Interval = 1;
+			Handle("buttonTools_Click");
+			Get<TabControl>(form, "tabControlTools").SelectedTab = Get<TabPage>(form, "tabPageEventLog");
+			Get<Button>(form, "buttonReadEventLog").PerformClick();
+			Assert.True(WaitFor(() => Get<Button>(form, "buttonReadEventLog").Enabled));
+			Assert.Equal(255, Get<GlacialList>(form, "listViewEventLog").Items.Count);
+		}
+
+		[Fact]
 		public void LostConnectionLogsOutAndLoginReportsIt()
 		{
 			LogIn();
