@@ -817,7 +817,7 @@ namespace WizComfort
             this.labelZoneTrouble.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelZoneTrouble.Location = new System.Drawing.Point(57, 175);
             this.labelZoneTrouble.Name = "labelZoneTrouble";
-            this.labelZoneTrouble.Size = new System.Drawing.Size(214, 13);
+            this.labelZoneTrouble.Size = new System.Drawing.Size(214, 16);
             this.labelZoneTrouble.TabIndex = 38;
             this.labelZoneTrouble.Text = "";
             // 
@@ -877,7 +877,7 @@ namespace WizComfort
             this.labelZoneNotReady.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelZoneNotReady.Location = new System.Drawing.Point(57, 425);
             this.labelZoneNotReady.Name = "labelZoneNotReady";
-            this.labelZoneNotReady.Size = new System.Drawing.Size(214, 13);
+            this.labelZoneNotReady.Size = new System.Drawing.Size(214, 16);
             this.labelZoneNotReady.TabIndex = 56;
             this.labelZoneNotReady.Text = "";
             // 
