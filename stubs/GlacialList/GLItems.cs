@@ -117,6 +117,15 @@ namespace GlacialComponents.Controls
 		{
 			subItem.item = item;
 			base.InsertItem(index, subItem);
+			item?.Parent?.Invalidate();
+		}
+
+		protected override void ClearItems()
+		{
+			foreach (GLSubItem subItem in this)
+				if (subItem.Control != null)
+					item?.Parent?.Controls.Remove(subItem.Control);
+			base.ClearItems();
 		}
 
 		public GLSubItem Add(string text)
