@@ -235,7 +235,8 @@ namespace VisualHint.SmartPropertyGrid
 			int y = 0;
 			foreach (Property property in properties.Where(p => p.visible))
 			{
-				Panel row = new Panel();
+				// Sized before its editor docks in it: Mono hides a window squeezed to no width and may not show it again.
+				Panel row = new Panel { Width = rows.ClientSize.Width };
 				Label label = property.hyperLink ? new LinkLabel() : new Label();
 				label.Text = property.DisplayName;
 				label.AutoEllipsis = true;
