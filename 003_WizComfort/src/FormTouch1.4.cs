@@ -358,14 +358,7 @@ namespace WizComfort
 
 		void listViewOutputs_SelectedIndexChanged(object source, GlacialComponents.Controls.ClickEventArgs e)
 		{
-			for (int i = 0; i < listViewOutputs.Items.Count; i++)
-			{
-				GlacialComponents.Controls.GLItem gli = listViewOutputs.Items[i];
-
-				gli.SubItems[3].ForceText = i != e.ItemIndex;
-				gli.SubItems[4].ForceText = i != e.ItemIndex;
-				gli.SubItems[5].ForceText = i != e.ItemIndex;
-			}
+			ShowRowButtons(listViewOutputs, 3, e.ItemIndex);
 		}
 
 		private void LoadCounters()
