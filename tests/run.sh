@@ -2,7 +2,8 @@
 # Builds everything and runs the tests under Mono; the last line is "N passed, N failed".
 # A connection to Xvfb can fail or stall at random on some machines, so a test assembly whose run
 # could not open the display, or ran past 180 s, is run again (three tries); a run past the limit
-# prints Mono's thread dump of the project's frames.
+# prints Mono's thread dump of the project's frames. Each run has a new home folder, so that what Mono kept
+# from earlier runs (the file dialog's last folder, which may be gone) does not change it.
 set -o pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 dotnet build "$root/Comfort.slnx" -c Debug -nologo -v q || exit 1
@@ -14,7 +15,7 @@ for dll in "$root"/tests/*/bin/Debug/net48/*.Tests.dll; do
 	cp -n "$runner"/* "$dir"/
 	out="$(mktemp)"
 	for try in 1 2 3; do
-		(cd "$dir" && MONO_IOMAP=all xvfb-run -a timeout -s QUIT -k 20 180 mono xunit.console.exe "$(basename "$dll")" -noshadow -parallel none) > "$out" 2>&1
+		(cd "$dir" && HOME="$(mktemp -d)" MONO_IOMAP=all xvfb-run -a timeout -s QUIT -k 20 180 mono xunit.console.exe "$(basename "$dll")" -noshadow -parallel none) > "$out" 2>&1
 		rc=$?
 		if grep -q "Could not open display" "$out" && [ $try -lt 3 ]; then echo "$(basename "$dll"): try $try could not open the display"; continue; fi
 		sed '/^Full thread dump/,$d' "$out"
