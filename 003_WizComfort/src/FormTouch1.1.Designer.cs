@@ -837,7 +837,7 @@ namespace WizComfort
             this.labelGSMTrouble.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelGSMTrouble.Location = new System.Drawing.Point(57, 325);
             this.labelGSMTrouble.Name = "labelGSMTrouble";
-            this.labelGSMTrouble.Size = new System.Drawing.Size(214, 13);
+            this.labelGSMTrouble.Size = new System.Drawing.Size(214, 16);
             this.labelGSMTrouble.TabIndex = 52;
             this.labelGSMTrouble.Text = "";
             // 
@@ -857,7 +857,7 @@ namespace WizComfort
             this.labelTamper.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelTamper.Location = new System.Drawing.Point(57, 375);
             this.labelTamper.Name = "labelTamper";
-            this.labelTamper.Size = new System.Drawing.Size(214, 13);
+            this.labelTamper.Size = new System.Drawing.Size(214, 16);
             this.labelTamper.TabIndex = 54;
             this.labelTamper.Text = "";
             // 

@@ -25,9 +25,10 @@ namespace WizComfort
 
             #region comms
 
+            this.labelLowBattery.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelLowBattery.Location = new System.Drawing.Point(57, 275);
             this.labelLowBattery.Name = "labelLowBattery";
-            this.labelLowBattery.Size = new System.Drawing.Size(214, 13);
+            this.labelLowBattery.Size = new System.Drawing.Size(214, 16);
             this.labelLowBattery.TabIndex = 50;
             this.labelLowBattery.Text = "Comfort, SEM 2";
             // 
@@ -46,7 +47,7 @@ namespace WizComfort
             this.labelCommsFailure.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.labelCommsFailure.Location = new System.Drawing.Point(57, 225);
             this.labelCommsFailure.Name = "labelCommsFailure";
-            this.labelCommsFailure.Size = new System.Drawing.Size(214, 13);
+            this.labelCommsFailure.Size = new System.Drawing.Size(214, 16);
             this.labelCommsFailure.TabIndex = 48;
             this.labelCommsFailure.Text = "Keypad1";
             // 

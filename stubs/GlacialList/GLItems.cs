@@ -82,6 +82,9 @@ namespace GlacialComponents.Controls
 			get { return selected; }
 			set
 			{
+				if (value && Parent != null && !Parent.AllowMultiselect)
+					foreach (GLItem item in Parent.Items)
+						item.selected = false;
 				selected = value;
 				Parent?.Invalidate();
 			}
