@@ -220,7 +220,8 @@ namespace Comfort
                 StringBuilder name = new StringBuilder();
                 // The name ends at 16 bytes or at the first 0xFF byte. Control characters are
                 // consumed but not kept, so the stored name can be shorter than the bytes read.
-                while (name.Length < 16 && ucmVelbus.Image[imageIndex] != 0xff)
+                int nameStart = imageIndex;
+                while (imageIndex - nameStart < 16 && ucmVelbus.Image[imageIndex] != 0xff)
                 {
                     char c = (char)ucmVelbus.Image[imageIndex++];
                     if (!Char.IsControl(c))
@@ -231,10 +232,9 @@ namespace Comfort
                 // SensorName getters look names up through it.
                 uvdc.Configuration = ucmVelbus.Parent;
                 ucmVelbus.UcmVelbusToComfortList.Add(uvdc);
-                // The skip is based on the kept name length, so if control characters were dropped
-                // the index moves past the end of the name field and later fields are read from
-                // the wrong offset.
-                imageIndex += (16 - uvdc.Name.Length);
+                // The skip is based on where the name field started, so dropped control characters
+                // do not move the index past the end of the name field.
+                imageIndex = nameStart + 16;
                 int function = ucmVelbus.Image[imageIndex++];
                 // A byte that is not a defined SwitchFunction value is read as None rather than
                 // cast to an undefined enum value.
@@ -602,6 +602,7 @@ namespace Comfort
             {
                 System.Windows.Forms.TrackBar tb = new System.Windows.Forms.TrackBar();
                 tb.TickStyle = TickStyle.TopLeft;
+                tb.Value = Math.Max(tb.Minimum, Math.Min(tb.Maximum, (int)value));
                 IWindowsFormsEditorService srv = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
                 srv.DropDownControl(tb);
                 return tb.Value;
