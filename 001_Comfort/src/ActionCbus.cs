@@ -662,6 +662,7 @@ namespace Comfort
 					// which are not repeated in the byte stream.
 					ActionCbus next = (ActionCbus)Util.Clone(a);
 					next.configuration = a.configuration;
+					next.ConcatenatedFollows = false;
 					next.Concatenated = true;
 					next.groupAddress = cbusActions[i++];
 					command = cbusActions[i++];
@@ -722,10 +723,9 @@ namespace Comfort
 			if (Bridges != lastAction.Bridges) return; // bridges change - can't concat
 
 			int len = bridges.Length;
-			// Estimated size: bridge bytes plus 2 for On/Off or 3 otherwise, summed over this
-			// action and each chained action walking back through the list.
-			if (operation == CbusOperationType.On || operation == CbusOperationType.Off) len += 2;
-			else len += 3;
+			// Estimated size: bridge bytes plus 3 per action, summed over this action and each
+			// chained action walking back through the list, plus the first action's application.
+			len += 3;
 
 			for (int i = actionList.Count - 1; i >= 0; i--)
 			{
@@ -735,8 +735,8 @@ namespace Comfort
 				// since that one ends a separate chain.
 				if (i < actionList.Count - 1 && !a.ConcatenatedFollows) break;
 
-				if (a.operation == CbusOperationType.On || a.operation == CbusOperationType.Off) len += 2;
-				else len += 3;
+				len += 3;
+				if (!a.Concatenated) len += 1; // application byte of the first action
 			}
 
 			if (len > 19) return;
