@@ -502,7 +502,7 @@ namespace Comfort
 
 				case EibOperationType.String:
 					actionCodes.Add(0x00);
-					byte[] stringBytes = Encoding.ASCII.GetBytes(stringValue);
+					byte[] stringBytes = Encoding.ASCII.GetBytes(stringValue ?? "");
 					// The text always takes exactly 14 bytes: longer text is cut off and shorter
 					// text is filled with zeros, so Decode can tell a string by its length.
 					for (int i2 = 0; i2 < 14; i2++)
