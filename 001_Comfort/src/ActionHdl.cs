@@ -392,7 +392,7 @@ namespace Comfort
             // left alone until decoding succeeds.
             byte[] b = ActionUtil.Unescape(actionCodes, index, ref iEnd);
             // Short input is rejected before the fixed part reads b[0] through b[6].
-            if (b.Length < 8)
+            if (b.Length < 7)
                 throw new Exception("Invalid HDL command");
             ActionHdl r = new ActionHdl();
             int ucm = (int)b[1] - 0x10;
