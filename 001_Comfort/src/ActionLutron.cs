@@ -582,9 +582,9 @@ namespace Comfort
 
             if (parameters.Length < minSize)
             {
-                // A lone lock operation with no other parameters is still accepted and becomes
+                // A lock operation with no sign and no units is still accepted and becomes
                 // RemoveAll.
-                if ((action.operation == Operation.SceneLock || action.operation == Operation.ZoneLock) && parameters.Length == 1)
+                if ((action.operation == Operation.SceneLock || action.operation == Operation.ZoneLock) && parameters.Length <= 2)
                 {
                     // Backward compatible
                 }
@@ -596,9 +596,9 @@ namespace Comfort
 
 
             // UCM
-            int number;
+            int number = 0;
             // The UCM must be 1 to 8, matching the range that Decode accepts.
-            if (!int.TryParse(parameters[1], out number) || number < 1 || number > 8)
+            if (parameters.Length > 1 && (!int.TryParse(parameters[1], out number) || number < 1 || number > 8))
                 throw new Exception(string.Format("Invalid UCM number: {0}", line));
             action.ucmNumber = (byte)number;
 
@@ -607,22 +607,23 @@ namespace Comfort
             {
                 case Operation.Scene:
                     action.scene = parameters[2][0];
+                    action.controlUnits = 0;
 					// Start at 3, so that there's no error when there are no parameters.
 					for (i = 3; i < parameters.Length; i++)
                     {
                         if (!int.TryParse(parameters[i], out number) || number < 1 || number > 8)
                             throw new Exception(string.Format("Invalid Control Unit: {0}", line));
 
-                        // The unit bits start from the default Unit1, so Unit1 stays set even when
-                        // it is not listed. For example, units "3 5" give 0x1|0x4|0x10 = 0x15.
+                        // The unit bits start from zero and OR each listed unit into them. For
+                        // example, units "3 5" give 0x4|0x10 = 0x14.
                         action.controlUnits = (ActionLutron.Units) action.controlUnits |(ActionLutron.Units)(1<<(number-1));
                     }
                     break;
                 case Operation.SceneLock:
                 case Operation.ZoneLock:
-                    // This branch handles the single-parameter lock form that was let through by
-                    // the length check above.
-                    if (parameters.Length == 1)
+                    // This branch handles the RemoveAll lock form that was let through by the
+                    // length check above.
+                    if (parameters.Length <= 2)
                     {
                         action.addRemove = AddRemoveAction.RemoveAll;
                     }
@@ -634,6 +635,7 @@ namespace Comfort
                             action.addRemove = AddRemoveAction.Add;
                         else
                             throw new Exception(string.Format("Invalid syntax: {0}", line));
+                        action.controlUnits = 0;
 
 						// Start at 3, so that there's no error when there are no parameters.
 						for (i = 3; i < parameters.Length; i++)
@@ -648,6 +650,7 @@ namespace Comfort
                     break;
                 case Operation.ZoneLower:
                 case Operation.ZoneRaise:
+                    action.zoneNumbers = 0;
                     if (!int.TryParse(parameters[2], out number) || number < 1 || number > 8)
                         throw new Exception(string.Format("Invalid Control unit: {0}", line));
                     action.controlUnit = (byte)number;
@@ -658,8 +661,8 @@ namespace Comfort
                         if (!int.TryParse(parameters[i], out number) || number < 1 || number > 8)
                             throw new Exception(string.Format("Invalid Zone Number: {0}", line));
 
-                        // The zone bits start from the default Zone1 and OR each listed zone into
-                        // it. For example, zones "2 4" give 0x1|0x2|0x8 = 0x0B.
+                        // The zone bits start from zero and OR each listed zone into them. For
+                        // example, zones "2 4" give 0x2|0x8 = 0x0A.
                         action.zoneNumbers = (ActionLutron.Zones)action.zoneNumbers | (ActionLutron.Zones)(1 << (number - 1));
                     }
                     break;
@@ -786,7 +789,8 @@ namespace Comfort
                     code.Add((byte)' ');
                     if (operation == Operation.PresetScene)
                     {
-                        code.Add((byte)(sceneNumber + '0'));
+                        foreach (char c in string.Format("{0:X}", sceneNumber))
+                            code.Add((byte)c);
                         code.Add((byte)' ');
                     }
 
@@ -822,6 +826,8 @@ namespace Comfort
                     break;
             }
 
+            ActionUtil.ReplaceFFAndTerminate(code);
+
             return code.ToArray();
         }
 
@@ -848,7 +854,7 @@ namespace Comfort
                     {
                         if (((int)controlUnits & (1 << i)) != 0)
                         {
-                            config.Append((i + 1).ToString());
+                            config.Append((i + 1).ToString() + " ");
                         }
                     }
                     break;
@@ -868,7 +874,7 @@ namespace Comfort
                         {
                             if (((int)controlUnits & (1 << i)) != 0)
                             {
-                                config.Append((i + 1).ToString());
+                                config.Append((i + 1).ToString() + " ");
                             }
                         }
                     }
@@ -883,7 +889,7 @@ namespace Comfort
                     {
                         if (((int)zoneNumbers & (1 << i)) != 0)
                         {
-                            config.Append((i + 1).ToString());
+                            config.Append((i + 1).ToString() + " ");
                         }
                     }
                     break;
@@ -897,9 +903,9 @@ namespace Comfort
                         config.Append(sceneNumber.ToString());
                     }
 
-                    // The fade time and intensities are written in hex, with minutes folded back
-                    // as fadeTime + 59, just as in Encode.
-                    string fmt = string.Format(" {0:X}", fadeTimeUnits == TimeUnits.Seconds ? fadeTime : fadeTime + 59);
+                    // The fade time is written in decimal, as Compile reads it, and the intensities
+                    // in hex, with minutes folded back as fadeTime + 59, just as in Encode.
+                    string fmt = string.Format(" {0}", fadeTimeUnits == TimeUnits.Seconds ? fadeTime : fadeTime + 59);
                     config.Append(fmt);
 
                     foreach (int b in zoneIntensities)
@@ -952,6 +958,8 @@ namespace Comfort
                     throw new Exception(string.Format("Not a Lutron UCM: {0}", nUcm));
                 lutron.ucmNumber = (byte)nUcm;
 
+                // Skip the UCM byte and the ':' separator written by Encode.
+                i += 2;
                 char c = (char)code[i++];
                 switch (c)
                 {
@@ -959,6 +967,7 @@ namespace Comfort
                         lutron.operation = Operation.Scene;
 
                         lutron.scene = (char)code[i++];
+                        lutron.controlUnits = 0;
                         // The scene character may be a digit or one of the letters A to G.
                         if ((lutron.scene >= '0' && lutron.scene <= '9') || (lutron.scene >= 'A' && lutron.scene <= 'G'))
                         {
@@ -983,7 +992,7 @@ namespace Comfort
                         if (code[i++] != 'L')
                             throw new Exception("Invalid Lutron command");
 
-                        if (code.Length - index == 0)
+                        if (code.Length - i == 0)
                         {
                             lutron.addRemove = AddRemoveAction.RemoveAll;
                         }
@@ -997,6 +1006,7 @@ namespace Comfort
                             else
                                 throw new Exception("Invalid Lutron command");
 
+                            lutron.controlUnits = 0;
                             while (i < code.Length)
                             {
                                 // Control Unit
@@ -1013,10 +1023,11 @@ namespace Comfort
                         else
                             lutron.operation = Operation.ZoneLower;
 
-                        lutron.controlUnit = code[i++];
+                        lutron.controlUnit = (byte)(code[i++] - '0');
                         if (lutron.controlUnit < 1 || lutron.controlUnit > 8)
                             throw new Exception("Invalid Lutron command");
 
+                        lutron.zoneNumbers = 0;
                         while (i < code.Length)
                         {
                             // Zone
@@ -1037,13 +1048,13 @@ namespace Comfort
                     case 's':
                         if (c == 'p')
                         {
-                            if (code[i++] != 'p' && code[i++] != 's')
+                            if (code[i++] != 'p' | code[i++] != 's')
                                 throw new Exception("Invalid Lutron command");
                             lutron.operation = Operation.PresetScene;
                         }
                         else
                         {
-                            if (code[i++] != 'z' && code[i++] != 'i')
+                            if (code[i++] != 'z' | code[i++] != 'i')
                                 throw new Exception("Invalid Lutron command");
                             lutron.operation = Operation.ZoneIntensities;
                         }
@@ -1051,7 +1062,7 @@ namespace Comfort
                         if (code[i++] != ' ')
                             throw new Exception("Invalid Lutron command");
 
-                        lutron.controlUnit = code[i++];
+                        lutron.controlUnit = (byte)(code[i++] - '0');
                         if (lutron.controlUnit < 1 || lutron.controlUnit > 8)
                             throw new Exception("Invalid Lutron command");
 
@@ -1064,7 +1075,7 @@ namespace Comfort
                         {
                             while (code[i] != ' ')
                             {
-                                param.Append(code[i++]);
+                                param.Append((char)code[i++]);
                             }
 
                             lutron.sceneNumber = (byte)int.Parse(param.ToString(), System.Globalization.NumberStyles.HexNumber);
@@ -1074,12 +1085,14 @@ namespace Comfort
                         param.Length = 0;
                         while (code[i] != ' ')
                         {
-                            param.Append(code[i++]);
+                            param.Append((char)code[i++]);
                         }
 
-                        // A fade time of 60 or more, which means minutes on the text side, is
-                        // stored here as raw seconds without being split into minutes.
-                        lutron.fadeTime = (byte)int.Parse(param.ToString(), System.Globalization.NumberStyles.HexNumber);
+                        // A fade time of 60 or more means minutes, stored with 59 subtracted just as
+                        // in Compile.
+                        int fade = int.Parse(param.ToString(), System.Globalization.NumberStyles.HexNumber);
+                        lutron.fadeTime = (byte)(fade < 60 ? fade : fade - 59);
+                        lutron.fadeTimeUnits = fade < 60 ? TimeUnits.Seconds : TimeUnits.Minutes;
                         i++;
 
                         int j = 0;
@@ -1088,7 +1101,7 @@ namespace Comfort
                             param.Length = 0;
                             while (i < code.Length && code[i] != ' ')
                             {
-                                param.Append(code[i++]);
+                                param.Append((char)code[i++]);
                             }
 
                             if (param.ToString() == "*")
