@@ -114,8 +114,8 @@ namespace Comfort
 			}
 
 			int value;
-			// One check covers all three types, so no operand can reach 255.
-			if(!Int32.TryParse(parameters[1], out value) || value >= 255)
+			// One check covers all three types, so every operand fits in a byte.
+			if(!Int32.TryParse(parameters[1], out value) || value < 0 || value > 255)
 				throw new Exception(String.Format("Invalid multiply value: {0}", line));
 
 			if(action.multiplyAction == MultiplyActionType.Counter)
