@@ -109,34 +109,34 @@ namespace Comfort
 			switch (action.operation)
 			{
 				case UltiOperationType.GoToScene:
-					// A negative value passes this check and would wrap when it is cast to byte.
-					// Only the upper bound is tested.
-					if (!int.TryParse(parameters[2], out count) || count > 4)
+					// A negative value would wrap when it is cast to byte.
+					// Both bounds are tested.
+					if (!int.TryParse(parameters[2], out count) || count < 0 || count > 4)
 						throw new Exception(string.Format("Invalid scene: {0}", line));
 					action.scene = (byte)count;
 					break;
 
 				case UltiOperationType.ProgramDevice:
-					if (!int.TryParse(parameters[2], out count) || count > 4)
+					if (!int.TryParse(parameters[2], out count) || count < 0 || count > 4)
 						throw new Exception(string.Format("Invalid device: {0}", line));
 					action.device = (byte)count;
 					break;
 
 				case UltiOperationType.ProgramScene:
-					if (!int.TryParse(parameters[2], out count) || count > 4)
+					if (!int.TryParse(parameters[2], out count) || count < 0 || count > 4)
 						throw new Exception(string.Format("Invalid scene: {0}", line));
 					action.scene = (byte)count;
 					break;
 
 				case UltiOperationType.SetRemoteUnitId:
-					if (!int.TryParse(parameters[2], out count) || count > 7)
+					if (!int.TryParse(parameters[2], out count) || count < 0 || count > 7)
 						throw new Exception(string.Format("Invalid remote unit Id: {0}", line));
 					action.remoteUnitId = (byte)count;
 					break;
 
 				case UltiOperationType.ToggleDevice:
 					// Device
-					if (!int.TryParse(parameters[2], out count) || count > 4)
+					if (!int.TryParse(parameters[2], out count) || count < 0 || count > 4)
 						throw new Exception(string.Format("Invalid device: {0}", line));
 					action.device = (byte)count;
 					break;
