@@ -1234,6 +1234,8 @@ namespace Comfort
                     action.VelbusRelayAction == VelbusRelayCommand.SwitchRelayOn)
                 {
                     action.channelMap = bytes[6];
+                    if (action.channelMap > 1)
+                        action.moduleType = UcmVelbus.ModuleType.VMB4RY;
                 }
                 else if (action.VelbusRelayAction == VelbusRelayCommand.StartRelayTimer ||
                     action.VelbusRelayAction == VelbusRelayCommand.StartRelayBlinkingTimer)
@@ -1283,7 +1285,7 @@ namespace Comfort
                 {
                     action.tempVariable = (int)bytes[6];
                     // Converts half-degree units back to degrees. For example, 43 gives 21.5.
-                    action.temperature = (int)bytes[7] / 2.0f;
+                    action.temperature = (int)(sbyte)bytes[7] / 2.0f;
                 }
             }
             else
