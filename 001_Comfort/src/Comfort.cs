@@ -352,6 +352,8 @@ namespace Comfort
 
 			responseQueue.Clear();
 			requestQueue.Clear();
+			currentRequest = null;
+			sb.Length = 0;
 
 			worker = new BackgroundWorker();
 			worker.WorkerReportsProgress = true;
@@ -482,6 +484,7 @@ namespace Comfort
 					while(sb.ToString().IndexOf('\r') < 0)
 					{
 						int readBytes = networkStream.Read(buffer, 0, buffer.Length);
+						if(readBytes == 0) throw new Exception("Connection closed");
 						sb.Append(Encoding.ASCII.GetString(buffer, 0, readBytes));
 					}
 					int i = sb.ToString().IndexOf('\r');
@@ -533,15 +536,15 @@ namespace Comfort
 
 		private void worker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			while(worker != null && !worker.CancellationPending)
+			while(sender == worker && !((BackgroundWorker)sender).CancellationPending)
 			{
 				if(this.currentRequest == null) requestQueued.WaitOne(10);
-				if(worker == null) break;
+				if(sender != worker) break;
 
 				string message = ReadLine();
 				if(message != null)
 				{
-					worker.ReportProgress(0, new UcmData(message, false));
+					((BackgroundWorker)sender).ReportProgress(0, new UcmData(message, false));
 
 					if(saveResponses) responses.Add(message);
 
@@ -582,6 +585,12 @@ namespace Comfort
 					}
 				}
 
+				if(this.currentRequest != null && this.currentRequest.Cancelled)
+				{
+					currentRequest = null;
+					requestCompleted.Set();
+				}
+
 				if(this.currentRequest == null && this.requestQueue.Count > 0)
 				{
 					lock(this.requestQueue)
@@ -613,7 +622,9 @@ namespace Comfort
 				}
 			}
 			// Requests still pending when the worker stops are answered with WriteError so a
-			// caller blocked in RequestUcm returns.
+			// caller blocked in RequestUcm returns. Once Connect has started a new worker, the
+			// requests are its own.
+			if(worker != null) return;
 			if(currentRequest != null)
 			{
 				lock(responseQueue)
@@ -636,7 +647,7 @@ namespace Comfort
 
 		private void ProcessRequest(UcmRequest request)
 		{
-			if(worker.CancellationPending) return;
+			if(worker == null || worker.CancellationPending) return;
 
 			// StartTime must be set before writing so the timeout check measures from this
 			// attempt.
