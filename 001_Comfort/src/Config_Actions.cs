@@ -16,7 +16,7 @@ namespace Comfort
 
 		private string description = "";
 		private ResponseAction.MessageTagType tagType ;
-		private byte mailboxNumber = 0;
+		private byte mailboxNumber = 1;
 		private byte reminderNumber = 1;
 
 
@@ -448,13 +448,15 @@ namespace Comfort
       foreach (KeypadAuthorisation auth in Enum.GetValues(typeof(KeypadAuthorisation)))
       {
         // All is skipped so that a full set is written as its individual names. A value of None
-        // matches no flag, which leaves the argument text empty.
+        // matches no flag, so it is written by name after the loop.
         if (auth != KeypadAuthorisation.All && (this.authorisation & auth) != 0)
         {
           if (sb.Length > 0) sb.Append("+");
           sb.Append(auth.ToString());
         }
       }
+
+      if (sb.Length == 0) sb.Append(KeypadAuthorisation.None.ToString());
 
       return String.Format(template + DescriptionSuffix, sb.ToString());
     }
