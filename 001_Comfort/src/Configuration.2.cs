@@ -390,9 +390,9 @@ namespace Comfort
 		// Return the action in source format
 		public override string ToSource ()
 		{
-			// The whole template, including DescriptionSuffix, is passed through string.Format,
-			// which puts the numeric code in place of {0}. Example: code 200 gives "Action 200".
-			string source = string.Format (template + DescriptionSuffix, ActionCode);
+			// The template alone is passed through string.Format, which puts the numeric code in
+			// place of {0}, and DescriptionSuffix is appended afterwards. Example: code 200 gives "Action 200".
+			string source = string.Format (template, ActionCode) + DescriptionSuffix;
 			return source;
 		}
 
