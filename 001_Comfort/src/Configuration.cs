@@ -788,11 +788,11 @@ namespace Comfort
             {
                 result.Append(scsResponse.ToCCL());
             }
-            foreach (RoomResponse roomResponse in RoomResponses)
+            foreach (RoomResponse roomResponse in RoomResponses ?? new RoomResponse[0])
             {
                 result.Append(roomResponse.ToCCL());
             }
-            foreach (SensorResponse sensorResponse in SensorResponses)
+            foreach (SensorResponse sensorResponse in SensorResponses ?? new SensorResponse[0])
             {
                 result.Append(sensorResponse.ToCCL());
             }
@@ -1272,7 +1272,7 @@ namespace Comfort
 
         public List<string> GetReferences(ConfigListItem configListItem, bool display)
         {
-            List<string> value = GetReferences(configListItem);
+            List<string> value = new List<string>(GetReferences(configListItem));
             // Room and sensor responses exist only when the I/O map defines their keys. Otherwise
             // these arrays stay null.
             if (display)
@@ -1440,7 +1440,7 @@ namespace Comfort
             // Initialize runs before the resizing, so the I/O map, tuning definitions and parents
             // match the target file system.
             newConfiguration.Initialize(systemSettings, OptimizeResponses);
-            newConfiguration.AlarmTypes = (AlarmType[])newConfiguration.Resize(newConfiguration.AlarmTypes, "AlarmTCount");
+            newConfiguration.AlarmTypes = (AlarmType[])newConfiguration.Resize(newConfiguration.AlarmTypes, newConfiguration.IoMap.GetValue("AlarmTCount") - 1);
             newConfiguration.CMSFormats = (CMSFormat[])newConfiguration.Resize(newConfiguration.CMSFormats, "CMSCount");
             newConfiguration.Counters = (Counter[])newConfiguration.Resize(newConfiguration.Counters, "numcounters");
             newConfiguration.Flags = (Flag[])newConfiguration.Resize(newConfiguration.Flags, "numflags");
@@ -1455,22 +1455,22 @@ namespace Comfort
             newConfiguration.PhoneNumbers = (PhoneNumber[])newConfiguration.Resize(newConfiguration.PhoneNumbers, "PhoneCount");
             newConfiguration.Reminders = (Reminder[])newConfiguration.Resize(newConfiguration.Reminders, "numReminders");
             if (newConfiguration.IoMap.Defined("roomirtab"))
-                newConfiguration.RoomResponses = (RoomResponse[])newConfiguration.Resize(newConfiguration.RoomResponses, 12);
+                newConfiguration.RoomResponses = (RoomResponse[])newConfiguration.Resize(newConfiguration.RoomResponses ?? new RoomResponse[0], 12);
             else
-                newConfiguration.RoomResponses = (RoomResponse[])newConfiguration.Resize(newConfiguration.RoomResponses, 0);
+                newConfiguration.RoomResponses = (RoomResponse[])newConfiguration.Resize(newConfiguration.RoomResponses ?? new RoomResponse[0], 0);
             // A negative value from the map is clamped to 0 modules, which gives zero ScsRio
             // responses.
             int modules = newConfiguration.IoMap.GetValue("maxswitchmod", false);
             if (modules < 0) modules = 0;
             newConfiguration.ScsRioResponses = (ScsRioResponse[])newConfiguration.Resize(newConfiguration.ScsRioResponses, modules * 8);
-            newConfiguration.SensorResponses = (SensorResponse[])newConfiguration.Resize(newConfiguration.SensorResponses, "numsensors");
+            newConfiguration.SensorResponses = (SensorResponse[])newConfiguration.Resize(newConfiguration.SensorResponses ?? new SensorResponse[0], "numsensors");
             newConfiguration.SirenTypes = (SirenType[])newConfiguration.Resize(newConfiguration.SirenTypes, "SirenCount");
             newConfiguration.SoundTypes = (SoundType[])newConfiguration.Resize(newConfiguration.SoundTypes, "SoundCount");
             newConfiguration.TimePrograms = (TimeProgram[])newConfiguration.Resize(newConfiguration.TimePrograms, "TimeRespCount");
             newConfiguration.Timers = (Timer[])newConfiguration.Resize(newConfiguration.Timers, "numusertimers");
             newConfiguration.VacationPrograms = (VacationProgram[])newConfiguration.Resize(newConfiguration.VacationPrograms, "VacationCount");
             newConfiguration.Zones = (Zone[])newConfiguration.Resize(newConfiguration.Zones, "ZoneCount");
-            newConfiguration.ZoneTypes = (ZoneType[])newConfiguration.Resize(newConfiguration.ZoneTypes, "ZoneTCount");
+            newConfiguration.ZoneTypes = (ZoneType[])newConfiguration.Resize(newConfiguration.ZoneTypes, newConfiguration.IoMap.GetValue("ZoneTCount") - 1);
             newConfiguration.ControlMenuGroups = (ControlMenuGroup[])newConfiguration.Resize(newConfiguration.ControlMenuGroups, "maxsets");
             // Slots added by Resize may lack menu items. Those slots get a fresh group numbered by
             // their position.
