@@ -6,7 +6,7 @@ using System.ComponentModel;
 namespace Comfort
 {
     /// <summary>
-    /// A read-only record of the last connection used. Values are set only through the constructor.
+    /// A record of the last connection used, shown read-only. Values are set through the constructor or by XML deserialization.
     /// </summary>
     [Serializable]
     public class ConnectionInfo : FilterablePropertyBase
@@ -18,6 +18,7 @@ namespace Comfort
         public string UcmInterface
         {
             get { return this.ucmInterface; }
+            set { this.ucmInterface = value; }
         }
 
         string ucmSerialPort = "";
@@ -28,6 +29,7 @@ namespace Comfort
         public string UcmSerialPort
         {
             get { return this.ucmSerialPort; }
+            set { this.ucmSerialPort = value; }
         }
 
         string ucmHandshake = "";
@@ -38,6 +40,7 @@ namespace Comfort
         public string UcmHandshake
         {
             get { return this.ucmHandshake; }
+            set { this.ucmHandshake = value; }
         }
 
         string ucmNetworkAddress = "";
@@ -48,6 +51,7 @@ namespace Comfort
         public string UcmNetworkAddress
         {
             get { return this.ucmNetworkAddress; }
+            set { this.ucmNetworkAddress = value; }
         }
         
         string ucmNetworkPort = "";
@@ -58,6 +62,7 @@ namespace Comfort
         public string UcmNetworkPort
         {
             get { return this.ucmNetworkPort; }
+            set { this.ucmNetworkPort = value; }
         }
 
         public ConnectionInfo()
