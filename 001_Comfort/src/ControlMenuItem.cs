@@ -453,9 +453,9 @@ namespace Comfort
 			baseAddress = this.parent.IoMap.GetValue("outinputs") + (controlGroupIndex * 10) + this.number;
             byte address = this.parent.Image[baseAddress];
 
-            if (this.parent.IoMap.GetValue("fbtype") <= 0)
+            if (this.parent.IoMap.GetValue("fbtype", false) <= 0 || (this.parent.ConfigInfo.ComfortVersion > 0 && this.parent.ConfigInfo.ComfortVersion < 4) || (this.parent.ConfigInfo.ComfortVersion == 4 && this.parent.ConfigInfo.ComfortRevision < 155))
             {
-                if (address == 255)
+                if (address == 255 || address == 0)
                 {
                     this.feedbackType = Feedback.None;
                 }
@@ -521,7 +521,7 @@ namespace Comfort
 
             rangeList.Add(new IoMapRange(this.parent.IoMap.GetValue("outinputs"), this.parent.IoMap.GetValue("maxsets") * 10));
 
-            if (this.parent.IoMap.GetValue("fbtype") > 0 && this.parent.ConfigInfo.ComfortVersion > 0 && this.parent.ConfigInfo.ComfortVersion < 4 || (this.parent.ConfigInfo.ComfortVersion != 4 || this.parent.ConfigInfo.ComfortRevision >= 155))
+            if (this.parent.IoMap.GetValue("fbtype", false) > 0 && !(this.parent.ConfigInfo.ComfortVersion > 0 && this.parent.ConfigInfo.ComfortVersion < 4) && !(this.parent.ConfigInfo.ComfortVersion == 4 && this.parent.ConfigInfo.ComfortRevision < 155))
             {
                 rangeList.Add(new IoMapRange(this.parent.IoMap.GetValue("fbtype"), this.parent.IoMap.GetValue("maxsets") * 10));
             }
