@@ -284,7 +284,7 @@ namespace Comfort
 				    "  Key={0}, Phrase={1}, Response={2}",
 				    key,
 				    Phrase.Replace(" ","+"),
-				    responseName
+				    ResponseName
 				    )
 		      );
       }
