@@ -142,7 +142,7 @@ namespace Comfort
 		XmlAttribute,
 		VisualHint.SmartPropertyGrid.PropertyFeel( "editupdown" ),
 		VisualHint.SmartPropertyGrid.PropertyValidator( typeof( VisualHint.SmartPropertyGrid.PropertyValidatorMinMax ),
-			new object[] { 10, 256 } ),
+			new object[] { 10, 0xff } ),
 		]
 		public int CallReleaseTime
 		{
