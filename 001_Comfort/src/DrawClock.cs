@@ -495,8 +495,8 @@ namespace Comfort
 			}
 
 			// system action
-			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-				tcl.systemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+				tcl.systemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
 
 			byte settings19 = kt03.Image[address + 19];
 			byte settings20 = kt03.Image[address + 20];
