@@ -122,10 +122,12 @@ namespace Comfort
 				// The scaled bitmap is only used for this drawing, and the rectangle is resized to
 				// match it, so Draw changes the stored size each time it runs.
 				if (imageObject.Resizeable)
-					image = new Bitmap(image, image.Width * imageObject.Percent / 100, image.Height * imageObject.Percent / 100);
+					image = new Bitmap(image, Math.Max(1, image.Width * imageObject.Percent / 100), Math.Max(1, image.Height * imageObject.Percent / 100));
 				rectangle.Width  = image.Width;
 				rectangle.Height = image.Height;
 				g.DrawImage(image, rectangle);
+				if (image != imageObject.Image)
+					image.Dispose();
 			}
 		}
 
@@ -211,9 +213,8 @@ namespace Comfort
 			int y1 = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
 			int x2 = kt03.Image[address + 5] + (kt03.Image[address + 6] << 8);
 			int y2 = kt03.Image[address + 7] + (kt03.Image[address + 8] << 8);
-			// The stored corners are inclusive, hence the +1 when turning them back into a width
-			// and height.
-			drawImage.Rectangle = DecodeCoordinates(kt03, new Rectangle(x1, y1, x2 - x1 + 1, y2 - y1 + 1));
+			// The stored right and bottom edges are exclusive, as Encode writes them.
+			drawImage.Rectangle = DecodeCoordinates(kt03, new Rectangle(x1, y1, x2 - x1, y2 - y1));
 
 			// Bitmap
 			int offset = kt03.Image[address + 17] + (kt03.Image[address + 18] << 8);
