@@ -94,6 +94,8 @@ namespace Comfort
 
             drawObject.systemAction = systemAction;
             drawObject.pageJump = pageJump;
+            drawObject.statusType = statusType;
+            drawObject.externalMessageNumber = externalMessageNumber;
 
             FillDrawObjectFields(drawObject, Parent);
             return drawObject;
