@@ -456,6 +456,9 @@ namespace Comfort
 			Point drawPoint = DrawArea.GetAlignment(g, imageAlign, rectangle, image, 6);
 
 			g.DrawImage(image, drawPoint);
+
+			if (image != imageObject.Image)
+				image.Dispose();
 		}
 		#endregion
 
@@ -696,8 +699,8 @@ namespace Comfort
 			}
 
 			// Decode the Comfort Pilot Action Type
-			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-				d.SystemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+				d.SystemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
 
 			// Decode the off image
 			int skip = kt03.Image[address + 19] + (kt03.Image[address + 20] << 8);
