@@ -963,7 +963,7 @@ namespace Comfort
                 endRightBottom = TrackRectangle.X + thumbWidth / 2;
                 endX = TrackRectangle.Right - thumbWidth / 2;
                 step = (double)(endX - endRightBottom) / (double)(maximumValue - minimumValue);
-                x = endRightBottom + (int)(currentValue * step);
+                x = endRightBottom + (int)((currentValue - minimumValue) * step);
                 // The thumb is centred across the track.
                 y = TrackRectangle.Y + TrackRectangle.Height / 2;
             }
@@ -974,7 +974,7 @@ namespace Comfort
                 step = (double)(endRightBottom - endX) / (double)(maximumValue - minimumValue);
                 x = TrackRectangle.X + TrackRectangle.Width / 2;
                 // Vertical sliders move the thumb upwards as the value grows.
-                y = endRightBottom - (int)(currentValue * step);
+                y = endRightBottom - (int)((currentValue - minimumValue) * step);
             }
 
             GraphicsPath graphicsPath = new GraphicsPath();
@@ -1050,11 +1050,11 @@ namespace Comfort
             {
                 // The bar grows from the left for horizontal sliders and from the bottom for
                 // vertical ones, in proportion to the current value over the range.
-                fillRectangle = new Rectangle(TrackRectangle.X, TrackRectangle.Y, TrackRectangle.Width * currentValue / (maximumValue - minimumValue), TrackRectangle.Height);
+                fillRectangle = new Rectangle(TrackRectangle.X, TrackRectangle.Y, TrackRectangle.Width * (currentValue - minimumValue) / Math.Max(1, maximumValue - minimumValue), TrackRectangle.Height);
             }
             else
             {
-                int length = TrackRectangle.Height * currentValue / (maximumValue - minimumValue);
+                int length = TrackRectangle.Height * (currentValue - minimumValue) / Math.Max(1, maximumValue - minimumValue);
                 fillRectangle = new Rectangle(TrackRectangle.X, TrackRectangle.Bottom - length, TrackRectangle.Width, length);
             }
 
@@ -1066,9 +1066,9 @@ namespace Comfort
             // Left and Down lower the value by one and Right and Up raise it. The action is sent
             // on every key press, while mouse drags send it only on release.
             if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Down)
-                currentValue--;
+                currentValue = Math.Max(minimumValue, currentValue - 1);
             else if (e.KeyCode == Keys.Right || e.KeyCode == Keys.Up)
-                currentValue++;
+                currentValue = Math.Min(maximumValue, currentValue + 1);
 
             Parent.Invalidate();
             DoComfortAction();
@@ -1296,11 +1296,17 @@ namespace Comfort
 
             int left = kt03.Image[address + 1] + (kt03.Image[address + 2] << 8);
             int top = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
-            int right = kt03.Image[address + 5] + (kt03.Image[address + 6] << 8);
-            int bottom = kt03.Image[address + 7] + (kt03.Image[address + 8] << 8);
-            // Right and bottom are read as inclusive edges, so the width is right - left + 1. The
-            // rectangle read is the one written from TrackRectangle.
-            drawSlider.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(left, top, right - left + 1, bottom - top + 1));
+
+            // The element's own bounds come from the track offset and element size in bytes 24-31.
+            int offsetX = kt03.Image[address + 24] + (kt03.Image[address + 25] << 8);
+            int offsetY = kt03.Image[address + 26] + (kt03.Image[address + 27] << 8);
+            int elementWidth = kt03.Image[address + 28] + (kt03.Image[address + 29] << 8);
+            int elementHeight = kt03.Image[address + 30] + (kt03.Image[address + 31] << 8);
+            drawSlider.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(left - offsetX, top - offsetY, elementWidth, elementHeight));
+
+            drawSlider.minimumValue = kt03.Image[address + 21];
+            drawSlider.maximumValue = kt03.Image[address + 22];
+            drawSlider.sliderOrientation = (kt03.Image[address + 23] == 0) ? Orientation.Horizontal : Orientation.Vertical;
 
             byte targetByte = kt03.Image[address + 10];
             byte actionTypeByte = kt03.Image[address + 11];
@@ -1322,8 +1328,8 @@ namespace Comfort
 
             // Values that are not defined members of the enum are skipped, and the system action
             // stays None.
-            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-                drawSlider.systemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+                drawSlider.systemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
 
             // Cast directly from the byte Encode writes. For a status type with no list, such as
             // None, the name stays null.
