@@ -229,9 +229,9 @@ namespace Comfort
             int yTop = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
             int xRight = kt03.Image[address + 5] + (kt03.Image[address + 6] << 8);
             int yBottom = kt03.Image[address + 7] + (kt03.Image[address + 8] << 8);
-            // One is added to each span, so right 30 and left 10 give a width of 21, one more than
-            // the encoded width of 20.
-            text.Rectangle = DecodeCoordinates(kt03, new Rectangle(xLeft, yTop, xRight - xLeft + 1, yBottom - yTop + 1));
+            // The stored right and bottom edges are exclusive, so right 30 and left 10 give a width
+            // of 20, matching the encoded width.
+            text.Rectangle = DecodeCoordinates(kt03, new Rectangle(xLeft, yTop, xRight - xLeft, yBottom - yTop));
             return text;
         }
 	}
