@@ -283,8 +283,10 @@ namespace Comfort
                 else if (statusType == ValueStatus.TroubleParameter)
                 {
                     // The trouble parameter name is the display name with spaces and slashes
-                    // removed, and it must match a KT03.TroubleParameter member. Enum.Parse throws
-                    // for any other name, and a null statusName throws before the parse.
+                    // removed, and it must match a KT03.TroubleParameter member. A null or
+                    // unknown name leaves the previous value in place.
+                    if (statusName == null || !Enum.IsDefined(typeof(KT03.TroubleParameter), statusName.Replace(" ", "").Replace("/", "")))
+                        return;
                     KT03.TroubleParameter d = (KT03.TroubleParameter)Enum.Parse(typeof(KT03.TroubleParameter), statusName.Replace(" ", "").Replace("/", ""));
                     if (d == KT03.TroubleParameter.ZoneTroubleNo)
                     {
@@ -370,7 +372,7 @@ namespace Comfort
             else if (statusType == ValueStatus.SensorRegister)
                 kt03.Image[address + 16] =
                     (byte)ConfigListItem.GetListItemNumber(kt03.Parent.SensorResponses, statusName);
-            else if (statusType == ValueStatus.TroubleParameter)
+            else if (statusType == ValueStatus.TroubleParameter && statusName != null)
                 kt03.Image[address + 16] =
                     (byte)(KT03.TroubleParameter)Enum.Parse(typeof(KT03.TroubleParameter), statusName.Replace(" ", "").Replace("/", ""));
             else
@@ -446,8 +448,8 @@ namespace Comfort
             }
 
             // status
-            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-                obj.systemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+            if (kt03.Image[address + 14] != 0xff && Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+                obj.systemAction = (KT03.SystemActionType)(kt03.Image[address + 14] + 1);
             // An unknown status byte leaves StatusType at None and leaves StatusName unset.
             if (Enum.IsDefined(typeof(ValueStatus), (int)kt03.Image[address + 15]))
             {
