@@ -450,8 +450,8 @@ namespace Comfort
 			}
 
 			// system action
-			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-				drawZoneState.systemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+			if (Enum.IsDefined(typeof(KT03.SystemActionType), kt03.Image[address + 14] + 1))
+				drawZoneState.systemAction = (KT03.SystemActionType)(kt03.Image[address + 14] + 1);
 
 			// String
 			int phraseNumber = kt03.Image[address + 16];
