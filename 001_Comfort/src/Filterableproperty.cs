@@ -206,11 +206,11 @@ namespace Comfort
 					if(count>0)
 					{
 						// ZoneStatus and RioStatus reserve a run of consecutive addresses starting
-						// at their own, for example 64 in total for zones; the ushort counter
-						// wraps past 0xFFFF and would then never reach the limit.
-						for(ushort i=(ushort)(groupAddress+1);i<groupAddress+count;i++)
+						// at their own, for example 64 in total for zones; the run stops at
+						// 0xFFFF, the highest group address.
+						for(int i=groupAddress+1;i<groupAddress+count&&i<=0xFFFF;i++)
 						{
-							list.Add(i);
+							list.Add((ushort)i);
 						}
 					}
 				}
