@@ -1609,9 +1609,11 @@ namespace Comfort
     private void contextMenuStripNewElse_Click(Object sender, EventArgs e)
     {
       if (propertyListViewActions.SelectedItems.Count == 0) return;
+      ResponseAction selected = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
+      int indent = (selected is ResponseEndIf) ? selected.Indent : selected.Indent - 2;
       for (int n = propertyListViewActions.SelectedIndices[0]; n >= 0; n--)
       {
-        if (propertyListViewActions.Items[n].Tag is ResponseIf)
+        if (propertyListViewActions.Items[n].Tag is ResponseIf && ((ResponseAction)propertyListViewActions.Items[n].Tag).Indent == indent)
         {
           ResponseIf rif = (ResponseIf)propertyListViewActions.Items[n].Tag;
           ResponseElse eif = new ResponseElse(rif);
