@@ -103,8 +103,8 @@ namespace Comfort
 
         /// <summary>
         /// Shows the image scaled to Percent when Resizeable is set, for example 200x100 at 50
-        /// percent gives 100x50; integer division rounds down, and a size that reaches 0 makes the
-        /// Bitmap constructor throw.
+        /// percent gives 100x50; integer division rounds down, and each size is kept at least 1
+        /// pixel.
         /// </summary>
         private void DisplayImage()
         {
@@ -113,7 +113,7 @@ namespace Comfort
             {
                 image = imageObject.Image;
                 if (imageObject.Resizeable && image != null)
-                    image = new Bitmap(image, image.Width * imageObject.Percent / 100, image.Height * imageObject.Percent / 100);
+                    image = new Bitmap(image, System.Math.Max(1, image.Width * imageObject.Percent / 100), System.Math.Max(1, image.Height * imageObject.Percent / 100));
             }
             pictureBox1.Image = image;
         }
