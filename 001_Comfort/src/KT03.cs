@@ -287,9 +287,9 @@ namespace Comfort
             // value to the idle timer and power-up timer which would be wrong. Need to keep this in mind
             address = map.GetValue(typeof(KT03), "DateLastWritten");
             DateTime now = DateTime.Now;
-            // now.Year >> 8 is not the century: for 2024 it gives 7, and its BCD form is stored.
+            // The first byte is the century: for 2024 it gives 20, and its BCD form is stored.
             // The next byte holds the last two digits, 24.
-            Image[address] = Util.ToBCD(now.Year >> 8);
+            Image[address] = Util.ToBCD(now.Year / 100);
             Image[address+1] = Util.ToBCD(now.Year % 100);
             Image[address+2] = Util.ToBCD(now.Month);
             Image[address+3] = Util.ToBCD(now.Day);
@@ -656,27 +656,45 @@ namespace Comfort
         public static Bitmap BytesToBitmap(KT03 kt03, DrawRectangle drawObject, int imageAddress)
         {
             Rectangle constrained = new Rectangle();
-            // Rounds X and the right edge the same way the landscape encoding does, so the byte
-            // count matches what was stored at imageAddress.
-            constrained.X = drawObject.EnclosingRectangle.X & 0xfff8;
-            constrained.Y = drawObject.EnclosingRectangle.Y;
-            int right = (drawObject.EnclosingRectangle.Right + 7) & 0xfff8;
-            constrained.Width = right - constrained.X;
-            constrained.Height = drawObject.EnclosingRectangle.Height;
+            // Constrains and rounds the rectangle the same way the encoding does for the keypad's
+            // orientation, so the byte count matches what was stored at imageAddress.
+            Rectangle constrainedRect = DrawObject.ConstrainCoordinates(kt03, drawObject.EnclosingRectangle);
+            Size screen = kt03.ScreenSize;
+            bool portrait = kt03.Orientation == OrientationType.Portrait;
+            if (!portrait)
+            {
+                constrained.X = Math.Min(screen.Width - 1, constrainedRect.X) & 0xfff8;
+                constrained.Y = Math.Min(screen.Height - 1, constrainedRect.Y);
+                int right = Math.Min(screen.Width, constrainedRect.Right + 7) & 0xfff8;
+                constrained.Width = right - constrained.X;
+                constrained.Height = Math.Min(screen.Height - constrained.Y, constrainedRect.Height);
+            }
+            else
+            {
+                constrained.X = Math.Min(screen.Width - 1, constrainedRect.X);
+                constrained.Y = Math.Min(screen.Height - 1, constrainedRect.Y) & 0xfff8;
+                int bottom = Math.Min(screen.Height, constrainedRect.Bottom + 7) & 0xfff8;
+                constrained.Width = Math.Min(screen.Width - constrained.X, constrainedRect.Width);
+                constrained.Height = bottom - constrained.Y;
+            }
+            int storedWidth = portrait ? constrained.Height : constrained.Width;
+            int storedHeight = portrait ? constrained.Width : constrained.Height;
 
-            int numBytes = (constrained.Width * constrained.Height) / 8;
+            int numBytes = (storedWidth * storedHeight) / 8;
             byte[] bitmapBytes = new byte[numBytes];
             Array.Copy(kt03.Image, imageAddress, bitmapBytes, 0, numBytes);
 
-            Bitmap bitmap = new Bitmap(constrained.Width, constrained.Height, PixelFormat.Format1bppIndexed);
-            BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, constrained.Width, constrained.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
-            for (int i = 0; i < constrained.Height; i++)
-                Marshal.Copy(bitmapBytes, i*constrained.Width/8, bitmapData.Scan0 + bitmapData.Stride * i, constrained.Width / 8);
+            Bitmap bitmap = new Bitmap(storedWidth, storedHeight, PixelFormat.Format1bppIndexed);
+            BitmapData bitmapData = bitmap.LockBits(new Rectangle(0, 0, storedWidth, storedHeight), ImageLockMode.ReadWrite, bitmap.PixelFormat);
+            for (int i = 0; i < storedHeight; i++)
+                Marshal.Copy(bitmapBytes, i*storedWidth/8, bitmapData.Scan0 + bitmapData.Stride * i, storedWidth / 8);
             bitmap.UnlockBits(bitmapData);
+            if (portrait)
+                bitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
 
-            // The decoded bitmap is a little wider than the object, so the extra columns on the
-            // left are cropped off.
-            Rectangle croprect = new Rectangle(drawObject.EnclosingRectangle.X - constrained.X, 0, drawObject.EnclosingRectangle.Width, drawObject.EnclosingRectangle.Height);
+            // The decoded bitmap can be a little larger than the object, so the extra rows or
+            // columns are cropped off.
+            Rectangle croprect = Rectangle.Intersect(new Rectangle(drawObject.EnclosingRectangle.X - constrained.X, drawObject.EnclosingRectangle.Y - constrained.Y, drawObject.EnclosingRectangle.Width, drawObject.EnclosingRectangle.Height), new Rectangle(0, 0, constrained.Width, constrained.Height));
             return bitmap.Clone(croprect, PixelFormat.Format1bppIndexed);
         }
     }
