@@ -112,6 +112,17 @@ namespace Comfort
         if ((scheduleDays & Day.Sunday) != 0) val |= 0x02;
         return val;
       }
+      set {
+        Day d = 0;
+        if ((value & 0x80) != 0) d |= Day.Monday;
+        if ((value & 0x40) != 0) d |= Day.Tuesday;
+        if ((value & 0x20) != 0) d |= Day.Wednesday;
+        if ((value & 0x10) != 0) d |= Day.Thursday;
+        if ((value & 0x08) != 0) d |= Day.Friday;
+        if ((value & 0x04) != 0) d |= Day.Saturday;
+        if ((value & 0x02) != 0) d |= Day.Sunday;
+        scheduleDays = d;
+      }
     }
 
     [SortedProperty(5)]
@@ -342,7 +353,7 @@ namespace Comfort
       // Day, date, times
       address = ioMap.GetValue(typeof(KT03), "SchedulesTable");
       // Each schedule has a 16-byte slot. The loop writes eight bytes per slot and then steps past
-      // four more.
+      // eight more.
       rangeList.Add(new IoMapRange(address, 16 * kt03.Schedules.Count));
       for (int i = 0; i < kt03.Schedules.Count; i++)
       {
@@ -388,7 +399,7 @@ namespace Comfort
         }
         kt03.Image[address++] = actionOccurred;
         kt03.Image[address++] = actionValue;
-        address += 4;
+        address += 8;
       }
     }
 
@@ -497,8 +508,8 @@ namespace Comfort
           schedule.ComfortAction = ScheduleActionType.None;
         }
 
-        // Skips the same four bytes per slot that Encode steps over.
-        address += 4;
+        // Skips the same eight bytes per slot that Encode steps over.
+        address += 8;
       }
     }
 
