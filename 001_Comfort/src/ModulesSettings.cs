@@ -672,7 +672,7 @@ namespace Comfort
 			ccl.AppendLine(String.Format("UnusedBit5={0}", ("No")));
 			ccl.AppendLine(String.Format("UnusedBit6={0}", (unusedBit6) ? ("Yes") : ("No")));
 			ccl.AppendLine(String.Format("UnusedBit7={0}", (unusedBit7) ? ("Yes") : ("No")));
-			ccl.AppendLine(String.Format("UseBranchActions={0}", (DspType > 0) ? "Yes" : "No"));
+			ccl.AppendLine(String.Format("UseBranchActions={0}", useBranchActions ? "Yes" : "No"));
 
 			return ccl.ToString();
 		}
