@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml.Serialization;
 using VisualHint.SmartPropertyGrid;
 
@@ -147,9 +148,9 @@ namespace Comfort
 			if ((reminderDays & Days.Saturday) != 0) builder.Append(", Sat=Yes");
 			if ((reminderDays & Days.Sunday) != 0) builder.Append(", Sun=Yes");
 			if ((reminderDays & Days.Holiday) != 0) builder.Append(", Hol=Yes");
-			// Relies on the Time getter always giving "HH:mm", so the split always yields two
-			// parts.
-			String[] words = Time.Split(new char[] { ':' });
+			// Formats with the invariant culture so the time always reads "HH:mm" and the split
+			// always yields two parts.
+			String[] words = time.ToString("HH:mm", CultureInfo.InvariantCulture).Split(new char[] { ':' });
 			builder.Append(String.Format(", Hours={0}, Minutes={1}", words[0], words[1]));
 			builder.Append(String.Format(", Mailbox={0}", mailbox));
 			builder.Append(String.Format(", Enabled={0}", enabled ? "Yes" : "No"));
