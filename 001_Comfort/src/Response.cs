@@ -556,9 +556,9 @@ namespace Comfort
 							    // Every other branch that points past the insertion shifts by two
 							    // so it still lands on the same action. The two new relay branches
 							    // are skipped because their targets were computed after the shift.
-							    for (int k = i + 1;k < response.NormalizedActions.Count;++k)
+							    for (int k = 0;k < response.NormalizedActions.Count;++k)
 							    {
-								    if (k == insertPoint || k == insertPoint + 1) continue;
+								    if (k == i || k == insertPoint || k == insertPoint + 1) continue;
 								    branch = response.NormalizedActions[k] as ActionBranch;
 								    if (branch != null)
 								    {
@@ -1231,7 +1231,7 @@ namespace Comfort
             {
                 int count = 0;
                 if (response.Omitted) continue;
-                foreach (ResponseAction action in response.Actions)
+                foreach (ResponseAction action in response.NormalizedActions)
                 {
                     ActionDoResponse doResponse = action as ActionDoResponse;
                     if (doResponse != null)
