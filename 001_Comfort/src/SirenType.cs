@@ -101,14 +101,14 @@ namespace Comfort
 
 
         /// <summary>
-        /// The validator keeps the entry between 0 and 3276 seconds before it is packed into 1/20 s
+        /// The validator keeps the entry between 0 and 1638 seconds before it is packed into 1/20 s
         /// units.
         /// </summary>
         [SRCategory("SirenTypeProperties")]
         [SRDisplayName("Duration")]
         [SRDescription("_SirenTypeDuration")]
         [SortedProperty(4)]
-        [PropertyValidator(typeof(PropertyValidatorMinMaxFloat), 0f, 3276f)]
+        [PropertyValidator(typeof(PropertyValidatorMinMaxFloat), 0f, 1638f)]
         [XmlAttribute()]
         public float Duration
         {
