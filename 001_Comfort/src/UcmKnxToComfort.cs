@@ -357,9 +357,9 @@ namespace Comfort
 						// + 47.
 						int n = (Configuration.Modules.Slaves + 1) * 16;
 
-						for( ushort i = (ushort)( groupAddress + 1 ); i < groupAddress + n; ++i )
+						for( int i = groupAddress + 1; i < groupAddress + n && i <= 0xFFFF; ++i )
 						{
-							addresses.Add( i ); 
+							addresses.Add( (ushort)i ); 
 						}
 					}
 				}
@@ -394,11 +394,11 @@ namespace Comfort
 				ucmKnx.Image[ pos++ ] = (byte)( m.GroupAddress >> 8 );
 				ucmKnx.Image[ pos++ ] = (byte)m.Type;
 
-				// DriveControl is not in this list, even though the grid shows a counter for it,
-				// so it is written with 0xff as its fourth byte.
+				// Types that show a counter in the grid store it as their fourth byte.
 				if( m.Type == KnxToComfortType.OneBitSwitching ||
 				    m.Type == KnxToComfortType.FourBitsDimming ||
-				    m.Type == KnxToComfortType.Scaling )
+				    m.Type == KnxToComfortType.Scaling ||
+				    m.Type == KnxToComfortType.DriveControl )
 					ucmKnx.Image[ pos++ ] = (byte)m.CounterNumber;
 				else if( m.Type == KnxToComfortType.FloatingPointValue )
 					ucmKnx.Image[ pos++ ] = (byte)m.SensorNumber;
@@ -435,7 +435,8 @@ namespace Comfort
 
 				if( setting.Type == KnxToComfortType.OneBitSwitching ||
 				    setting.Type == KnxToComfortType.FourBitsDimming ||
-				    setting.Type == KnxToComfortType.Scaling )
+				    setting.Type == KnxToComfortType.Scaling ||
+				    setting.Type == KnxToComfortType.DriveControl )
 					setting.CounterNumber = ucmKnx.Image[pos++];
 				else if( setting.Type == KnxToComfortType.FloatingPointValue )
 					setting.SensorNumber = ucmKnx.Image[pos++];
