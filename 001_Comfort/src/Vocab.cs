@@ -238,6 +238,7 @@ namespace Comfort
 
 			// Finally, read in the sentences
 			sentenceList.Clear();
+			sentenceIndex.Clear();
 			try
 			{
 				using (sr = new StreamReader(sentencesfn))
