@@ -55,16 +55,17 @@ namespace Comfort
 			}
 			set
             {
-				// Setting the housecode through any attached entry relabels every entry in the
-				// list, so all entries always share one housecode; only a detached entry changes
-				// alone.
-				if (parent != null)
+				// On a single-housecode panel, setting the housecode through any attached entry
+				// relabels every entry in the list, so all entries share one housecode. With several
+				// housecodes an attached entry's letter is its slot in the image and stays; only a
+				// detached entry changes alone.
+				if (parent == null)
+					housecode = value;
+				else if (!parent.IoMap.Defined("Numx10house") || parent.IoMap.GetValue("Numx10house") == 1)
                 {
 					foreach (X10Rx item in parent.X10Rxs)
 						item.housecode = value;
 				}
-				else
-					housecode = value;
 			}
 		}
 
