@@ -970,10 +970,10 @@ namespace WizComfort
                     subItems.Add(centreItem);
 
                     TrackBar feedbackTrackBar = new TrackBar();
-                    // The trackbar covers 0 to 255; a parsed value outside that range would not
-                    // fit its bounds.
+                    // The trackbar covers 0 to 255; a parsed value outside that range is shown at
+                    // the nearer end.
                     feedbackTrackBar.Maximum = 255;
-                    feedbackTrackBar.Value = feedbackTrackValue;
+                    feedbackTrackBar.Value = Math.Max(0, Math.Min(255, feedbackTrackValue));
                     feedbackTrackBar.Height = 32;
                     feedbackTrackBar.BackColor = Color.Silver;
                     feedbackTrackBar.TickStyle = TickStyle.Both;
@@ -1072,8 +1072,9 @@ namespace WizComfort
             {
                 comboBoxX10Name.Items.Add(x10rx.Name);
             }
-            // Selecting index 0 needs at least one X10 receiver in the configuration.
-            comboBoxX10Name.SelectedIndex = 0;
+            // The first X10 receiver is selected, if the configuration has one.
+            if (comboBoxX10Name.Items.Count > 0)
+                comboBoxX10Name.SelectedIndex = 0;
 
             comboBoxHousecode.SelectedIndex = 0;
 
