@@ -87,8 +87,8 @@ namespace WizComfort
 			string oskLayout = ws.OnScreenKeyboardLayout;
 
 			// "UK" keeps the designer labels. Any other value loads labels from the relative
-			// Keyboards folder, resolved against the current working directory.
-			if (oskLayout != "UK")
+			// Keyboards folder, resolved against the current working directory, when it is there.
+			if (oskLayout != "UK" && Directory.Exists("Keyboards"))
 			{
 				string[] keyboards = Directory.GetFiles("Keyboards", "*.xml");
 				foreach (string keyboard in keyboards)
@@ -168,11 +168,11 @@ namespace WizComfort
 
             if (button == buttonTab) SendKeys.Send("{TAB}");
 
-            if (button == buttonEnter) SendKeys.Send("{ENTER}");
+            else if (button == buttonEnter) SendKeys.Send("{ENTER}");
 
-            if (button == buttonSpace) SendKeys.Send(" ");
+            else if (button == buttonSpace) SendKeys.Send(" ");
 
-            if (button == buttonBackspace)
+            else if (button == buttonBackspace)
                 SendKeys.Send("{BACKSPACE}");
             else if (button == buttonClear)
                 SendKeys.Send("{HOME}{DELETE 256}");
