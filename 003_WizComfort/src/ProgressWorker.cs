@@ -64,7 +64,7 @@ namespace WizComfort
     void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
       // Closing the dialog here ends the ShowDialog call in Run.
-      frm.DialogResult = aborted ? DialogResult.Cancel : DialogResult.OK;
+      frm.DialogResult = (aborted || e.Error != null) ? DialogResult.Cancel : DialogResult.OK;
       frm.Close();
     }
 
