@@ -63,8 +63,8 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + this.DescriptionSuffix,
-                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber), this.duration.ToString());
+            return string.Format(template,
+                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber), this.duration.ToString()) + this.DescriptionSuffix;
         }
 
         // Config interface decompile

@@ -90,7 +90,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, offset.ToString());
+			return String.Format(template, offset.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x71;					// Instruction number

@@ -89,7 +89,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template+DescriptionSuffix, offset.ToString(), value.ToString());
+			return String.Format(template, offset.ToString(), value.ToString()) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

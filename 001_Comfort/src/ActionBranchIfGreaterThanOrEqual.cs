@@ -96,7 +96,7 @@ namespace Comfort
 		{
 			// The offset is written as a signed decimal number, so Compile accepts it back
 			// unchanged.
-			return String.Format(template+DescriptionSuffix, offset.ToString(), value.ToString());
+			return String.Format(template, offset.ToString(), value.ToString()) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

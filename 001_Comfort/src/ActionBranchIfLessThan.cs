@@ -90,7 +90,7 @@ namespace Comfort
 		public override string ToSource()
 		{
 			// The offset and value are written in the same order that Compile reads them.
-			return String.Format(template+DescriptionSuffix, offset.ToString(), value.ToString());
+			return String.Format(template, offset.ToString(), value.ToString()) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -149,7 +149,7 @@ namespace Comfort
 				s.Append(ConfigListItem.GetListItemName(configuration.Counters, destinationCounterNumber));
 			}
 			// Destinations are joined with bare commas, the same form Compile splits.
-			return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Counters, sourceCounterNumber), s.ToString());
+			return String.Format(template, ConfigListItem.GetListItemName(configuration.Counters, sourceCounterNumber), s.ToString()) + DescriptionSuffix;
 		}
 
 		/// <summary>

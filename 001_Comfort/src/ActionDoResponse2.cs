@@ -126,7 +126,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
         public override string ToSource()
 		{ 
-            return String.Format(template + DescriptionSuffix, ResponseName);
+            return String.Format(template, ResponseName) + DescriptionSuffix;
 		}
         
         public static byte ActionCode = 0x8d;					// Instruction number

@@ -163,7 +163,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, ResponseName, delay.ToString(), TimerName);
+			return String.Format(template, ResponseName, delay.ToString(), TimerName) + DescriptionSuffix;
 		}
 
 		public static new ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

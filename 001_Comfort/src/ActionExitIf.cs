@@ -97,7 +97,7 @@ namespace Comfort
 		public override string ToSource()
 		{
 			// The condition is written by name so that Compile can parse it back.
-			return String.Format(template+DescriptionSuffix, condition.ToString(), value.ToString());
+			return String.Format(template, condition.ToString(), value.ToString()) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

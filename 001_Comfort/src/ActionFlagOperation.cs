@@ -158,9 +158,9 @@ namespace Comfort
 		{
             // The operation is written by its enum name, e.g. "Toggle Flag Porch", which Compile
             // accepts again because it lower-cases and matches by prefix.
-            return String.Format(template + DescriptionSuffix,
+            return String.Format(template,
                 operation.ToString(),
-                ConfigListItem.GetListItemName(configuration.Flags, flagNumber));
+                ConfigListItem.GetListItemName(configuration.Flags, flagNumber)) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x84;					// Instruction number

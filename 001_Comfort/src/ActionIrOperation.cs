@@ -105,9 +105,9 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + this.DescriptionSuffix,
+            return string.Format(template,
                 ConfigListItem.GetListItemName(configuration.IrTxs, irTxNumber),
-                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber));
+                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber)) + this.DescriptionSuffix;
         }
 
         // Config interface decompile

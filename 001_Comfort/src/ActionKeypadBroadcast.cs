@@ -111,7 +111,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, keypadNumber.ToString(), enable?"Enable":"Disable");
+            return String.Format(template, keypadNumber.ToString(), enable?"Enable":"Disable") + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x8b;					// Instruction number

@@ -122,8 +122,8 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, keypadMenu.ToString(),
-                (selection < 10) ? selection.ToString() : "*"); // The * key is internally referred to as selection button 10    
+            return String.Format(template, keypadMenu.ToString(),
+                (selection < 10) ? selection.ToString() : "*") + DescriptionSuffix; // The * key is internally referred to as selection button 10    
 		}
 
 		public static byte ActionCode = 0x86;					// Instruction number

@@ -104,8 +104,8 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + this.DescriptionSuffix,
-                ConfigListItem.GetListItemName(configuration.Counters, counterNumber), this.counterValue.ToString());
+            return string.Format(template,
+                ConfigListItem.GetListItemName(configuration.Counters, counterNumber), this.counterValue.ToString()) + this.DescriptionSuffix;
         }
 
         // Config interface decompile

@@ -110,7 +110,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.SensorResponses, sensorNumber), sensorValue.ToString());
+			return String.Format(template, ConfigListItem.GetListItemName(configuration.SensorResponses, sensorNumber), sensorValue.ToString()) + DescriptionSuffix;
 		}
 
 		public static new ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -172,7 +172,7 @@ namespace Comfort
 				value = immediateValue;
 
 			// The type is written by name so that Compile can parse it back.
-			return String.Format(template+DescriptionSuffix, multiplyAction, value);
+			return String.Format(template, multiplyAction, value) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

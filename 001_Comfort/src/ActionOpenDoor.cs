@@ -154,7 +154,7 @@ namespace Comfort
 		public override string ToSource()
 		{
 			// The source line carries the numeric destination id, not its display name.
-			return String.Format(template + DescriptionSuffix, destinationId, doorNumber, duration);
+			return String.Format(template, destinationId, doorNumber, duration) + DescriptionSuffix;
 		}
 
 		/// <summary>

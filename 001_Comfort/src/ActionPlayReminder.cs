@@ -158,7 +158,7 @@ namespace Comfort
 		{
             // Always writes the "Keypad" keyword with the raw ID, e.g. "Reminder 3 On Keypad 49"
             // for door station 1, which Compile still accepts.
-            return String.Format(template+DescriptionSuffix, reminderNumber.ToString(), "Keypad", destinationId.ToString());
+            return String.Format(template, reminderNumber.ToString(), "Keypad", destinationId.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x85;					// Instruction number

@@ -112,7 +112,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, mailboxNumber.ToString(), duration.ToString());
+            return String.Format(template, mailboxNumber.ToString(), duration.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x87;					// Instruction number

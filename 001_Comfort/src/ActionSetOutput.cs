@@ -107,8 +107,8 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + this.DescriptionSuffix,
-                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber), operation.ToString());
+            return string.Format(template,
+                ConfigListItem.GetListItemName(configuration.Outputs, outputNumber), operation.ToString()) + this.DescriptionSuffix;
         }
 
         // Config interface decompile

@@ -114,7 +114,7 @@ namespace Comfort
 		{
 			// The type is written by name and the offset as a signed decimal, both in the form
 			// Compile accepts.
-			return String.Format(template+DescriptionSuffix, timeToOffset, offsetValue);
+			return String.Format(template, timeToOffset, offsetValue) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

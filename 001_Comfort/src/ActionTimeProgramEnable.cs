@@ -97,7 +97,7 @@ namespace Comfort
 		public override string ToSource()
 		{
 			// The keyword is written with the same words Compile accepts.
-			return String.Format(template+DescriptionSuffix, timeProgramNumber, enable?"Enable":"Disable");
+			return String.Format(template, timeProgramNumber, enable?"Enable":"Disable") + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

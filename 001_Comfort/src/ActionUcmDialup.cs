@@ -127,7 +127,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, ucmNumber.ToString(), operation.ToString());
+            return String.Format(template, ucmNumber.ToString(), operation.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x8a;					// Instruction number

@@ -77,7 +77,7 @@ namespace Comfort
 		/// </summary>
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, ActionCode, parameter1, parameter2);
+			return String.Format(template, ActionCode, parameter1, parameter2) + DescriptionSuffix;
 		}
 
 		/// <summary>

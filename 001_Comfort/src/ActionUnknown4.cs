@@ -97,7 +97,7 @@ namespace Comfort
 			}
 
 			// Example: code 200 with parameters 1 and 2 produces "Action 200 1,2".
-			return String.Format(template + DescriptionSuffix, ActionCode, s);
+			return String.Format(template, ActionCode, s) + DescriptionSuffix;
 		}
 
 		/// <summary>

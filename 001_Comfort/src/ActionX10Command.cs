@@ -141,7 +141,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, X10TxName, function);
+			return String.Format(template, X10TxName, function) + DescriptionSuffix;
 		}
 
 		public static new ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -106,7 +106,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, data.ToString(), command.ToString());
+            return String.Format(template, data.ToString(), command.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x8c;					// Instruction number

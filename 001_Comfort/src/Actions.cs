@@ -93,10 +93,10 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            // DescriptionSuffix is appended to the template, so the description goes into the
-            // script text along with the counter name.
-            return String.Format(template + DescriptionSuffix,
-                                ConfigListItem.GetListItemName(configuration.Counters, counterNumber));
+            // DescriptionSuffix is appended after the formatted text, so the description goes into
+            // the script text along with the counter name.
+            return String.Format(template,
+                                ConfigListItem.GetListItemName(configuration.Counters, counterNumber)) + DescriptionSuffix;
         }
 
         /// <summary>
@@ -189,8 +189,8 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix,
-                                ConfigListItem.GetListItemName(configuration.Counters, counterNumber));
+            return String.Format(template,
+                                ConfigListItem.GetListItemName(configuration.Counters, counterNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -272,8 +272,8 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix,
-                                ConfigListItem.GetListItemName(configuration.Timers, timerNumber));
+            return String.Format(template,
+                                ConfigListItem.GetListItemName(configuration.Timers, timerNumber)) + DescriptionSuffix;
         }
         /// <summary>
         /// Unlike ActionCheckTimer, no check is made that the decoded number names a configured
@@ -382,7 +382,7 @@ namespace Comfort
         {
             // Goes through TimerName, so the text shows whatever name the configuration currently
             // holds for this number.
-            return String.Format(template + DescriptionSuffix, TimerName);
+            return String.Format(template, TimerName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -469,7 +469,7 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.AlarmTypes, alarmTypeNumber));
+            return String.Format(template, ConfigListItem.GetListItemName(configuration.AlarmTypes, alarmTypeNumber)) + DescriptionSuffix;
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, ZoneName);
+            return String.Format(template, ZoneName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -661,7 +661,7 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, (on ? "On" : "Off"));
+            return String.Format(template, (on ? "On" : "Off")) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -745,7 +745,7 @@ namespace Comfort
         public override string ToSource()
         {
             // Writes the enum member name, which Compile's Enum.Parse reads back.
-            return String.Format(template + DescriptionSuffix, keypadMenu.ToString());
+            return String.Format(template, keypadMenu.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -838,7 +838,7 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, (enabled ? "Enable" : "Disable"));
+            return String.Format(template, (enabled ? "Enable" : "Disable")) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -940,7 +940,7 @@ namespace Comfort
         {
             // Writes the number, for example "Baby Keypad 49" for Doorstation1, so Compile's
             // int.TryParse can read it back.
-            return String.Format(template + DescriptionSuffix, ((int)(babyKeypadId)).ToString());
+            return String.Format(template, ((int)(babyKeypadId)).ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1029,7 +1029,7 @@ namespace Comfort
         }
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, keypadNumber.ToString());
+            return String.Format(template, keypadNumber.ToString()) + DescriptionSuffix;
         }
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
         {
@@ -1111,7 +1111,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, (on ? "On" : "Off"));
+            return String.Format(template, (on ? "On" : "Off")) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

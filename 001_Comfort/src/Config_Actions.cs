@@ -274,7 +274,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Reminders, this.reminderNumber));
+			return String.Format(template, ConfigListItem.GetListItemName(configuration.Reminders, this.reminderNumber)) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -348,7 +348,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, this.DstAdjustment);
+      return String.Format(template, this.DstAdjustment) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -458,7 +458,7 @@ namespace Comfort
 
       if (sb.Length == 0) sb.Append(KeypadAuthorisation.None.ToString());
 
-      return String.Format(template + DescriptionSuffix, sb.ToString());
+      return String.Format(template, sb.ToString()) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -661,7 +661,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, this.parameterValue.ToString());
+      return String.Format(template, this.parameterValue.ToString()) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -738,7 +738,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.AlarmTypes, this.alarmTypeNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.AlarmTypes, this.alarmTypeNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -824,7 +824,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -909,7 +909,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -993,7 +993,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, this.zoneNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Zones, this.zoneNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -82,7 +82,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.SirenTypes, sirenTypeNumber));
+            return string.Format(template, ConfigListItem.GetListItemName(configuration.SirenTypes, sirenTypeNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -172,7 +172,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, (on) ? "On" : "Off");
+            return string.Format(template, (on) ? "On" : "Off") + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -257,7 +257,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, (on) ? "On" : "Off");
+            return string.Format(template, (on) ? "On" : "Off") + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -336,7 +336,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, value.ToString());
+            return string.Format(template, value.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -413,7 +413,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, value.ToString());
+            return string.Format(template, value.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -490,7 +490,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, value.ToString());
+            return string.Format(template, value.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -567,7 +567,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, value.ToString());
+            return string.Format(template, value.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -655,7 +655,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, securityMode.ToString());
+            return string.Format(template, securityMode.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

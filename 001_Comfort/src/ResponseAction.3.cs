@@ -131,9 +131,7 @@ namespace Comfort
         public override string ToSource()
         {
             // The mode is written back with its enum name, which Compile parses again.
-            // DescriptionSuffix is appended to the format string before formatting, so it is
-            // subject to the same {0} substitution.
-            return string.Format(template  + DescriptionSuffix, securityMode.ToString());
+            return string.Format(template, securityMode.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -371,7 +369,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, parameter.ToString());
+            return string.Format(template, parameter.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -561,7 +559,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template  + DescriptionSuffix, ResponseName);
+            return string.Format(template, ResponseName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -712,7 +710,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber));
+            return string.Format(template, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -850,7 +848,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber));
+            return string.Format(template, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1032,7 +1030,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, OutputName);
+            return string.Format(template, OutputName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1188,7 +1186,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Outputs, outputNumber));
+            return string.Format(template, ConfigListItem.GetListItemName(configuration.Outputs, outputNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1396,7 +1394,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, ZoneScsName);
+            return string.Format(template, ZoneScsName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1584,7 +1582,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template + DescriptionSuffix, CounterName);
+            return string.Format(template, CounterName) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -1737,7 +1735,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return string.Format(template  + DescriptionSuffix, testDuration.ToString());
+            return string.Format(template, testDuration.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

@@ -59,7 +59,7 @@ namespace Comfort
         {
             // Looks up the zone name, so the source line names the zone the way Compile expects
             // it.
-            return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber));
+            return String.Format(template, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -125,7 +125,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber));
+            return String.Format(template, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -185,7 +185,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber));
+            return String.Format(template, ConfigListItem.GetListItemName(configuration.Zones, zoneNumber)) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -247,7 +247,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, parameterValue.ToString());
+            return String.Format(template, parameterValue.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -315,7 +315,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, userNumber.ToString());
+            return String.Format(template, userNumber.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -379,7 +379,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, duration.ToString());
+            return String.Format(template, duration.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -441,7 +441,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, sensitivityCount.ToString());
+            return String.Format(template, sensitivityCount.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -514,7 +514,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, offset.ToString());
+            return String.Format(template, offset.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -579,7 +579,7 @@ namespace Comfort
 
         public override string ToSource()
         {
-            return String.Format(template + DescriptionSuffix, offset.ToString());
+            return String.Format(template, offset.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -647,7 +647,7 @@ namespace Comfort
         {
             // Writes the sensor number, not its name, because Compile parses this parameter as an
             // integer.
-            return String.Format(template + DescriptionSuffix, sensorNumber.ToString());
+            return String.Format(template, sensorNumber.ToString()) + DescriptionSuffix;
         }
 
         public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -715,7 +715,7 @@ namespace Comfort
         {
             // Writes the raw code and parameter so that the line compiles back to the same two
             // bytes.
-            return String.Format(template + DescriptionSuffix, ActionCode, parameter1);
+            return String.Format(template, ActionCode, parameter1) + DescriptionSuffix;
         }
 
         public override string GetDescriptionId()
