@@ -197,11 +197,11 @@ namespace Comfort
 			if ((timeProgramDays & ConfigItem.Days.Holiday) != 0)
 				CCL.Append(", Hol=Yes");
 
-			// Time is always formatted "HH:mm", so the split gives exactly two parts.
-			string[] time = Time.Split(new char[] { ':' });
+			// Formatted "HH:mm" with the invariant culture, so the split gives exactly two parts.
+			string[] time = this.time.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture).Split(new char[] { ':' });
 			CCL.Append(string.Format(", Hours={0}, Minutes={1}", time[0], time[1]));
 
-			CCL.Append(string.Format(", Response={0}", this.responseName));
+			CCL.Append(string.Format(", Response={0}", ResponseName));
 
 			CCL.Append(string.Format(", Enabled={0}",enabled?"Yes":"No"));
 
