@@ -70,7 +70,7 @@ namespace Comfort
 				throw new Exception(String.Format("Invalid offset: {0}", line));
 
 			int value;
-			if(!Int32.TryParse(parameters[1], out value) || value > 255)
+			if(!Int32.TryParse(parameters[1], out value) || value < 0 || value > 255)
 				throw new Exception(String.Format("Invalid parameter: {0}", line));
 
 			// The sbyte cast keeps the offset negative where it was given as negative.

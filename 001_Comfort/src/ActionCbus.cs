@@ -219,7 +219,7 @@ namespace Comfort
 			if (parameters.Length < 3)
 				throw new Exception(string.Format("Invalid syntax: {0}", line));
 
-			if (!int.TryParse(parameters[2], out number) || number > 255)
+			if (!int.TryParse(parameters[2], out number) || number < 0 || number > 255)
 				throw new Exception(string.Format("Invalid Group Address: {0}", line));
 
 			a.groupAddress = (byte)number;
@@ -271,7 +271,7 @@ namespace Comfort
 					if (parameters.Length < 4)
 						throw new Exception(string.Format("Invalid syntax: {0}", line));
 
-					if (!int.TryParse(parameters[3], out number) || number > 255)
+					if (!int.TryParse(parameters[3], out number) || number < 0 || number > 255)
 						throw new Exception(string.Format("Invalid Ramp Level: {0}", line));
 
 					a.rampLevel = (byte)number;
@@ -282,7 +282,7 @@ namespace Comfort
 				if (parameters.Length > 4)
 				{
 					// got application
-					if (!int.TryParse(parameters[4], out number) || number > 255)
+					if (!int.TryParse(parameters[4], out number) || number < 0 || number > 255)
 						throw new Exception(string.Format("Invalid Application: {0}", line));
 
 					a.application = (byte)number;

@@ -224,14 +224,14 @@ namespace Comfort
                 throw new Exception(String.Format("Invalid UCM number: {0}", line));
             ad.ucmNumber = (byte)v;
 
-            if (!int.TryParse(parameters[2], out v) || v > 255)
+            if (!int.TryParse(parameters[2], out v) || v < 0 || v > 255)
                 throw new Exception(String.Format("Invalid Area: {0}", line));
             ad.area = (byte)v;
 
             if (ad.operation == DynaliteOperationType.LinearCA100ms || ad.operation == DynaliteOperationType.LinearCA1Sec
                  || ad.operation == DynaliteOperationType.LinearCA1Min)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 254)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 254)
                     throw new Exception(String.Format("Invalid Channel: {0}", line));
                 // Channel is written zero-based in the script and on the wire but held one-based
                 // here: script 0 becomes channel 1, and the 254 cap keeps the stored value within
@@ -242,54 +242,54 @@ namespace Comfort
                     throw new Exception(String.Format("Invalid Channel Level: {0}", line));
                 ad.channelLevel = (byte)v;
 
-                if (!int.TryParse(parameters[5], out v) || v > 255)
+                if (!int.TryParse(parameters[5], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Fade Time: {0}", line));
                 ad.fadeTime = (byte)v;
 
-                if (!int.TryParse(parameters[6], out v) || v > 255)
+                if (!int.TryParse(parameters[6], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
             else if (ad.operation == DynaliteOperationType.LinearPreset)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 254)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 254)
                     throw new Exception(String.Format("Invalid Preset: {0}", line));
                 // Preset follows the same offset-by-one rule as channel: script 0 is stored as 1
                 // and written back as 0.
                 ad.preset = (byte)(v+1);
 
-                if (!int.TryParse(parameters[4], out v) || v > 32767)
+                if (!int.TryParse(parameters[4], out v) || v < 0 || v > 32767)
                     throw new Exception(String.Format("Invalid Fade: {0}", line));
                 ad.fadeShort = (short)v;
 
-                if (!int.TryParse(parameters[5], out v) || v > 255)
+                if (!int.TryParse(parameters[5], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
             else if (ad.operation == DynaliteOperationType.PanelDisable || ad.operation == DynaliteOperationType.PanelEnable
                    || ad.operation == DynaliteOperationType.ProgramCurrentPreset || ad.operation == DynaliteOperationType.RecordCurrentPreset)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 255)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
             else if (ad.operation == DynaliteOperationType.Panic || ad.operation == DynaliteOperationType.ResetPreset || ad.operation == DynaliteOperationType.UnPanic)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 32767)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 32767)
                     throw new Exception(String.Format("Invalid Fade: {0}", line));
                 ad.fadeShort = (short)v;
 
-                if (!int.TryParse(parameters[4], out v) || v > 255)
+                if (!int.TryParse(parameters[4], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
             else if (ad.operation == DynaliteOperationType.RecallPreset)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 255)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Fade: {0}", line));
                 ad.fadeByte = (byte)v;
 
-                if (!int.TryParse(parameters[4], out v) || v > 255)
+                if (!int.TryParse(parameters[4], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
@@ -300,21 +300,21 @@ namespace Comfort
                     throw new Exception(String.Format("Invalid Offset: {0}", line));
                 ad.offset = (byte)v;
 
-                if (!int.TryParse(parameters[4], out v) || v > 255)
+                if (!int.TryParse(parameters[4], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }
             else if (ad.operation == DynaliteOperationType.RampDownCA || ad.operation == DynaliteOperationType.RampUpCA || ad.operation == DynaliteOperationType.StopRampCA)
             {
-                if (!int.TryParse(parameters[3], out v) || v > 254)
+                if (!int.TryParse(parameters[3], out v) || v < 0 || v > 254)
                     throw new Exception(String.Format("Invalid Channel: {0}", line));
                 ad.channel = (byte)(v + 1);
 
-                if (!int.TryParse(parameters[4], out v) || v > 255)
+                if (!int.TryParse(parameters[4], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Ramp Rate: {0}", line));
                 ad.rampRate = (byte)v;
 
-                if (!int.TryParse(parameters[5], out v) || v > 255)
+                if (!int.TryParse(parameters[5], out v) || v < 0 || v > 255)
                     throw new Exception(String.Format("Invalid Join: {0}", line));
                 ad.join = (byte)v;
             }

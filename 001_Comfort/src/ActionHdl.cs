@@ -262,41 +262,41 @@ namespace Comfort
             if (!int.TryParse(parameters[1], out num) || num < 1 || num > 8)
                 throw new Exception(String.Format("Invalid UCM number: {0}", line));
             r.ucmNumber = (byte)num;
-            if (!int.TryParse(parameters[2], out num) || num > 255)
+            if (!int.TryParse(parameters[2], out num) || num < 0 || num > 255)
                 throw new Exception(String.Format("Invalid Subnet Id: {0}", line));
             r.subnetAddress = (byte)num;
-            if (!int.TryParse(parameters[3], out num) || num > 255)
+            if (!int.TryParse(parameters[3], out num) || num < 0 || num > 255)
                 throw new Exception(String.Format("Invalid Device Id: {0}", line));
             r.deviceAddress = (byte)num;
             if (r.operation == HdlOperationType.SceneControl)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Area: {0}", line));
                 r.area = (byte)num;
                 // The scene is limited to 254, matching the Scene property's validator.
-                if (!int.TryParse(parameters[5], out num) || num > 254)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 254)
                     throw new Exception(String.Format("Invalid Scene Number: {0}", line));
                 r.scene = (byte)num;
             }
             else if (r.operation == HdlOperationType.SingleChannelControl)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Channel: {0}", line));
                 r.channel = (byte)num;
-                if (!int.TryParse(parameters[5], out num) || num > 100)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 100)
                     throw new Exception(String.Format("Invalid Brightness: {0}", line));
                 r.brightness = (byte)num;
                 // Ramp time from source is limited to 0x7FFF (32767).
-                if (!int.TryParse(parameters[6], out num) || num > 0x7FFF)
+                if (!int.TryParse(parameters[6], out num) || num < 0 || num > 0x7FFF)
                     throw new Exception(String.Format("Invalid Ramp Time: {0}", line));
                 r.rampTime = (ushort)num;
             }
             else if (r.operation == HdlOperationType.SequenceOn || r.operation == HdlOperationType.SequenceOff)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Area: {0}", line));
                 r.area = (byte)num;
-                if (!int.TryParse(parameters[5], out num) || num > 254)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 254)
                     throw new Exception(String.Format("Invalid Sequence Number: {0}", line));
                 r.sequenceNumber = (byte)num;
             }

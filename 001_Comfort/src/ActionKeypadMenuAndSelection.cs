@@ -96,8 +96,7 @@ namespace Comfort
 			else
 			{
 				int num;
-				// Negative numbers are not rejected here and wrap when cast to a byte.
-				if (!int.TryParse(parameters[1], out num) || num > 10)
+				if (!int.TryParse(parameters[1], out num) || num < 0 || num > 10)
 					throw new Exception(String.Format("Invalid menu key selection: {0}", line));
 
 				action.selection = (byte)num;

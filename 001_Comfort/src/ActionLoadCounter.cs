@@ -80,9 +80,8 @@ namespace Comfort
 
             actionLoadCounter.counterNumber = (byte)number;
 
-            // Values above 255 are rejected; a negative number passes and the byte cast wraps it,
-            // e.g. -1 becomes 255.
-            if (!int.TryParse(parameters[1], out number) || number > 255)
+            // Values outside 0..255 are rejected.
+            if (!int.TryParse(parameters[1], out number) || number < 0 || number > 255)
                 throw new Exception(string.Format("Invalid counter value: {0}", line));
 
             actionLoadCounter.counterValue = (byte)number;

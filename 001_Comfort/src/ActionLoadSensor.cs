@@ -86,9 +86,8 @@ namespace Comfort
 			// this cast.
 			action.sensorNumber = (byte) n;
 
-			// Negative values are not rejected here, so the cast below would wrap them, e.g. -1
-			// becomes 255.
-			if (!int.TryParse(parameters[1], out n) || n > 255)
+			// Values outside 0..255 are rejected, so the cast below cannot wrap.
+			if (!int.TryParse(parameters[1], out n) || n < 0 || n > 255)
 				throw new Exception(String.Format("Invalid sensor value: {0}", line));
 			action.sensorValue = (byte) n;
 

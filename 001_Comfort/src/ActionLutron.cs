@@ -676,16 +676,14 @@ namespace Comfort
 
                     if (action.operation == Operation.PresetScene)
                     {
-                        // The scene number has no lower bound check here; a negative value gets
-                        // past the TryParse and wraps when cast to byte.
-                        if (!int.TryParse(parameters[curParameter++], out number) || number > 16)
+                        if (!int.TryParse(parameters[curParameter++], out number) || number < 0 || number > 16)
                             throw new Exception(string.Format("Invalid Scene Number: {0}", line));
                         action.sceneNumber = (byte)number;
                     }
 
                     // The fade time is 0 to 120 on the text side. Values from 60 up are stored as
                     // minutes with 59 subtracted: 60 becomes 1 minute and 120 becomes 61.
-                    if (!int.TryParse(parameters[curParameter++], out number) || number > 120)
+                    if (!int.TryParse(parameters[curParameter++], out number) || number < 0 || number > 120)
                         throw new Exception(string.Format("Invalid Fade Time: {0}", line));
 
                     if (number < 60)

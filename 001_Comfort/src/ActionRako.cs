@@ -228,15 +228,12 @@ namespace Comfort
                     action.houseNumber = (byte)x;
                     break;
                 case RakoOperationType.Room:
-                    // No lower bound is tested here, so a negative room number passes this check
-                    // and is truncated by the byte cast; the other cases without "x < 1" behave
-                    // the same way.
-                    if (!int.TryParse(parameters[2], out x) || x > 0xff)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 0xff)
                         throw new Exception(String.Format("Invalid room number: {0}", line));
                     action.roomNumber = (byte)x;
                     break;
                 case RakoOperationType.Channel:
-                    if (!int.TryParse(parameters[2], out x) || x > 0xf)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 0xf)
                         throw new Exception(String.Format("Invalid channel number: {0}", line));
                     action.channelNumber = (byte)x;
                     break;
@@ -246,22 +243,22 @@ namespace Comfort
                     action.sceneNumber = (byte)x;
                     break;
                 case RakoOperationType.Level:
-                    if (!int.TryParse(parameters[2], out x) || x > 0xff)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 0xff)
                         throw new Exception(String.Format("Invalid power level: {0}", line));
                     action.powerLevel = (byte)x;
                     break;
                 case RakoOperationType.Command:
-                    if (!int.TryParse(parameters[2], out x) || x > 0x0f)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 0x0f)
                         throw new Exception(String.Format("Invalid command number: {0}", line));
                     action.commandNumber = (byte)x;
                     break;
                 case RakoOperationType.Address:
-                    if (!int.TryParse(parameters[2], out x) || x > 127)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 127)
                         throw new Exception(String.Format("Invalid EEPROM address: {0}", line));
                     action.eepromAddress = (byte)x;
                     break;
                 case RakoOperationType.Data:
-                    if (!int.TryParse(parameters[2], out x) || x > 0xff)
+                    if (!int.TryParse(parameters[2], out x) || x < 0 || x > 0xff)
                         throw new Exception(String.Format("Invalid EEPROM data: {0}", line));
                     action.eepromData = (byte)x;
                     break;

@@ -86,8 +86,7 @@ namespace Comfort
 				throw new Exception(String.Format("Invalid mailbox number: {0}", line));
 			action.mailboxNumber = (byte)number;
 
-			// A negative duration is not rejected here and wraps when cast to a byte.
-			if (!int.TryParse(parameters[1], out number) || number > 254)
+			if (!int.TryParse(parameters[1], out number) || number < 0 || number > 254)
 				throw new Exception(String.Format("Invalid elapsed time: {0}", line));
 			action.duration = (byte)number;
 			

@@ -140,8 +140,7 @@ namespace Comfort {
       if(action.operation == SmartfitOperationType.OverrideHeatingSP) {
         if(parameters.Length != 4)
           throw new Exception(String.Format("Invalid syntax: {0}", line));
-        // Only the upper bound is checked here, so a negative setpoint passes.
-        if(!Int32.TryParse(parameters[2], out ucm) || ucm > 50)
+        if(!Int32.TryParse(parameters[2], out ucm) || ucm < 0 || ucm > 50)
           throw new Exception(String.Format("Invalid setpoint value: {0}", line));
         action.setpoint = ucm;
         try {

@@ -80,12 +80,12 @@ namespace Comfort
             int number;
 
 			// Check the extended data is valid
-			if (!int.TryParse(parameters[0], out number) || number > 255)
+			if (!int.TryParse(parameters[0], out number) || number < 0 || number > 255)
 				throw new Exception(String.Format("Invalid X10 data value: {0}", line));
 			action.data = (byte)number;
 
 			// Check the extended command is valid
-			if (!int.TryParse(parameters[1], out number) || number > 255)
+			if (!int.TryParse(parameters[1], out number) || number < 0 || number > 255)
 				throw new Exception(String.Format("Invalid X10 command value: {0}", line));
 			action.command = (byte)number;
 			
