@@ -302,9 +302,11 @@ namespace Comfort
             // A resizable image is scaled by Percent, so 200 by 100 at 50 percent draws at 100 by
             // 50.
             if (imageObject.Resizeable)
-                img = new Bitmap(img, img.Width * imageObject.Percent / 100, img.Height * imageObject.Percent / 100);
+                img = new Bitmap(img, Math.Max(1, img.Width * imageObject.Percent / 100), Math.Max(1, img.Height * imageObject.Percent / 100));
             Point point = DrawArea.GetAlignment(g, imageAlign, rectangle, img, 6);	// Mode 6 will not stretch and not skew
             g.DrawImage(img, point);
+            if (img != imageObject.Image)
+                img.Dispose();
         }
         /// <summary>
         /// Event when left mouse button is clicked.
@@ -401,7 +403,6 @@ namespace Comfort
             int yTop = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
             int xRight = kt03.Image[address + 5] + (kt03.Image[address + 6] << 8);
             int yBottom = kt03.Image[address + 7] + (kt03.Image[address + 8] << 8);
-            // Unlike the text decoder, no one is added to the widths here.
             alarmState.Rectangle = DecodeCoordinates(kt03, new Rectangle(xLeft, yTop, xRight - xLeft, yBottom - yTop));
             int pageJumpNumber = kt03.Image[address + 12] + (kt03.Image[address + 13] << 8);
             // 0xFFFF is read as no page jump, leaving the default "None".

@@ -249,9 +249,10 @@ namespace Comfort
 
             // The percent scale uses integer division. For example, a 50 px image at 33% becomes
             // 16 px.
-            if (imageElement.Resizeable) image = new Bitmap(image, image.Width * imageElement.Percent / 100, image.Height * imageElement.Percent / 100);
+            if (imageElement.Resizeable) image = new Bitmap(image, Math.Max(1, image.Width * imageElement.Percent / 100), Math.Max(1, image.Height * imageElement.Percent / 100));
             Point point = DrawArea.GetAlignment(g, imageAlign, rectangle, image, 6);
             g.DrawImage(image, point);
+            if (image != imageElement.Image) image.Dispose();
         }
 
         public override void OnClick()
@@ -403,9 +404,8 @@ namespace Comfort
             ushort pageJumpNumber = kt03.GetPageJumpNumber(pageJump);
             kt03.Image[address + 12] = (byte)(pageJumpNumber & 0xFF);
             kt03.Image[address + 13] = (byte)(pageJumpNumber >> 8);
-            // SystemActionType values are stored minus one, with 0xFF meaning None. Decode reads
-            // this byte back without adding one, so a stored value maps to the enum member one
-            // below the one encoded.
+            // SystemActionType values are stored minus one, with 0xFF meaning None. Decode adds
+            // the one back.
             if (systemAction == KT03.SystemActionType.None) kt03.Image[address + 14] = 0xFF;
             else kt03.Image[address + 14] = (byte)(systemAction - 1);
             kt03.Image[address + 15] = (byte)statusType;
@@ -502,7 +502,7 @@ namespace Comfort
             }
             // Values not defined in the enum are ignored and the default is kept. For the 0xFF
             // sentinel this gives None.
-            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14])) button.systemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1)) button.systemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
             // Status type is stored as the raw enum value. This is why ButtonStatus has gaps at 2
             // and 8, which must not be renumbered.
             if (Enum.IsDefined(typeof(ButtonStatus), (int)kt03.Image[address + 15]))

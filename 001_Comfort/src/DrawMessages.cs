@@ -183,9 +183,9 @@ namespace Comfort
             int y = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
             int right = kt03.Image[address + 5] + (kt03.Image[address + 6] << 8);
             int bottom = kt03.Image[address + 7] + (kt03.Image[address + 8] << 8);
-            // Right and Bottom are inclusive, so one is added back: x 10 and right 19 give width
+            // Right and Bottom are exclusive, as Encode writes them: x 10 and right 20 give width
             // 10.
-            drawMessages.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(x, y, right - x + 1, bottom - y + 1));
+            drawMessages.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(x, y, right - x, bottom - y));
 
             int pageJumpNumber = kt03.Image[address + 12] + (kt03.Image[address + 13] << 8);
             // 0xFFFF means no page jump, so PageJump stays "None".

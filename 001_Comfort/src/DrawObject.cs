@@ -452,7 +452,7 @@ namespace Comfort
 			// This scales by whole percent using integer division. At 150 percent, a 200x100 image
 			// becomes 300x150.
 			if (imageObject.Resizeable)
-				image = new Bitmap(image, image.Width * imageObject.Percent / 100, image.Height * imageObject.Percent / 100);
+				image = new Bitmap(image, Math.Max(1, image.Width * imageObject.Percent / 100), Math.Max(1, image.Height * imageObject.Percent / 100));
 			Point drawPoint = DrawArea.GetAlignment(g, imageAlign, rectangle, image, 6);
 
 			g.DrawImage(image, drawPoint);

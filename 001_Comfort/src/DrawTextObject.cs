@@ -120,13 +120,13 @@ namespace Comfort
 		public static DrawTextObject Decode(KT03 kt03, int address)
 		{
 			DrawTextObject obj = new DrawTextObject();
-			// Decode reads only the geometry and keeps the default text. The inclusive x2/y2 add 1
-			// to give width and height, so right 10 and left 1 give width 10.
+			// Decode reads only the geometry and keeps the default text. x2/y2 are exclusive, as
+			// Encode writes them, so right 11 and left 1 give width 10.
 			int x1 = kt03.Image[address+1] + (kt03.Image[address+2] << 8);
 			int y1 = kt03.Image[address+3] + (kt03.Image[address+4] << 8);
 			int x2 = kt03.Image[address+5] + (kt03.Image[address+6] << 8);
 			int y2 = kt03.Image[address+7] + (kt03.Image[address+8] << 8);
-			obj.Rectangle = DecodeCoordinates(kt03, new Rectangle(x1, y1, x2 - x1 + 1, y2 - y1 + 1));
+			obj.Rectangle = DecodeCoordinates(kt03, new Rectangle(x1, y1, x2 - x1, y2 - y1));
 			return obj;
 		}
 	}

@@ -408,9 +408,9 @@ namespace Comfort
             int top = kt03.Image[address + 3] + ((int)kt03.Image[address + 4] << 8);
             int right = kt03.Image[address + 5] + ((int)kt03.Image[address + 6] << 8);
             int bottom = kt03.Image[address + 7] + ((int)kt03.Image[address + 8] << 8);
-            // The stored Right and Bottom are inclusive edges, so one is added back to get the
-            // size. For example, left 10 and right 19 give width 10.
-            obj.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(left, top, right - left + 1, bottom - top + 1));
+            // The stored Right and Bottom are exclusive edges, as Encode writes them. For example,
+            // left 10 and right 20 give width 10.
+            obj.Rectangle = DrawObject.DecodeCoordinates(kt03, new Rectangle(left, top, right - left, bottom - top));
 
             // action
             byte action = kt03.Image[address + 10];

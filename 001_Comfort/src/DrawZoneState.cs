@@ -226,9 +226,11 @@ namespace Comfort
 			Image image = imageObject.Image;
 			if (image == null) return;
 			if (imageObject.Resizeable)
-				image = new Bitmap(image, image.Width * imageObject.Percent / 100, image.Height * imageObject.Percent / 100);
+				image = new Bitmap(image, Math.Max(1, image.Width * imageObject.Percent / 100), Math.Max(1, image.Height * imageObject.Percent / 100));
 			Point location = DrawArea.GetAlignment(g, imageAlign, rectangle, image, 6);
 			g.DrawImage(image, location);
+			if (image != imageObject.Image)
+				image.Dispose();
 		}
 
 		public override void OnClick()
