@@ -442,8 +442,8 @@ namespace Comfort
           schedule.runOnHoliday = ScheduleHolidayAction.Ignore;
         else
           schedule.runOnHoliday = (ScheduleHolidayAction)holidayAction;
-        int hour = kt03.Image[address++];
-        int minute = kt03.Image[address++];
+        int hour = Util.FromBCD(kt03.Image[address++]);
+        int minute = Util.FromBCD(kt03.Image[address++]);
 
         // 0xFF marks a weekly schedule. The date is reset to 1 January so that the DateTime below
         // can always be built.
