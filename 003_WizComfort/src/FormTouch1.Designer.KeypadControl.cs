@@ -3,7 +3,6 @@ namespace WizComfort
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using Glacier = GlacialComponents.Controls;
 
 
 
@@ -19,9 +18,9 @@ namespace WizComfort
         /// </summary>
         private void InitializeComponentPart2()
         {
-            Glacier.GLColumn glColumn1 = new Glacier.GLColumn();
-            Glacier.GLColumn glColumn2 = new Glacier.GLColumn();
-            Glacier.GLColumn glColumn3 = new Glacier.GLColumn();
+            GlacialComponents.Controls.GLColumn glColumn1 = new GlacialComponents.Controls.GLColumn();
+            GlacialComponents.Controls.GLColumn glColumn2 = new GlacialComponents.Controls.GLColumn();
+            GlacialComponents.Controls.GLColumn glColumn3 = new GlacialComponents.Controls.GLColumn();
 
             #region comms
 
@@ -756,7 +755,7 @@ namespace WizComfort
             this.listViewHomeControlMenu.AutoHeight = false;
             this.listViewHomeControlMenu.BackColor = System.Drawing.Color.Silver;
             this.listViewHomeControlMenu.BackgroundStretchToFit = true;
-            glColumn1.ActivatedEmbeddedType = Glacier.GLActivatedEmbeddedTypes.None;
+            glColumn1.ActivatedEmbeddedType = GlacialComponents.Controls.GLActivatedEmbeddedTypes.None;
             glColumn1.CheckBoxes = false;
             glColumn1.ImageIndex = -1;
             glColumn1.Name = "Column1";
@@ -764,7 +763,7 @@ namespace WizComfort
             glColumn1.Text = "Column";
             glColumn1.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
             glColumn1.Width = 300;
-            glColumn2.ActivatedEmbeddedType = Glacier.GLActivatedEmbeddedTypes.None;
+            glColumn2.ActivatedEmbeddedType = GlacialComponents.Controls.GLActivatedEmbeddedTypes.None;
             glColumn2.CheckBoxes = false;
             glColumn2.ImageIndex = -1;
             glColumn2.Name = "Column2";
@@ -772,7 +771,7 @@ namespace WizComfort
             glColumn2.Text = "Column";
             glColumn2.TextAlignment = System.Drawing.ContentAlignment.MiddleRight;
             glColumn2.Width = 100;
-            glColumn3.ActivatedEmbeddedType = Glacier.GLActivatedEmbeddedTypes.None;
+            glColumn3.ActivatedEmbeddedType = GlacialComponents.Controls.GLActivatedEmbeddedTypes.None;
             glColumn3.CheckBoxes = false;
             glColumn3.ImageIndex = -1;
             glColumn3.Name = "Column1x";
@@ -780,7 +779,7 @@ namespace WizComfort
             glColumn3.Text = "Column";
             glColumn3.TextAlignment = System.Drawing.ContentAlignment.MiddleLeft;
             glColumn3.Width = 270;
-            this.listViewHomeControlMenu.Columns.AddRange(new Glacier.GLColumn[] {
+            this.listViewHomeControlMenu.Columns.AddRange(new GlacialComponents.Controls.GLColumn[] {
             glColumn1,
             glColumn2,
             glColumn3});
