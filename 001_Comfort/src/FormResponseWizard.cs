@@ -29,7 +29,7 @@ namespace Comfort
     private System.Windows.Forms.ToolStripMenuItem securityToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem keypadToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem inputToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem pOuytpuToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem outputToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem announceZoneNameToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem cancelEntryDelayToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem changeModeautoarmToolStripMenuItem;
@@ -55,14 +55,14 @@ namespace Comfort
     private System.Windows.Forms.ToolStripMenuItem rakoToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem lutronToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem forceArmToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem dFToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem forceDSDialoutToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem keyswitchArmToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem limitDialoutToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem setAuthorisationCodeToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem skipAlarmToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem startDoorStationTimerToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem startEntryDelayToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem stopToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem stopDSRingerToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem unbypassAllToolStripMenuItem;
     private Comfort.PropertyListView propertyListViewActions;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
@@ -123,18 +123,18 @@ namespace Comfort
       this.engineerSignInEnableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.exitTerminatorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.forceArmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.dFToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.forceDSDialoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.keyswitchArmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.limitDialoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.setAuthorisationCodeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.skipAlarmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.startDoorStationTimerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.startEntryDelayToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.stopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.stopDSRingerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.unbypassAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.keypadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.inputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.pOuytpuToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.outputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.counterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.flagToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.doToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -357,7 +357,7 @@ namespace Comfort
             this.securityToolStripMenuItem,
             this.keypadToolStripMenuItem,
             this.inputToolStripMenuItem,
-            this.pOuytpuToolStripMenuItem,
+            this.outputToolStripMenuItem,
             this.counterToolStripMenuItem,
             this.flagToolStripMenuItem,
             this.doToolStripMenuItem,
@@ -390,14 +390,14 @@ namespace Comfort
             this.engineerSignInEnableToolStripMenuItem,
             this.exitTerminatorToolStripMenuItem,
             this.forceArmToolStripMenuItem,
-            this.dFToolStripMenuItem,
+            this.forceDSDialoutToolStripMenuItem,
             this.keyswitchArmToolStripMenuItem,
             this.limitDialoutToolStripMenuItem,
             this.setAuthorisationCodeToolStripMenuItem,
             this.skipAlarmToolStripMenuItem,
             this.startDoorStationTimerToolStripMenuItem,
             this.startEntryDelayToolStripMenuItem,
-            this.stopToolStripMenuItem,
+            this.stopDSRingerToolStripMenuItem,
             this.unbypassAllToolStripMenuItem});
       this.securityToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("securityToolStripMenuItem.Image")));
       this.securityToolStripMenuItem.Name = "securityToolStripMenuItem";
@@ -452,11 +452,11 @@ namespace Comfort
       this.forceArmToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
       this.forceArmToolStripMenuItem.Text = "ForceArm";
       // 
-      // dFToolStripMenuItem
+      // forceDSDialoutToolStripMenuItem
       // 
-      this.dFToolStripMenuItem.Name = "dFToolStripMenuItem";
-      this.dFToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
-      this.dFToolStripMenuItem.Text = "ForceDSDialout";
+      this.forceDSDialoutToolStripMenuItem.Name = "forceDSDialoutToolStripMenuItem";
+      this.forceDSDialoutToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
+      this.forceDSDialoutToolStripMenuItem.Text = "ForceDSDialout";
       // 
       // keyswitchArmToolStripMenuItem
       // 
@@ -494,11 +494,11 @@ namespace Comfort
       this.startEntryDelayToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
       this.startEntryDelayToolStripMenuItem.Text = "StartEntryDelay";
       // 
-      // stopToolStripMenuItem
+      // stopDSRingerToolStripMenuItem
       // 
-      this.stopToolStripMenuItem.Name = "stopToolStripMenuItem";
-      this.stopToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
-      this.stopToolStripMenuItem.Text = "StopDSRinger";
+      this.stopDSRingerToolStripMenuItem.Name = "stopDSRingerToolStripMenuItem";
+      this.stopDSRingerToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
+      this.stopDSRingerToolStripMenuItem.Text = "StopDSRinger";
       // 
       // unbypassAllToolStripMenuItem
       // 
@@ -518,11 +518,11 @@ namespace Comfort
       this.inputToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
       this.inputToolStripMenuItem.Text = "Input";
       // 
-      // pOuytpuToolStripMenuItem
+      // outputToolStripMenuItem
       // 
-      this.pOuytpuToolStripMenuItem.Name = "pOuytpuToolStripMenuItem";
-      this.pOuytpuToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
-      this.pOuytpuToolStripMenuItem.Text = "Output";
+      this.outputToolStripMenuItem.Name = "outputToolStripMenuItem";
+      this.outputToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
+      this.outputToolStripMenuItem.Text = "Output";
       // 
       // counterToolStripMenuItem
       // 
@@ -1616,10 +1616,10 @@ namespace Comfort
         if (propertyListViewActions.Items[n].Tag is ResponseIf && ((ResponseAction)propertyListViewActions.Items[n].Tag).Indent == indent)
         {
           ResponseIf rif = (ResponseIf)propertyListViewActions.Items[n].Tag;
-          ResponseElse eif = new ResponseElse(rif);
-          eif.Indent = rif.Indent;
+          ResponseElse elseAction = new ResponseElse(rif);
+          elseAction.Indent = rif.Indent;
           int k = propertyListViewActions.SelectedIndices[0];
-          response.UnpackedActions.Insert(k, eif);
+          response.UnpackedActions.Insert(k, elseAction);
           propertyListViewActions.UpdateList();
           // Selection stays on the row that was selected before the Else was inserted ahead of it.
           propertyListViewActions.Items[k+1].Selected = true;
