@@ -209,14 +209,14 @@ namespace Comfort
             {
                 if (ucmVelbus.Image[imageIndex] == 0xff && ucmVelbus.Image[imageIndex+1] == 0xff && ucmVelbus.Image[imageIndex+2] == 0xff && ucmVelbus.Image[imageIndex+3] == 0xff)
                     return;
-                UcmVelbusToComfort uvdc = new UcmVelbusToComfort();
-                uvdc.Address = ucmVelbus.Image[imageIndex++];
-                uvdc.Type = GetType(ucmVelbus.Image[imageIndex++]);
-                uvdc.Channel = ucmVelbus.Image[imageIndex++];
-                if (uvdc.Type == UcmVelbus.ModuleType.VMB1TS)
-                    uvdc.SensorNumber = ucmVelbus.Image[imageIndex++];
+                UcmVelbusToComfort entry = new UcmVelbusToComfort();
+                entry.Address = ucmVelbus.Image[imageIndex++];
+                entry.Type = GetType(ucmVelbus.Image[imageIndex++]);
+                entry.Channel = ucmVelbus.Image[imageIndex++];
+                if (entry.Type == UcmVelbus.ModuleType.VMB1TS)
+                    entry.SensorNumber = ucmVelbus.Image[imageIndex++];
                 else
-                    uvdc.CounterNumber = ucmVelbus.Image[imageIndex++];
+                    entry.CounterNumber = ucmVelbus.Image[imageIndex++];
                 StringBuilder name = new StringBuilder();
                 // The name ends at 16 bytes or at the first 0xFF byte. Control characters are
                 // consumed but not kept, so the stored name can be shorter than the bytes read.
@@ -227,11 +227,11 @@ namespace Comfort
                     if (!Char.IsControl(c))
                         name.Append(c);
                 }
-                uvdc.Name = name.ToString();
+                entry.Name = name.ToString();
                 // Each decoded entry needs the parent configuration, because the CounterName and
                 // SensorName getters look names up through it.
-                uvdc.Configuration = ucmVelbus.Parent;
-                ucmVelbus.UcmVelbusToComfortList.Add(uvdc);
+                entry.Configuration = ucmVelbus.Parent;
+                ucmVelbus.UcmVelbusToComfortList.Add(entry);
                 // The skip is based on where the name field started, so dropped control characters
                 // do not move the index past the end of the name field.
                 imageIndex = nameStart + 16;
@@ -239,10 +239,10 @@ namespace Comfort
                 // A byte that is not a defined SwitchFunction value is read as None rather than
                 // cast to an undefined enum value.
                 if (Enum.IsDefined(typeof(UcmVelbus.SwitchFunction), function))
-                    uvdc.Function = (UcmVelbus.SwitchFunction)function;
+                    entry.Function = (UcmVelbus.SwitchFunction)function;
                 else
-                    uvdc.Function = UcmVelbus.SwitchFunction.None;
-                uvdc.Ramp = ucmVelbus.Image[imageIndex++];
+                    entry.Function = UcmVelbus.SwitchFunction.None;
+                entry.Ramp = ucmVelbus.Image[imageIndex++];
                 imageIndex += 2;
             }
         }

@@ -441,8 +441,8 @@ namespace Comfort
 				{
 					this.ftdiDevice.SetTimeouts(1000, 2000);
 					byte[] buffer = Encoding.ASCII.GetBytes(writeMsg);
-					UInt32 bytesWriten = 0;
-					ftdiDevice.Write(buffer, buffer.Length, ref bytesWriten);
+					UInt32 bytesWritten = 0;
+					ftdiDevice.Write(buffer, buffer.Length, ref bytesWritten);
 				}
 				catch(Exception ex)
 				{

@@ -224,12 +224,12 @@ namespace Comfort
         [XmlIgnore]
         public byte[] Image = new byte[0x200000];               // 2Mbyte flash
 
-        private int scaleScreeen = 1;
+        private int scaleScreen = 1;
         [XmlIgnore, Browsable(false)]
         public int ScaleScreen
         {
-            get { return scaleScreeen; }
-            set { scaleScreeen = value; }
+            get { return scaleScreen; }
+            set { scaleScreen = value; }
         }
         public KT03()
         {
