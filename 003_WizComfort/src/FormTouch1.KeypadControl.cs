@@ -855,18 +855,18 @@ namespace WizComfort
 
         void ExpandControlMenuGroup(ControlMenuGroup controlMenuGroup, int index)
         {
-            foreach (ControlMenuItem cmsi in controlMenuGroup.ControlMenuItems)
+            foreach (ControlMenuItem menuItem in controlMenuGroup.ControlMenuItems)
             {
                 // Items with no phrase and no feedback are left out.
-                if (!String.IsNullOrEmpty(cmsi.Phrase) || cmsi.FeedbackType != ControlMenuItem.Feedback.None)
+                if (!String.IsNullOrEmpty(menuItem.Phrase) || menuItem.FeedbackType != ControlMenuItem.Feedback.None)
                 {
-                    GLItem insert = new GLItem();
-                    insert.SubItems.Add(string.Format("  {0} - {1}", cmsi.Number, cmsi.Phrase));
-                    insert.Tag = cmsi;
+                    GLItem row = new GLItem();
+                    row.SubItems.Add(string.Format("  {0} - {1}", menuItem.Number, menuItem.Phrase));
+                    row.Tag = menuItem;
 
                     // The feedback columns are filled before the row is inserted.
-                    UpdateFeedback(insert);
-                    listViewHomeControlMenu.Items.Insert(index++, insert);
+                    UpdateFeedback(row);
+                    listViewHomeControlMenu.Items.Insert(index++, row);
                 }
             }
         }

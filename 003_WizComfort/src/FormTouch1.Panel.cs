@@ -779,29 +779,29 @@ namespace WizComfort {
                 {
                     // For AM/AR messages, characters 4 and 5 are the unit number. The Contains
                     // check stops a repeated alarm from adding the same unit twice.
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    if (!configuration.CommsFailure.Contains(mu))
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    if (!configuration.CommsFailure.Contains(moduleId))
                     {
-                        configuration.CommsFailure.Add(mu);
+                        configuration.CommsFailure.Add(moduleId);
                     }
                 }
                 else if (message.StartsWith("AR19"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    configuration.CommsFailure.Remove(mu);
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    configuration.CommsFailure.Remove(moduleId);
                 }
                 else if (message.StartsWith("AM02"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    if (!configuration.LowBattery.Contains(mu))
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    if (!configuration.LowBattery.Contains(moduleId))
                     {
-                        configuration.LowBattery.Add(mu);
+                        configuration.LowBattery.Add(moduleId);
                     }
                 }
                 else if (message.StartsWith("AR02"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    configuration.LowBattery.Remove(mu);
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    configuration.LowBattery.Remove(moduleId);
                 }
                 else if (message.StartsWith("AM03"))
                 {
@@ -813,29 +813,29 @@ namespace WizComfort {
                 }
                 else if (message.StartsWith("AM16"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    if (!configuration.GSMTrouble.Contains(mu))
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    if (!configuration.GSMTrouble.Contains(moduleId))
                     {
-                        configuration.GSMTrouble.Add(mu);
+                        configuration.GSMTrouble.Add(moduleId);
                     }
                 }
                 else if (message.StartsWith("AR16"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    configuration.GSMTrouble.Remove(mu);
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    configuration.GSMTrouble.Remove(moduleId);
                 }
                 else if (message.StartsWith("AM0A"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    if (!configuration.Tamper.Contains(mu))
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    if (!configuration.Tamper.Contains(moduleId))
                     {
-                        configuration.Tamper.Add(mu);
+                        configuration.Tamper.Add(moduleId);
                     }
                 }
                 else if (message.StartsWith("AR0A"))
                 {
-                    int mu = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
-                    configuration.Tamper.Remove(mu);
+                    int moduleId = int.Parse(message.Substring(4, 2), NumberStyles.HexNumber);
+                    configuration.Tamper.Remove(moduleId);
                 }
                 else if (message.StartsWith("EX"))
                 {

@@ -125,14 +125,14 @@ namespace WizComfort
         }
 
         // When the alarm type has no name, the label is blanked instead of showing a bare prefix.
-        string str = ConfigListItem.GetListItemName(configuration.AlarmTypes, configuration.AlarmTypeNo);
-        if (string.IsNullOrEmpty(str))
+        string alarmTypeName = ConfigListItem.GetListItemName(configuration.AlarmTypes, configuration.AlarmTypeNo);
+        if (string.IsNullOrEmpty(alarmTypeName))
         {
           labelAlarmType.Text = "";
         }
         else
         {
-          labelAlarmType.Text = string.Format("Alarm Type: {0}", str);
+          labelAlarmType.Text = string.Format("Alarm Type: {0}", alarmTypeName);
         }
 
         // A ZoneNotReady of 0 means no zone is not ready, so the icon is hidden and the label
@@ -144,62 +144,62 @@ namespace WizComfort
         pictureBoxCommsFailure.Visible = configuration.CommsFailure.Count > 0;
         // Each trouble list becomes a comma separated line, e.g. ids {1, 18} give "Comfort, UCM 2
         // (name)". An empty list gives an empty label and a hidden icon.
-        StringBuilder str2 = new StringBuilder();
+        StringBuilder names = new StringBuilder();
         foreach (int id in configuration.CommsFailure)
         {
-          if (str2.Length > 0)
+          if (names.Length > 0)
           {
-            str2.Append(", ");
+            names.Append(", ");
           }
-          str2.Append(GetModuleName(id));
+          names.Append(GetModuleName(id));
         }
-        labelCommsFailure.Text = str2.ToString();
+        labelCommsFailure.Text = names.ToString();
         pictureBoxLowBattery.Visible = configuration.LowBattery.Count > 0;
         // Reset the shared builder so the previous list's text is not carried over.
-        str2.Length = 0;
+        names.Length = 0;
         foreach (int id in configuration.LowBattery)
         {
-          if (str2.Length > 0)
+          if (names.Length > 0)
           {
-            str2.Append(", ");
+            names.Append(", ");
           }
-          str2.Append(GetModuleName(id));
+          names.Append(GetModuleName(id));
         }
-        labelLowBattery.Text = str2.ToString();
+        labelLowBattery.Text = names.ToString();
         pictureBoxZoneTrouble.Visible = configuration.ZoneTrouble.Count > 0;
-        str2.Length = 0;
+        names.Length = 0;
         foreach (int id in configuration.ZoneTrouble)
         {
-          if (str2.Length > 0)
+          if (names.Length > 0)
           {
-            str2.Append(", ");
+            names.Append(", ");
           }
           // Zone troubles are named from the zone list, not through GetModuleName.
-          str2.Append(ConfigListItem.GetListItemName(configuration.Zones, id));
+          names.Append(ConfigListItem.GetListItemName(configuration.Zones, id));
         }
-        labelZoneTrouble.Text = str2.ToString();
+        labelZoneTrouble.Text = names.ToString();
         pictureBoxGSMTrouble.Visible = configuration.GSMTrouble.Count > 0;
-        str2.Length = 0;
+        names.Length = 0;
         foreach (int id in configuration.GSMTrouble)
         {
-          if (str2.Length > 0)
+          if (names.Length > 0)
           {
-            str2.Append(", ");
+            names.Append(", ");
           }
-          str2.Append(GetModuleName(id));
+          names.Append(GetModuleName(id));
         }
-        labelGSMTrouble.Text = str2.ToString();
+        labelGSMTrouble.Text = names.ToString();
         pictureBoxTamper.Visible = configuration.Tamper.Count > 0;
-        str2.Length = 0;
+        names.Length = 0;
         foreach (int id in configuration.Tamper)
         {
-          if (str2.Length > 0)
+          if (names.Length > 0)
           {
-            str2.Append(", ");
+            names.Append(", ");
           }
-          str2.Append(GetModuleName(id));
+          names.Append(GetModuleName(id));
         }
-        labelTamper.Text = str2.ToString();
+        labelTamper.Text = names.ToString();
 
         // A zero or negative timer hides the label. Otherwise EntryDelay chooses between the entry
         // and exit wording.
@@ -379,34 +379,34 @@ namespace WizComfort
             int width = Size.Width;
             int height = Size.Height;
             // Corner arc diameter. On a 100x40 button each corner rounds off a 15 pixel radius.
-            int en = 30;
-            path.AddArc(0, 0, en, en, 180, 90);
-            path.AddArc(width - en, 0, en, en, 270, 90);
-            path.AddArc(width - en, height - en, en, en, 360, 90);
-            path.AddArc(0, height - en, en, en, 90, 90);
+            int diameter = 30;
+            path.AddArc(0, 0, diameter, diameter, 180, 90);
+            path.AddArc(width - diameter, 0, diameter, diameter, 270, 90);
+            path.AddArc(width - diameter, height - diameter, diameter, diameter, 360, 90);
+            path.AddArc(0, height - diameter, diameter, diameter, 90, 90);
             path.CloseFigure();
             // The region is rebuilt on every paint, so it follows any change in size.
             this.Region = new System.Drawing.Region(path);
-            System.Drawing.Drawing2D.GraphicsPath gp1 = new System.Drawing.Drawing2D.GraphicsPath();
-            gp1.AddLine(0, height - en / 2, 0, en / 2);
-            gp1.AddArc(0, 0, en, en, 180, 90);
-            gp1.AddLine(en / 2, 0, width - en / 2, 0);
-            gp1.AddArc(width - en, 0, en, en, 270, 90);
-            System.Drawing.Drawing2D.GraphicsPath gp2 = new System.Drawing.Drawing2D.GraphicsPath();
-            gp2.AddLine(width, en / 2, width, height - en / 2);
-            gp2.AddArc(width - en, height - en, en, en, 360, 90);
-            gp2.AddLine(en / 2, height, width - en / 2, height);
-            gp2.AddArc(0, height - en, en, en, 90, 90);
+            System.Drawing.Drawing2D.GraphicsPath topLeftEdge = new System.Drawing.Drawing2D.GraphicsPath();
+            topLeftEdge.AddLine(0, height - diameter / 2, 0, diameter / 2);
+            topLeftEdge.AddArc(0, 0, diameter, diameter, 180, 90);
+            topLeftEdge.AddLine(diameter / 2, 0, width - diameter / 2, 0);
+            topLeftEdge.AddArc(width - diameter, 0, diameter, diameter, 270, 90);
+            System.Drawing.Drawing2D.GraphicsPath bottomRightEdge = new System.Drawing.Drawing2D.GraphicsPath();
+            bottomRightEdge.AddLine(width, diameter / 2, width, height - diameter / 2);
+            bottomRightEdge.AddArc(width - diameter, height - diameter, diameter, diameter, 360, 90);
+            bottomRightEdge.AddLine(diameter / 2, height, width - diameter / 2, height);
+            bottomRightEdge.AddArc(0, height - diameter, diameter, diameter, 90, 90);
 
-            var penA = new System.Drawing.Pen(Color.White, 3);
+            var lightPen = new System.Drawing.Pen(Color.White, 3);
             // Inset alignment keeps the 3 pixel stroke inside the path, so the region clip does
             // not cut it off.
-            penA.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
-            var penB = new System.Drawing.Pen(Color.DarkSlateGray, 3);
-            penB.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
+            lightPen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
+            var darkPen = new System.Drawing.Pen(Color.DarkSlateGray, 3);
+            darkPen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
 
-            pevent.Graphics.DrawPath(pressed ? penB : penA, gp1);
-            pevent.Graphics.DrawPath(pressed ? penA : penB, gp2);
+            pevent.Graphics.DrawPath(pressed ? darkPen : lightPen, topLeftEdge);
+            pevent.Graphics.DrawPath(pressed ? lightPen : darkPen, bottomRightEdge);
         }
 
         protected override void OnMouseDown(System.Windows.Forms.MouseEventArgs mevent)
