@@ -313,15 +313,15 @@ namespace Comfort
         {
             // The dummy parameter is not read.
             string lc = line;
-            // Everything after '!' is a comment; only dsplit[1] is kept, so a second '!' drops the
-            // text after it.
-            string[] dsplit = lc.Split('!');
-            string desc = (dsplit.Length > 1) ? dsplit[1].Trim() : "";
-            string lctrim = dsplit[0].Trim();
+            // Everything after '!' is a comment; only commentParts[1] is kept, so a second '!' drops
+            // the text after it.
+            string[] commentParts = lc.Split('!');
+            string desc = (commentParts.Length > 1) ? commentParts[1].Trim() : "";
+            string statement = commentParts[0].Trim();
 
             // A line with only a comment, or a blank line, still becomes an ActionComment so the
             // line is kept in the list.
-            if (lctrim.Length == 0)
+            if (statement.Length == 0)
             {
                 // It's a comment
                 ActionComment actionComment = new ActionComment();
@@ -336,25 +336,25 @@ namespace Comfort
             int i = 0;
             StringBuilder sb = new StringBuilder();
 
-            while (i < lctrim.Length)
+            while (i < statement.Length)
             {
                 // Quoted text becomes one part with spaces kept and quotes dropped; an unclosed
                 // quote runs to the end of the line. Text already in sb before the quote is joined
                 // with the quoted text.
-                if (lctrim[i] == '\"')
+                if (statement[i] == '\"')
                 {
                     ++i;
 
-                    while (i < lctrim.Length && lctrim[i] != '\"')
+                    while (i < statement.Length && statement[i] != '\"')
                     {
-                        sb.Append(lctrim[i++]);
+                        sb.Append(statement[i++]);
                     }
                     ++i;
 
                     parts.Add(sb.ToString());
                     sb.Length = 0;
                 }
-                else if (lctrim[i] == ' ')
+                else if (statement[i] == ' ')
                 {
                     ++i;
                     if (sb.Length > 0)
@@ -365,7 +365,7 @@ namespace Comfort
                 }
                 else
                 {
-                    sb.Append(lctrim[i++]);
+                    sb.Append(statement[i++]);
                 }
             }
 
@@ -384,30 +384,30 @@ namespace Comfort
             // match for this action.
             // -----------------------------------------------------------------
             bool match = false;
-            string rTemplate = null;
-            Type rType = null;
-            List<string> rParams = new List<string>();
+            string template = null;
+            Type matchedType = null;
+            List<string> parameters = new List<string>();
 
             // Types are tried in the sorted order from GetResponseActionTypes, so the first
             // template that matches wins; ActionSendRS232 is always tried last.
             foreach (Type type in GetResponseActionTypes())
             {
-                FieldInfo TemplateInfo = type.GetField("template", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy);
+                FieldInfo templateField = type.GetField("template", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy);
 
-                if (TemplateInfo == null)
+                if (templateField == null)
                 {
                     match = false;
                     continue;
                 }
 
-                rTemplate = (string)TemplateInfo.GetValue(null);
-                string[] tparts = rTemplate.Split(' ');
+                template = (string)templateField.GetValue(null);
+                string[] templateWords = template.Split(' ');
 
-                rParams.Clear();
+                parameters.Clear();
 
                 // Without a "+" part the word count must equal the template's; with one, the "+"
                 // slot takes all the remaining words.
-                if (!rTemplate.Contains("+") && parts.Count != tparts.Length)
+                if (!template.Contains("+") && parts.Count != templateWords.Length)
                 {
                     continue;
                 }
@@ -415,26 +415,26 @@ namespace Comfort
 
                 for (int j = 0; j < parts.Count; j++)
                 {
-                    if (!(j < tparts.Length))
+                    if (!(j < templateWords.Length))
                     {
                         match = false;
                         break;
                     }
                     // A "+" part swallows every remaining word as parameters, e.g. template "Send
                     // {0} +" with "Send A B C" gives parameters A, B, C.
-                    if (tparts[j].StartsWith("+"))
+                    if (templateWords[j].StartsWith("+"))
                     {
-                        while (j < parts.Count) rParams.Add(parts[j++]);
+                        while (j < parts.Count) parameters.Add(parts[j++]);
                         break;
                     }
 
                     // "{n}" slots collect the word as a parameter; other template words must match
                     // ignoring case.
-                    if (tparts[j].StartsWith("{"))
+                    if (templateWords[j].StartsWith("{"))
                     {
-                        rParams.Add(parts[j]);
+                        parameters.Add(parts[j]);
                     }
-                    else if (parts[j].Trim().ToLower() != tparts[j].ToLower())
+                    else if (parts[j].Trim().ToLower() != templateWords[j].ToLower())
                     {
                         match = false;
                         break;
@@ -443,7 +443,7 @@ namespace Comfort
 
                 if (match)
                 {
-                    rType = type;
+                    matchedType = type;
                     break;
                 }
 
@@ -453,19 +453,19 @@ namespace Comfort
             if (match)
             {
                 ResponseAction action;
-                FieldInfo acodef = rType.GetField("ActionCode");
+                FieldInfo acodef = matchedType.GetField("ActionCode");
 
                 // Create an instance of the parent class so we can sent the
                 // Configuration object pointer
-                if (rParams.Count == 0)
+                if (parameters.Count == 0)
                 {
-                    ConstructorInfo info = rType.GetConstructor(Type.EmptyTypes);
+                    ConstructorInfo info = matchedType.GetConstructor(Type.EmptyTypes);
                     action = (ResponseAction)info.Invoke(new object[] { });
                 }
                 else
                 {
-                    MethodInfo getinfo = rType.GetMethod("Compile");
-                    action = (ResponseAction)getinfo.Invoke(null, new object[] { line, rParams.ToArray(), configuration });
+                    MethodInfo compileMethod = matchedType.GetMethod("Compile");
+                    action = (ResponseAction)compileMethod.Invoke(null, new object[] { line, parameters.ToArray(), configuration });
                 }
 
                 // Set after construction too, since a Compile that does not set it would leave the
@@ -501,15 +501,15 @@ namespace Comfort
                 ConstructorInfo constructorInfo = type.GetConstructor(Type.EmptyTypes);
                 ResponseAction action = (ResponseAction)constructorInfo.Invoke(new object[] { });
 
-                FieldInfo acode = type.GetField("ActionCode");
-                if (acode == null)
+                FieldInfo actionCodeField = type.GetField("ActionCode");
+                if (actionCodeField == null)
                     continue;
 
                 try
                 {
                     // ActionCode fields that are not a byte make the cast throw; those types are
                     // skipped.
-                    actionCode = (byte)acode.GetValue(null);
+                    actionCode = (byte)actionCodeField.GetValue(null);
                 }
                 catch (Exception)
                 {
