@@ -262,7 +262,7 @@ namespace Comfort
 		{
 			// GetIoData returns "(address) = value" for one property, or "" for a name it does not
 			// know.
-			int home_ringcont = parent.IoMap.GetValue("home_ringcnt");
+			int ringCountAddress = parent.IoMap.GetValue("home_ringcnt");
 
 			//may not all be defined in all products
 			int mailboxphone;
@@ -273,10 +273,10 @@ namespace Comfort
 
 			switch(name)
 			{
-				case "OffRingCount": return String.Format("({0}) = {1}", home_ringcont, offRingCount);
-				case "AwayRingCount": return String.Format("({0}) = {1}", home_ringcont + 1, awayRingCount);
-				case "NightRingCount": return String.Format("({0}) = {1}", home_ringcont + 2, nightRingCount);
-				case "DayRingCount": return String.Format("({0}) = {1}", home_ringcont + 3, dayRingCount);
+				case "OffRingCount": return String.Format("({0}) = {1}", ringCountAddress, offRingCount);
+				case "AwayRingCount": return String.Format("({0}) = {1}", ringCountAddress + 1, awayRingCount);
+				case "NightRingCount": return String.Format("({0}) = {1}", ringCountAddress + 2, nightRingCount);
+				case "DayRingCount": return String.Format("({0}) = {1}", ringCountAddress + 3, dayRingCount);
 				case "RecordTime":
 					int rectime = parent.IoMap.GetValue("rectime");
 					return String.Format("({0}) = {1}", rectime, recordTime);

@@ -334,9 +334,9 @@ namespace Comfort
             if (hs1 == "None") hs1 = "NoFreq";
             string hs2 = handshake2.ToString().Replace("F", "");
             if (hs2 == "None") hs2 = "NoFreq";
-            string kof = kissoff.ToString().Replace("F", "");
-            if (kof == "None") kof = "NoFreq";
-            sb.Append(string.Format(", IdDigits={0}, ReportDigits={1}, Handshake1={2}, Handshake2={3}, Kissoff={4}", idDigits, reportDigits, hs1, hs2, kof));
+            string kissoffText = kissoff.ToString().Replace("F", "");
+            if (kissoffText == "None") kissoffText = "NoFreq";
+            sb.Append(string.Format(", IdDigits={0}, ReportDigits={1}, Handshake1={2}, Handshake2={3}, Kissoff={4}", idDigits, reportDigits, hs1, hs2, kissoffText));
             sb.AppendLine();
             return sb.ToString();
         }

@@ -219,27 +219,27 @@ namespace Comfort
 		{
 			get
 			{
-				byte[] tcs = new byte[2];
+				byte[] settings = new byte[2];
 				if (show == ClockShow.Date || show == ClockShow.DateAndTime)
-					tcs[0] |= 0x80;
-				tcs[0] |= (byte)((int)dateFormat << 4);
+					settings[0] |= 0x80;
+				settings[0] |= (byte)((int)dateFormat << 4);
 				if (showMonthName)
-					tcs[0] |= 0x08;
+					settings[0] |= 0x08;
 				if (year4Digits)
-					tcs[0] |= 0x04;
-				tcs[0] |= (byte)((int)dateSeparator & (byte)0x03);
+					settings[0] |= 0x04;
+				settings[0] |= (byte)((int)dateSeparator & (byte)0x03);
 				if (show == ClockShow.Time || show == ClockShow.DateAndTime)
-					tcs[1] |= 0x80;
+					settings[1] |= 0x80;
 				// The flag is inverted: a set bit means 24-hour time, which is why Decode reads
 				// AmPm as "bit clear".
 				if (!ampm)
-					tcs[1] |= 0x40;
+					settings[1] |= 0x40;
 				if (showSeconds)
-					tcs[1] |= 0x20;
+					settings[1] |= 0x20;
 				if (showDayOfWeek)
-					tcs[1] |= 0x10;
-				tcs[1] |= (byte)(textSize - 1);
-				return tcs;
+					settings[1] |= 0x10;
+				settings[1] |= (byte)(textSize - 1);
+				return settings;
 			}
 		}
 
@@ -464,7 +464,7 @@ namespace Comfort
 		/// </summary>
 		public static DrawClock Decode(KT03 kt03, int address)
 		{
-			DrawClock tcl = new DrawClock();
+			DrawClock clock = new DrawClock();
 
 			int x = kt03.Image[address + 1] + (kt03.Image[address + 2] << 8);
 			int y = kt03.Image[address + 3] + (kt03.Image[address + 4] << 8);
@@ -473,7 +473,7 @@ namespace Comfort
 
 			// Width and height are recovered as right minus left and bottom minus top, for example
 			// 400 - 300 = 100.
-			tcl.Rectangle = DecodeCoordinates(kt03, new Rectangle(x, y, right - x, bottom - y));
+			clock.Rectangle = DecodeCoordinates(kt03, new Rectangle(x, y, right - x, bottom - y));
 			
 			int pageJumpNum = kt03.Image[address + 12] + (kt03.Image[address + 13] << 8);
 			// 0xFFFF means no jump, and PageJump then keeps its default of "None". Special pages
@@ -491,35 +491,35 @@ namespace Comfort
 				}
 				if (s == null)
 					s = string.Format("Page{0}", pageJumpNum + 1);
-				tcl.PageJump = s;
+				clock.PageJump = s;
 			}
 
 			// system action
 			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
-				tcl.systemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
+				clock.systemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
 
 			byte settings19 = kt03.Image[address + 19];
 			byte settings20 = kt03.Image[address + 20];
 			// Fields are unpacked with the same bit positions used by clockSettings. Date format
 			// is masked to two bits, so a stored 3 yields a value with no named member.
-			tcl.DateSeparator = (DateSeparatorType)(settings19 & 3);
-			tcl.Year4Digits = (settings19 & 4) != 0;
-			tcl.ShowMonthName = (settings19 & 8) != 0;
-			tcl.DateFormat = (DateFormats)(settings19 >> 4 & 3);
+			clock.DateSeparator = (DateSeparatorType)(settings19 & 3);
+			clock.Year4Digits = (settings19 & 4) != 0;
+			clock.ShowMonthName = (settings19 & 8) != 0;
+			clock.DateFormat = (DateFormats)(settings19 >> 4 & 3);
 			// This combines the date bit (value 1) and the time bit (value 2). For example, 0x80
 			// in both bytes gives 1 + 2 = 3, DateAndTime. A record with neither bit set is shown
 			// as DateAndTime.
 			int show = (settings19 >> 7) + ((settings20 & 128) >> 6);
 			if (show == 0)
-				tcl.Show = ClockShow.DateAndTime;
+				clock.Show = ClockShow.DateAndTime;
 			else
-				tcl.Show = (ClockShow)show;
+				clock.Show = (ClockShow)show;
 			// The two-bit field gives a text size from 1 to 4.
-			tcl.TextSize = (settings20 & 3) + 1;
-			tcl.showDayOfWeek = (settings20 & 16) != 0;
-			tcl.ShowSeconds = (settings20 & 32) != 0;
-			tcl.AmPm = (settings20 & 64) == 0;
-			return tcl;
+			clock.TextSize = (settings20 & 3) + 1;
+			clock.showDayOfWeek = (settings20 & 16) != 0;
+			clock.ShowSeconds = (settings20 & 32) != 0;
+			clock.AmPm = (settings20 & 64) == 0;
+			return clock;
 		}
 		#endregion
 	}
