@@ -87,7 +87,7 @@ namespace Comfort
 		}
 
 		/// <summary>
-		/// Returns TextIoTypeConverter data that can be used to read/write the Image
+		/// Returns "(address) = value" for a property name, or "" for a name not handled here.
 		/// </summary>
 		public override string GetIoData(string name)
 		{
