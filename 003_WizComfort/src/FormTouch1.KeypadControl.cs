@@ -228,7 +228,7 @@ namespace WizComfort
                 if (screen.Primary)
                 {
                     int taskbarHandle  = FindWindow("Shell_TrayWnd", "");
-                    ShowWindow(taskbarHandle, 1);   // SW_SHOWNORMAL
+                    ShowWindow(taskbarHandle, SW_SHOWNORMAL);
                 }
 
                 // The saved state and location are restored after the border is set back to

@@ -24,11 +24,11 @@ namespace WizComfort
         [DllImport("user32.dll")]
         static extern int ShowWindow(int hWnd, int nCmdShow);
         /// <summary>
-        /// SW_HIDE and SW_SHOW are the Win32 nCmdShow values for ShowWindow. Other values such as
-        /// maximize or minimize need their own constants.
+        /// SW_HIDE and SW_SHOWNORMAL are the Win32 nCmdShow values for ShowWindow. Other values such
+        /// as maximize or minimize need their own constants.
         /// </summary>
         private const int SW_HIDE = 0;
-        private const int SW_SHOW = 1;
+        private const int SW_SHOWNORMAL = 1;
         /// <summary>
         /// This holds the designer-created components such as the timers, image lists and error
         /// provider. It stays null when the designer adds none, which is why Dispose checks it
