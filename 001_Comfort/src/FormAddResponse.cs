@@ -174,9 +174,9 @@ namespace Comfort
 						/ configuration.BytesPerResponse;
 					nextAvailableResponseNumber += numItems;
 				}
-                // 2560 is exclusive, so the highest number offered is 2559. If the responses
-                // already reach 2560, nothing is added here.
-                while (nextAvailableResponseNumber < 2560)
+                // Response.RESPONSE_SLOTS (2560) is exclusive, so the highest number offered is
+                // 2559. If the responses already reach it, nothing is added here.
+                while (nextAvailableResponseNumber < Response.RESPONSE_SLOTS)
                 {
                     availableResponseNumbers.Add(nextAvailableResponseNumber++);
                 }

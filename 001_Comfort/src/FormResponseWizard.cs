@@ -1502,7 +1502,7 @@ namespace Comfort
         ResponseAction action = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
         // Rows inside a block are indented 2 more than their If. An EndIf has the same indent as
         // its If. The result is the indent of the If that encloses the insertion point.
-        if (action is ResponseEndIf) indent = action.Indent; else indent = action.Indent - 2;
+        if (action is ResponseEndIf) indent = action.Indent; else indent = action.Indent - Response.IndentSize;
 
         bool fElse = false;
         // An Else is offered only when there is an If at that indent above the insertion point,
@@ -1547,7 +1547,7 @@ namespace Comfort
         action.Indent = OldAction.Indent;
         // Inserting before an Else or EndIf puts the action at the end of the branch above it, one
         // level deeper.
-        if (OldAction is ResponseElse || OldAction is ResponseEndIf) action.Indent += 2;
+        if (OldAction is ResponseElse || OldAction is ResponseEndIf) action.Indent += Response.IndentSize;
         nIndex = propertyListViewActions.SelectedIndices[0];
         response.UnpackedActions.Insert(nIndex, action);
       }
@@ -1585,7 +1585,7 @@ namespace Comfort
       {
         ResponseAction action = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
         rif.Indent = action.Indent;
-        if (action is ResponseElse || action is ResponseEndIf) rif.Indent += 2;
+        if (action is ResponseElse || action is ResponseEndIf) rif.Indent += Response.IndentSize;
         endif.Indent = rif.Indent;
         n = propertyListViewActions.SelectedIndices[0];
         response.UnpackedActions.Insert(n, rif);
@@ -1610,7 +1610,7 @@ namespace Comfort
     {
       if (propertyListViewActions.SelectedItems.Count == 0) return;
       ResponseAction selected = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
-      int indent = (selected is ResponseEndIf) ? selected.Indent : selected.Indent - 2;
+      int indent = (selected is ResponseEndIf) ? selected.Indent : selected.Indent - Response.IndentSize;
       for (int n = propertyListViewActions.SelectedIndices[0]; n >= 0; n--)
       {
         if (propertyListViewActions.Items[n].Tag is ResponseIf && ((ResponseAction)propertyListViewActions.Items[n].Tag).Indent == indent)
