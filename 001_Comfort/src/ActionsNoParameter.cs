@@ -1,5 +1,4 @@
 using System;
-using SR = System.Resources;
 
 namespace Comfort
 {

@@ -638,7 +638,6 @@ namespace Comfort
 
             Response.EncodeResponses(this);
 
-            MemberInfo[] mis = GetType().GetMembers();
             FieldInfo[] fis = GetType().GetFields();
             foreach (FieldInfo fi in fis)
             {
@@ -874,9 +873,8 @@ namespace Comfort
                     bw.Write(Image);
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string xx = ex.Message;
             }
         }
 

@@ -312,10 +312,9 @@ namespace Comfort
         public static ResponseAction Compile(List<ResponseAction> actionList, string line, Configuration configuration, int dummy)
         {
             // The dummy parameter is not read.
-            string lc = line;
             // Everything after '!' is a comment; only commentParts[1] is kept, so a second '!' drops
             // the text after it.
-            string[] commentParts = lc.Split('!');
+            string[] commentParts = line.Split('!');
             string desc = (commentParts.Length > 1) ? commentParts[1].Trim() : "";
             string statement = commentParts[0].Trim();
 
@@ -453,7 +452,6 @@ namespace Comfort
             if (match)
             {
                 ResponseAction action;
-                FieldInfo acodef = matchedType.GetField("ActionCode");
 
                 // Create an instance of the parent class so we can sent the
                 // Configuration object pointer

@@ -555,8 +555,7 @@ namespace WizComfort
             // to the UI thread before the trackbar is touched.
             if (this.InvokeRequired)
             {
-                Object[] objs = new Object[] { data };
-                this.Invoke(new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification), objs);
+                this.Invoke(new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification), data);
                 return;
             }
 

@@ -375,7 +375,6 @@ namespace WizComfort
         {
             base.OnPaint(pevent);
             System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
-            Point pt = this.PointToScreen(Location);
             int width = Size.Width;
             int height = Size.Height;
             // Corner arc diameter. On a 100x40 button each corner rounds off a 15 pixel radius.
