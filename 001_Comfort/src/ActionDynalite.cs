@@ -47,8 +47,8 @@ namespace Comfort
         {
             // The UCM is shown by its configured name but stored as its number; configuration
             // comes from the base class.
-            get { return ConfigListItem.GetListItemName((ConfigListItem[])configuration.UCMs, ucmNumber); }
-            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber((ConfigListItem[])configuration.UCMs, value); }
+            get { return ConfigListItem.GetListItemName(configuration.UCMs, ucmNumber); }
+            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber(configuration.UCMs, value); }
         }
 
         [PropertyFeel("editupdown")]

@@ -81,9 +81,9 @@ namespace Comfort
         public string UcmName
         {
             // The name is found by number in the configuration's UCM list.
-            get { return ConfigListItem.GetListItemName((ConfigListItem[])configuration.UCMs, (int)ucmNumber); }
+            get { return ConfigListItem.GetListItemName(configuration.UCMs, (int)ucmNumber); }
             // The list number is cast to a byte; it comes from the configuration's UCM list.
-            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber((ConfigListItem[])configuration.UCMs, value); }
+            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber(configuration.UCMs, value); }
         }
 
         /// <summary>

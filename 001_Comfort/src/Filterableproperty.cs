@@ -254,7 +254,7 @@ namespace Comfort
 
 			// One slot is read for every value of ComfortToKnxEventType, so adding an enum member
 			// shifts nothing but grows the block read from 0x0700.
-			for(int i=0;i<(int)Enum.GetValues(typeof(ComfortToKnxEventType)).Length;i++)
+			for(int i=0;i<Enum.GetValues(typeof(ComfortToKnxEventType)).Length;i++)
 			{
 				// Each entry is two bytes, low byte first, so the pair 0x34,0x12 yields group
 				// address 0x1234; both increments run left to right before the next slot.

@@ -780,7 +780,7 @@ namespace Comfort
     private void propertyListViewActions_DragDrop(object sender, DragEventArgs e)
     {
       ListViewItem item = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
-      ResponseAction action = (ResponseAction)response.UnpackedActions[item.Index];
+      ResponseAction action = response.UnpackedActions[item.Index];
       // The action is removed before the target index is worked out, so the index taken from the
       // list view refers to the old order.
       response.UnpackedActions.RemoveAt(item.Index);

@@ -715,7 +715,7 @@ namespace Comfort
 			int addr = GetAddress();
 
 			// Get the siren type number
-			int siren = GetListItemNumber((ConfigListItem[])this.parent.SirenTypes, this.sirenTypeName);
+			int siren = GetListItemNumber(this.parent.SirenTypes, this.sirenTypeName);
 
 			// Byte 0 holds the siren type number in the low bits (Decode reads 0x1F), strobe in
 			// 0x40 and dial-out in 0x80.
@@ -768,7 +768,7 @@ namespace Comfort
 
 			// Get the siren type
 			int sirenNumber = this.parent.Image[addr] & 0x1F;
-			this.sirenTypeName = ConfigListItem.GetListItemName((ConfigListItem[])this.parent.SirenTypes, sirenNumber);
+			this.sirenTypeName = ConfigListItem.GetListItemName(this.parent.SirenTypes, sirenNumber);
 			this.strobe = (((this.parent.Image[addr] & (int)Bit.Strobe) != 0) ? true : false);
 			this.dialOut = (((this.parent.Image[addr++] & (int)Bit.Dialout) != 0) ? true : false);
 

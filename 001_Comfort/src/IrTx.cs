@@ -162,7 +162,7 @@ namespace Comfort
 	if(operation==null)
 	  bytes=0;
 	else
-	  bytes=(int)operation.codes.Length;
+	  bytes=operation.codes.Length;
       }
     }
 

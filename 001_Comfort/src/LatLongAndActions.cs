@@ -372,7 +372,7 @@ namespace Comfort
 			if (!byte.TryParse (parameters [0], out action.ActionCode))
 				throw new Exception (string.Format ("Invalid action code: {0}", parameters [0]));
 
-			return (ResponseAction)action;
+			return action;
 		}
 
 		/// <summary>

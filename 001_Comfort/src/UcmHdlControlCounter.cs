@@ -109,7 +109,7 @@ namespace Comfort
             {
                 // Decode sets the configuration link, which CounterName needs to turn a number
                 // into a name.
-                ucmHdl.UcmHdlControlCounters[i].configuration = ucmHdl.Parent as Configuration;
+                ucmHdl.UcmHdlControlCounters[i].configuration = ucmHdl.Parent;
                 ucmHdl.UcmHdlControlCounters[i].counterNumber = ucmHdl.Image[addr++];
             }
         }
