@@ -40,25 +40,26 @@ namespace Comfort.Tests
 		{
 			switch (kind)
 			{
-				case "button": return new DrawButton(20, 30, 60, 40) { ComfortAction = DrawButton.ButtonActionType.Key, Key = KT03.KeypadKey.KeyHash, PageJump = "Page2" };
-				case "clock": return new DrawClock(8, 8, 120, 30) { Show = DrawClock.ClockShow.DateAndTime, ShowSeconds = true, TextSize = 2 };
-				case "slider": return new DrawSlider(10, 100, 200, 40) { ComfortAction = DrawSlider.SliderActionType.SetCounter, SetCounterName = c.Counters[3].Name };
-				case "value": return new DrawValue(50, 60, 70, 24) { StatusType = DrawValue.ValueStatus.Counter, StatusName = c.Counters[2].Name };
-				case "zone state": return new DrawZoneState(40, 40, 90, 30) { ZoneName = c.Zones[2].Name, ComfortAction = DrawZoneState.ZoneStateActionType.BypassZone, BypassZoneName = c.Zones[4].Name };
-				case "alarm state": return new DrawAlarmState(16, 150, 100, 40) { PageJump = "Page2" };
-				case "security mode": return new DrawSecurityMode(130, 150, 100, 40) { ComfortAction = DrawSecurityMode.SecurityModeActionType.Key, Key = KT03.KeypadKey.KeyAwaySoft };
+				case "button": return new DrawButton(20, 30, 60, 40) { SystemAction = KT03.SystemActionType.ScreenOn, ComfortAction = DrawButton.ButtonActionType.Key, Key = KT03.KeypadKey.KeyHash, PageJump = "Page2" };
+				case "clock": return new DrawClock(8, 8, 120, 30) { SystemAction = KT03.SystemActionType.ScreenOn, Show = DrawClock.ClockShow.DateAndTime, ShowSeconds = true, TextSize = 2 };
+				case "slider": return new DrawSlider(10, 20, 40, 200) { SystemAction = KT03.SystemActionType.ScreenOn, SliderOrientation = Orientation.Vertical, MinimumValue = 10, MaximumValue = 90, ComfortAction = DrawSlider.SliderActionType.SetCounter, SetCounterName = c.Counters[3].Name };
+				case "value": return new DrawValue(50, 60, 70, 24) { SystemAction = KT03.SystemActionType.ScreenOn, StatusType = DrawValue.ValueStatus.Counter, StatusName = c.Counters[2].Name };
+				case "zone state": return new DrawZoneState(40, 40, 90, 30) { SystemAction = KT03.SystemActionType.ScreenOn, ZoneName = c.Zones[2].Name, ComfortAction = DrawZoneState.ZoneStateActionType.BypassZone, BypassZoneName = c.Zones[4].Name };
+				case "alarm state": return new DrawAlarmState(16, 150, 100, 40) { SystemAction = KT03.SystemActionType.ScreenOn, PageJump = "Page2" };
+				case "security mode": return new DrawSecurityMode(130, 150, 100, 40) { SystemAction = KT03.SystemActionType.ScreenOn, ComfortAction = DrawSecurityMode.SecurityModeActionType.Key, Key = KT03.KeypadKey.KeyAwaySoft };
 				case "messages": return new DrawMessages(0, 200, 320, 30) { StatusType = DrawMessages.MessagesStatus.ExternalMessage, ExternalMessageNumber = 3 };
 				case "image": return new DrawImage(64, 16, null) { ImageObject = new ImageObject { Image = new Bitmap(24, 16) }, Rectangle = new Rectangle(64, 16, 24, 16) };
+				case "drawn text": return new DrawText { Rectangle = new Rectangle(30, 40, 50, 20) };
 				default: return new DrawTextObject(200, 10);
 			}
 		}
 
 		private static string Settings(DrawObject o)
 		{
-			string s = o.GetType().Name + " ";
+			string s = o.GetType().Name + " " + o.GetType().GetProperty("SystemAction")?.GetValue(o) + " ";
 			if (o is DrawButton b) return s + b.ComfortAction + b.Key + b.PageJump;
 			if (o is DrawClock k) return s + k.Show + k.ShowSeconds + k.TextSize;
-			if (o is DrawSlider l) return s + l.ComfortAction + l.SetCounterName;
+			if (o is DrawSlider l) return s + l.ComfortAction + l.SetCounterName + l.SliderOrientation + l.MinimumValue + l.MaximumValue;
 			if (o is DrawValue v) return s + v.StatusType + v.StatusName;
 			if (o is DrawZoneState z) return s + z.ZoneName + z.ComfortAction + z.BypassZoneName;
 			if (o is DrawAlarmState a) return s + a.PageJump;
@@ -80,6 +81,7 @@ namespace Comfort.Tests
 		[InlineData("messages")]
 		[InlineData("image")]
 		[InlineData("text")]
+		[InlineData("drawn text")]
 		public void PageObjectSurvivesEncodeAndDecode(string kind, KT03.OrientationType orientation = KT03.OrientationType.Landscape)
 		{
 			Configuration configuration = ModelTests.NewConfiguration(18);
@@ -87,6 +89,7 @@ namespace Comfort.Tests
 			kt03.Orientation = orientation;
 			DrawObject drawObject = Add(kt03.Pages[1], Sample(kind, configuration));
 			kt03.HomePage = "Page2";
+			kt03.Schedules[1].ScheduleTime = "13:45";
 			kt03.Encode(new List<IoMapRange>());
 
 			KT03 decoded = new KT03(configuration) { Image = kt03.Image };
@@ -94,10 +97,11 @@ namespace Comfort.Tests
 			Assert.Equal(orientation, decoded.Orientation);
 			Assert.Equal(2, decoded.Pages.Count);
 			Assert.Equal("Page2", decoded.HomePage);
+			Assert.Equal("13:45", decoded.Schedules[1].ScheduleTime);
+			Assert.Equal(0x13, kt03.Image[configuration.modulesIoMap.GetValue(typeof(KT03), "SchedulesTable") + 16 + 4]);
 			DrawObject back = Assert.Single(decoded.Pages[1].GraphicsList.DrawObjects);
 			Assert.Equal(Settings(drawObject), Settings(back));
-			Rectangle place = drawObject.EnclosingRectangle;
-			Assert.True(Rectangle.Inflate(place, 1, 1).Contains(back.EnclosingRectangle), back.EnclosingRectangle + " not in " + place);
+			Assert.Equal(drawObject.EnclosingRectangle, back.EnclosingRectangle);
 		}
 
 		[Fact]
@@ -107,6 +111,7 @@ namespace Comfort.Tests
 			KT03 kt03 = AddKT03(configuration);
 			Add(kt03.Pages[0], new DrawButton(5, 6, 70, 30) { PageJump = "Page2" });
 			Add(kt03.Pages[0], new DrawSlider(10, 50, 100, 30));
+			kt03.Schedules[0].ScheduleDaysDisplay = KT03Schedule.Day.Tuesday | KT03Schedule.Day.Sunday;
 			string file = Path.GetTempFileName();
 			Util.XmlSerialize(configuration, file);
 
@@ -115,6 +120,7 @@ namespace Comfort.Tests
 			loaded.Initialize(ModelTests.Settings(), false);
 			KT03Page page = ((KT03)Assert.Single(loaded.Keypads)).Pages[0];
 			Assert.Same(loaded, page.Screen.Configuration);
+			Assert.Equal(KT03Schedule.Day.Tuesday | KT03Schedule.Day.Sunday, page.ParentKT03.Schedules[0].ScheduleDaysDisplay);
 			DrawSlider slider = (DrawSlider)page.GraphicsList[0];
 			DrawButton button = (DrawButton)page.GraphicsList[1];
 			Assert.Equal(new Rectangle(5, 6, 70, 30), button.Rectangle);

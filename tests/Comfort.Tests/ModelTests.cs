@@ -57,6 +57,8 @@ namespace Comfort.Tests
 				"Else",
 				"Output " + name + " Off",
 				"MessageTag Reminder 2",
+				"Authorise None",
+				"Add Immediate 255",
 				"End If" };
 			AddResponse(configuration, "Lights", source);
 			configuration.Encode();
@@ -67,6 +69,41 @@ namespace Comfort.Tests
 			decoded.Modules.UseBranchActions = branches;
 			decoded.Decode(null);
 			Assert.Equal(source, decoded.Responses[0].ActionSource);
+		}
+
+		[Theory]
+		[InlineData(UCM.UcmType.Lutron, "Lutron ZoneRaise 1 2 3 5", "Output Output02 On")]
+		[InlineData(UCM.UcmType.Lutron, "Lutron PresetScene 1 2 12 90 FF * 10")]
+		[InlineData(UCM.UcmType.Velbus, "Velbus SetTemp 1 VMB1TS 5 0 -10")]
+		[InlineData(UCM.UcmType.Velbus, "Velbus SwitchRelayOn 1 VMB4RY 5 6")]
+		[InlineData(UCM.UcmType.HDL, "Hdl ReadStatus 1 2 3")]
+		[InlineData(UCM.UcmType.CBus, "Cbus On 1 10", "Cbus On 1 11", "Cbus On 1 12", "Cbus On 1 13", "Cbus On 1 14", "Cbus On 1 15", "Cbus On 1 16", "Output Output02 On")]
+		public void ModuleActionSurvivesEncodeAndDecode(UCM.UcmType type, params string[] source)
+		{
+			Configuration configuration = NewConfiguration(18);
+			UCM ucm = type == UCM.UcmType.CBus ? new UcmCbus() : new UCM();
+			ucm.Number = 1;
+			ucm.Type = type;
+			configuration.UCMs = new UCM[] { ucm };
+			Response response = AddResponse(configuration, "Scene", source);
+			configuration.Encode();
+
+			Configuration decoded = new Configuration(18, 0, true, "WizComfort");
+			decoded.Image = configuration.Image;
+			decoded.Initialize(Settings(), false);
+			decoded.UCMs = configuration.UCMs;	// UCM types are not in the image
+			decoded.Decode(null);
+			Assert.Equal(source, decoded.Responses[0].ActionSource);
+			Response.EncodeResponses(decoded);
+			Assert.Equal(response.ActionCodes, decoded.Responses[0].ActionCodes);
+		}
+
+		[Fact]
+		public void DescriptionWithABraceSurvivesToSource()
+		{
+			Configuration configuration = NewConfiguration(18);
+			string[] source = { "Action 200 ! {x}", "Output Output02 On ! {x}" };
+			Assert.Equal(source, Response.ToSource(AddResponse(configuration, "Notes", source).Actions, configuration));
 		}
 
 		[Fact]
