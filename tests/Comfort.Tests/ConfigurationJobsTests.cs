@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Comfort;
 using Xunit;
@@ -55,9 +56,18 @@ namespace Comfort.Tests
 			Configuration configuration = ModelTests.NewConfiguration(18);
 			ModelTests.AddResponse(configuration, "Lights", "Bypass Zone05");
 			configuration.TimePrograms[0].TimeProgramDaysDisplay = ConfigItem.Days.Tuesday | ConfigItem.Days.Holiday;
+			configuration.TimePrograms[0].Time = "07:45";
 			Response.EncodeResponses(configuration);
-			string ccl = configuration.ToCCL();
-			Assert.Contains("TimeProgram=" + configuration.TimePrograms[0].Name + ", Tue=Yes, Hol=Yes, Hours=", ccl);
+			configuration.Modules.UseBranchActions = true;
+			// A culture whose time separator is not a colon.
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+			CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator = ".";
+			string ccl;
+			try { ccl = configuration.ToCCL(); }
+			finally { CultureInfo.CurrentCulture = culture; }
+			Assert.Contains("TimeProgram=" + configuration.TimePrograms[0].Name + ", Tue=Yes, Hol=Yes, Hours=07, Minutes=45", ccl);
+			Assert.Contains("UseBranchActions=Yes", ccl);
 			Assert.StartsWith("Version=18", ccl);
 			Assert.Contains("Zone=Zone05, Number=5,", ccl);
 			Assert.Contains("Response=Lights, Number=1, Description=\"\"\r\nBypass Zone05\r\n! ActionCodes=75,5, 255\r\nEnd Response", ccl.Replace(Environment.NewLine, "\r\n"));
@@ -127,6 +137,9 @@ namespace Comfort.Tests
 			Assert.NotEqual(configuration.Zones.Length, converted.Zones.Length);
 			Assert.Equal("Zone05", converted.Zones[4].Name);
 			Assert.Equal(new[] { "Bypass Zone05" }, converted.Responses[0].ActionSource);
+			Configuration fresh = ModelTests.NewConfiguration(34);
+			Assert.Equal(fresh.AlarmTypes.Length, converted.AlarmTypes.Length);
+			Assert.Equal(fresh.ZoneTypes.Length, converted.ZoneTypes.Length);
 			Assert.Equal(18, configuration.FileSystem);
 			converted.Encode();
 			Assert.Equal(34, converted.Image[2]);

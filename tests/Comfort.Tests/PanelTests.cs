@@ -1,6 +1,9 @@
 using System;
 using System.IO.Ports;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Comfort;
 using ComfortPanelStandIn;
 using Xunit;
@@ -35,6 +38,12 @@ namespace Comfort.Tests
 			Assert.Equal(ComfortPanel.UcmError.Success, panel.Login("1234", false));
 			Assert.Equal(ComfortPanel.LoginStatus.User, panel.Status);
 			Assert.Equal(1, panel.LoggedinUserNo);
+			for (int i = 0; i < 5; i++)
+			{
+				panel.Disconnect();
+				Assert.Equal(ComfortPanel.UcmError.Success, panel.Login("1234", false));
+			}
+			panel.Disconnect();
 		}
 
 		[Fact]
@@ -77,6 +86,25 @@ namespace Comfort.Tests
 			Assert.False(panel.Connected);
 			Assert.Null(panel.RequestUcm("S?", "S?", 300));
 			Assert.Equal(ComfortPanel.UcmError.NoConnection, panel.LastError);
+		}
+
+		[Fact]
+		public void ConnectionClosedMidReplyIsReported()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			ComfortPanel dropped = new ComfortPanel(ComfortPanel.ConnectionType.Network, "127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port, Handshake.None, null);
+			dropped.Connect();
+			TcpClient client = listener.AcceptTcpClient();
+			listener.Stop();
+			Task.Run(() =>
+			{
+				client.GetStream().Read(new byte[256], 0, 256);
+				client.GetStream().Write(Encoding.ASCII.GetBytes("\u0003LU"), 0, 3);
+				client.Close();
+			});
+			Assert.Null(dropped.RequestUcm("LI1234", "LU", 500));
+			Assert.False(dropped.Connected);
 		}
 	}
 }
