@@ -74,7 +74,7 @@ namespace Comfort
 				throw new Exception(String.Format("Invalid offset: {0}", line));
 
 			int value;
-			if(!Int32.TryParse(parameters[1], out value) || value > 255)
+			if(!Int32.TryParse(parameters[1], out value) || value < 0 || value > 255)
 				throw new Exception(String.Format("Invalid parameter: {0}", line));
 
 			// The sbyte cast keeps the range-checked offset signed when it is stored as an int.
@@ -96,7 +96,7 @@ namespace Comfort
 		{
 			// The offset is written as a signed decimal number, so Compile accepts it back
 			// unchanged.
-			return String.Format(template+DescriptionSuffix, offset.ToString(), value.ToString());
+			return String.Format(template, offset.ToString(), value.ToString()) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

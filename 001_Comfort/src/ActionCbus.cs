@@ -219,7 +219,7 @@ namespace Comfort
 			if (parameters.Length < 3)
 				throw new Exception(string.Format("Invalid syntax: {0}", line));
 
-			if (!int.TryParse(parameters[2], out number) || number > 255)
+			if (!int.TryParse(parameters[2], out number) || number < 0 || number > 255)
 				throw new Exception(string.Format("Invalid Group Address: {0}", line));
 
 			a.groupAddress = (byte)number;
@@ -271,7 +271,7 @@ namespace Comfort
 					if (parameters.Length < 4)
 						throw new Exception(string.Format("Invalid syntax: {0}", line));
 
-					if (!int.TryParse(parameters[3], out number) || number > 255)
+					if (!int.TryParse(parameters[3], out number) || number < 0 || number > 255)
 						throw new Exception(string.Format("Invalid Ramp Level: {0}", line));
 
 					a.rampLevel = (byte)number;
@@ -282,7 +282,7 @@ namespace Comfort
 				if (parameters.Length > 4)
 				{
 					// got application
-					if (!int.TryParse(parameters[4], out number) || number > 255)
+					if (!int.TryParse(parameters[4], out number) || number < 0 || number > 255)
 						throw new Exception(string.Format("Invalid Application: {0}", line));
 
 					a.application = (byte)number;
@@ -662,6 +662,7 @@ namespace Comfort
 					// which are not repeated in the byte stream.
 					ActionCbus next = (ActionCbus)Util.Clone(a);
 					next.configuration = a.configuration;
+					next.ConcatenatedFollows = false;
 					next.Concatenated = true;
 					next.groupAddress = cbusActions[i++];
 					command = cbusActions[i++];
@@ -722,10 +723,9 @@ namespace Comfort
 			if (Bridges != lastAction.Bridges) return; // bridges change - can't concat
 
 			int len = bridges.Length;
-			// Estimated size: bridge bytes plus 2 for On/Off or 3 otherwise, summed over this
-			// action and each chained action walking back through the list.
-			if (operation == CbusOperationType.On || operation == CbusOperationType.Off) len += 2;
-			else len += 3;
+			// Estimated size: bridge bytes plus 3 per action, summed over this action and each
+			// chained action walking back through the list, plus the first action's application.
+			len += 3;
 
 			for (int i = actionList.Count - 1; i >= 0; i--)
 			{
@@ -735,8 +735,8 @@ namespace Comfort
 				// since that one ends a separate chain.
 				if (i < actionList.Count - 1 && !a.ConcatenatedFollows) break;
 
-				if (a.operation == CbusOperationType.On || a.operation == CbusOperationType.Off) len += 2;
-				else len += 3;
+				len += 3;
+				if (!a.Concatenated) len += 1; // application byte of the first action
 			}
 
 			if (len > 19) return;

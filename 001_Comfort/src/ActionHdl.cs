@@ -81,9 +81,9 @@ namespace Comfort
         public string UcmName
         {
             // The name is found by number in the configuration's UCM list.
-            get { return ConfigListItem.GetListItemName((ConfigListItem[])configuration.UCMs, (int)ucmNumber); }
+            get { return ConfigListItem.GetListItemName(configuration.UCMs, (int)ucmNumber); }
             // The list number is cast to a byte; it comes from the configuration's UCM list.
-            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber((ConfigListItem[])configuration.UCMs, value); }
+            set { ucmNumber = (byte)ConfigListItem.GetListItemNumber(configuration.UCMs, value); }
         }
 
         /// <summary>
@@ -262,41 +262,41 @@ namespace Comfort
             if (!int.TryParse(parameters[1], out num) || num < 1 || num > 8)
                 throw new Exception(String.Format("Invalid UCM number: {0}", line));
             r.ucmNumber = (byte)num;
-            if (!int.TryParse(parameters[2], out num) || num > 255)
+            if (!int.TryParse(parameters[2], out num) || num < 0 || num > 255)
                 throw new Exception(String.Format("Invalid Subnet Id: {0}", line));
             r.subnetAddress = (byte)num;
-            if (!int.TryParse(parameters[3], out num) || num > 255)
+            if (!int.TryParse(parameters[3], out num) || num < 0 || num > 255)
                 throw new Exception(String.Format("Invalid Device Id: {0}", line));
             r.deviceAddress = (byte)num;
             if (r.operation == HdlOperationType.SceneControl)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Area: {0}", line));
                 r.area = (byte)num;
                 // The scene is limited to 254, matching the Scene property's validator.
-                if (!int.TryParse(parameters[5], out num) || num > 254)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 254)
                     throw new Exception(String.Format("Invalid Scene Number: {0}", line));
                 r.scene = (byte)num;
             }
             else if (r.operation == HdlOperationType.SingleChannelControl)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Channel: {0}", line));
                 r.channel = (byte)num;
-                if (!int.TryParse(parameters[5], out num) || num > 100)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 100)
                     throw new Exception(String.Format("Invalid Brightness: {0}", line));
                 r.brightness = (byte)num;
                 // Ramp time from source is limited to 0x7FFF (32767).
-                if (!int.TryParse(parameters[6], out num) || num > 0x7FFF)
+                if (!int.TryParse(parameters[6], out num) || num < 0 || num > 0x7FFF)
                     throw new Exception(String.Format("Invalid Ramp Time: {0}", line));
                 r.rampTime = (ushort)num;
             }
             else if (r.operation == HdlOperationType.SequenceOn || r.operation == HdlOperationType.SequenceOff)
             {
-                if (!int.TryParse(parameters[4], out num) || num > 255)
+                if (!int.TryParse(parameters[4], out num) || num < 0 || num > 255)
                     throw new Exception(String.Format("Invalid Area: {0}", line));
                 r.area = (byte)num;
-                if (!int.TryParse(parameters[5], out num) || num > 254)
+                if (!int.TryParse(parameters[5], out num) || num < 0 || num > 254)
                     throw new Exception(String.Format("Invalid Sequence Number: {0}", line));
                 r.sequenceNumber = (byte)num;
             }
@@ -392,7 +392,7 @@ namespace Comfort
             // left alone until decoding succeeds.
             byte[] b = ActionUtil.Unescape(actionCodes, index, ref iEnd);
             // Short input is rejected before the fixed part reads b[0] through b[6].
-            if (b.Length < 8)
+            if (b.Length < 7)
                 throw new Exception("Invalid HDL command");
             ActionHdl r = new ActionHdl();
             int ucm = (int)b[1] - 0x10;

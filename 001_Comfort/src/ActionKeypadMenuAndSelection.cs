@@ -96,8 +96,7 @@ namespace Comfort
 			else
 			{
 				int num;
-				// Negative numbers are not rejected here and wrap when cast to a byte.
-				if (!int.TryParse(parameters[1], out num) || num > 10)
+				if (!int.TryParse(parameters[1], out num) || num < 0 || num > 10)
 					throw new Exception(String.Format("Invalid menu key selection: {0}", line));
 
 				action.selection = (byte)num;
@@ -122,8 +121,8 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, keypadMenu.ToString(),
-                (selection < 10) ? selection.ToString() : "*"); // The * key is internally referred to as selection button 10    
+            return String.Format(template, keypadMenu.ToString(),
+                (selection < 10) ? selection.ToString() : "*") + DescriptionSuffix; // The * key is internally referred to as selection button 10    
 		}
 
 		public static byte ActionCode = 0x86;					// Instruction number

@@ -86,8 +86,7 @@ namespace Comfort
 				throw new Exception(String.Format("Invalid mailbox number: {0}", line));
 			action.mailboxNumber = (byte)number;
 
-			// A negative duration is not rejected here and wraps when cast to a byte.
-			if (!int.TryParse(parameters[1], out number) || number > 254)
+			if (!int.TryParse(parameters[1], out number) || number < 0 || number > 254)
 				throw new Exception(String.Format("Invalid elapsed time: {0}", line));
 			action.duration = (byte)number;
 			
@@ -112,7 +111,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, mailboxNumber.ToString(), duration.ToString());
+            return String.Format(template, mailboxNumber.ToString(), duration.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x87;					// Instruction number

@@ -80,12 +80,12 @@ namespace Comfort
             int number;
 
 			// Check the extended data is valid
-			if (!int.TryParse(parameters[0], out number) || number > 255)
+			if (!int.TryParse(parameters[0], out number) || number < 0 || number > 255)
 				throw new Exception(String.Format("Invalid X10 data value: {0}", line));
 			action.data = (byte)number;
 
 			// Check the extended command is valid
-			if (!int.TryParse(parameters[1], out number) || number > 255)
+			if (!int.TryParse(parameters[1], out number) || number < 0 || number > 255)
 				throw new Exception(String.Format("Invalid X10 command value: {0}", line));
 			action.command = (byte)number;
 			
@@ -106,7 +106,7 @@ namespace Comfort
 		// Returns a string representation of this action, used for uploading and viewing in the UI
 		public override string ToSource()
 		{
-            return String.Format(template + DescriptionSuffix, data.ToString(), command.ToString());
+            return String.Format(template, data.ToString(), command.ToString()) + DescriptionSuffix;
 		}
 
 		public static byte ActionCode = 0x8c;					// Instruction number

@@ -16,7 +16,7 @@ namespace Comfort
 
 		private string description = "";
 		private ResponseAction.MessageTagType tagType ;
-		private byte mailboxNumber = 0;
+		private byte mailboxNumber = 1;
 		private byte reminderNumber = 1;
 
 
@@ -274,7 +274,7 @@ namespace Comfort
 
 		public override string ToSource()
 		{
-			return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Reminders, this.reminderNumber));
+			return String.Format(template, ConfigListItem.GetListItemName(configuration.Reminders, this.reminderNumber)) + DescriptionSuffix;
 		}
 
 		public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -348,7 +348,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, this.DstAdjustment);
+      return String.Format(template, this.DstAdjustment) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -448,7 +448,7 @@ namespace Comfort
       foreach (KeypadAuthorisation auth in Enum.GetValues(typeof(KeypadAuthorisation)))
       {
         // All is skipped so that a full set is written as its individual names. A value of None
-        // matches no flag, which leaves the argument text empty.
+        // matches no flag, so it is written by name after the loop.
         if (auth != KeypadAuthorisation.All && (this.authorisation & auth) != 0)
         {
           if (sb.Length > 0) sb.Append("+");
@@ -456,7 +456,9 @@ namespace Comfort
         }
       }
 
-      return String.Format(template + DescriptionSuffix, sb.ToString());
+      if (sb.Length == 0) sb.Append(KeypadAuthorisation.None.ToString());
+
+      return String.Format(template, sb.ToString()) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -659,7 +661,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, this.parameterValue.ToString());
+      return String.Format(template, this.parameterValue.ToString()) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -736,7 +738,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.AlarmTypes, this.alarmTypeNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.AlarmTypes, this.alarmTypeNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -822,7 +824,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -907,7 +909,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Counters, this.counterNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)
@@ -991,7 +993,7 @@ namespace Comfort
 
     public override string ToSource()
     {
-      return String.Format(template + DescriptionSuffix, ConfigListItem.GetListItemName(configuration.Zones, this.zoneNumber));
+      return String.Format(template, ConfigListItem.GetListItemName(configuration.Zones, this.zoneNumber)) + DescriptionSuffix;
     }
 
     public static ResponseAction Decode(byte[] codes, ref int index, Configuration configuration)

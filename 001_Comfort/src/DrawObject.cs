@@ -452,10 +452,13 @@ namespace Comfort
 			// This scales by whole percent using integer division. At 150 percent, a 200x100 image
 			// becomes 300x150.
 			if (imageObject.Resizeable)
-				image = new Bitmap(image, image.Width * imageObject.Percent / 100, image.Height * imageObject.Percent / 100);
+				image = new Bitmap(image, Math.Max(1, image.Width * imageObject.Percent / 100), Math.Max(1, image.Height * imageObject.Percent / 100));
 			Point drawPoint = DrawArea.GetAlignment(g, imageAlign, rectangle, image, 6);
 
 			g.DrawImage(image, drawPoint);
+
+			if (image != imageObject.Image)
+				image.Dispose();
 		}
 		#endregion
 
@@ -696,8 +699,8 @@ namespace Comfort
 			}
 
 			// Decode the Comfort Pilot Action Type
-			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14]))
-				d.SystemAction = (KT03.SystemActionType)kt03.Image[address + 14];
+			if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+				d.SystemAction = (KT03.SystemActionType)((int)kt03.Image[address + 14] + 1);
 
 			// Decode the off image
 			int skip = kt03.Image[address + 19] + (kt03.Image[address + 20] << 8);

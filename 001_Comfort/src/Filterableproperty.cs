@@ -206,11 +206,11 @@ namespace Comfort
 					if(count>0)
 					{
 						// ZoneStatus and RioStatus reserve a run of consecutive addresses starting
-						// at their own, for example 64 in total for zones; the ushort counter
-						// wraps past 0xFFFF and would then never reach the limit.
-						for(ushort i=(ushort)(groupAddress+1);i<groupAddress+count;i++)
+						// at their own, for example 64 in total for zones; the run stops at
+						// 0xFFFF, the highest group address.
+						for(int i=groupAddress+1;i<groupAddress+count&&i<=0xFFFF;i++)
 						{
-							list.Add(i);
+							list.Add((ushort)i);
 						}
 					}
 				}
@@ -254,7 +254,7 @@ namespace Comfort
 
 			// One slot is read for every value of ComfortToKnxEventType, so adding an enum member
 			// shifts nothing but grows the block read from 0x0700.
-			for(int i=0;i<(int)Enum.GetValues(typeof(ComfortToKnxEventType)).Length;i++)
+			for(int i=0;i<Enum.GetValues(typeof(ComfortToKnxEventType)).Length;i++)
 			{
 				// Each entry is two bytes, low byte first, so the pair 0x34,0x12 yields group
 				// address 0x1234; both increments run left to right before the next slot.

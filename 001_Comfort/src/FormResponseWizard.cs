@@ -29,7 +29,7 @@ namespace Comfort
     private System.Windows.Forms.ToolStripMenuItem securityToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem keypadToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem inputToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem pOuytpuToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem outputToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem announceZoneNameToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem cancelEntryDelayToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem changeModeautoarmToolStripMenuItem;
@@ -55,14 +55,14 @@ namespace Comfort
     private System.Windows.Forms.ToolStripMenuItem rakoToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem lutronToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem forceArmToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem dFToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem forceDSDialoutToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem keyswitchArmToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem limitDialoutToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem setAuthorisationCodeToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem skipAlarmToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem startDoorStationTimerToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem startEntryDelayToolStripMenuItem;
-    private System.Windows.Forms.ToolStripMenuItem stopToolStripMenuItem;
+    private System.Windows.Forms.ToolStripMenuItem stopDSRingerToolStripMenuItem;
     private System.Windows.Forms.ToolStripMenuItem unbypassAllToolStripMenuItem;
     private Comfort.PropertyListView propertyListViewActions;
     private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
@@ -123,18 +123,18 @@ namespace Comfort
       this.engineerSignInEnableToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.exitTerminatorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.forceArmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.dFToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.forceDSDialoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.keyswitchArmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.limitDialoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.setAuthorisationCodeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.skipAlarmToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.startDoorStationTimerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.startEntryDelayToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.stopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.stopDSRingerToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.unbypassAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.keypadToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.inputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.pOuytpuToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.outputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.counterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.flagToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.doToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -357,7 +357,7 @@ namespace Comfort
             this.securityToolStripMenuItem,
             this.keypadToolStripMenuItem,
             this.inputToolStripMenuItem,
-            this.pOuytpuToolStripMenuItem,
+            this.outputToolStripMenuItem,
             this.counterToolStripMenuItem,
             this.flagToolStripMenuItem,
             this.doToolStripMenuItem,
@@ -390,14 +390,14 @@ namespace Comfort
             this.engineerSignInEnableToolStripMenuItem,
             this.exitTerminatorToolStripMenuItem,
             this.forceArmToolStripMenuItem,
-            this.dFToolStripMenuItem,
+            this.forceDSDialoutToolStripMenuItem,
             this.keyswitchArmToolStripMenuItem,
             this.limitDialoutToolStripMenuItem,
             this.setAuthorisationCodeToolStripMenuItem,
             this.skipAlarmToolStripMenuItem,
             this.startDoorStationTimerToolStripMenuItem,
             this.startEntryDelayToolStripMenuItem,
-            this.stopToolStripMenuItem,
+            this.stopDSRingerToolStripMenuItem,
             this.unbypassAllToolStripMenuItem});
       this.securityToolStripMenuItem.Image = ((System.Drawing.Image)(resources.GetObject("securityToolStripMenuItem.Image")));
       this.securityToolStripMenuItem.Name = "securityToolStripMenuItem";
@@ -452,11 +452,11 @@ namespace Comfort
       this.forceArmToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
       this.forceArmToolStripMenuItem.Text = "ForceArm";
       // 
-      // dFToolStripMenuItem
+      // forceDSDialoutToolStripMenuItem
       // 
-      this.dFToolStripMenuItem.Name = "dFToolStripMenuItem";
-      this.dFToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
-      this.dFToolStripMenuItem.Text = "ForceDSDialout";
+      this.forceDSDialoutToolStripMenuItem.Name = "forceDSDialoutToolStripMenuItem";
+      this.forceDSDialoutToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
+      this.forceDSDialoutToolStripMenuItem.Text = "ForceDSDialout";
       // 
       // keyswitchArmToolStripMenuItem
       // 
@@ -494,11 +494,11 @@ namespace Comfort
       this.startEntryDelayToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
       this.startEntryDelayToolStripMenuItem.Text = "StartEntryDelay";
       // 
-      // stopToolStripMenuItem
+      // stopDSRingerToolStripMenuItem
       // 
-      this.stopToolStripMenuItem.Name = "stopToolStripMenuItem";
-      this.stopToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
-      this.stopToolStripMenuItem.Text = "StopDSRinger";
+      this.stopDSRingerToolStripMenuItem.Name = "stopDSRingerToolStripMenuItem";
+      this.stopDSRingerToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
+      this.stopDSRingerToolStripMenuItem.Text = "StopDSRinger";
       // 
       // unbypassAllToolStripMenuItem
       // 
@@ -518,11 +518,11 @@ namespace Comfort
       this.inputToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
       this.inputToolStripMenuItem.Text = "Input";
       // 
-      // pOuytpuToolStripMenuItem
+      // outputToolStripMenuItem
       // 
-      this.pOuytpuToolStripMenuItem.Name = "pOuytpuToolStripMenuItem";
-      this.pOuytpuToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
-      this.pOuytpuToolStripMenuItem.Text = "Output";
+      this.outputToolStripMenuItem.Name = "outputToolStripMenuItem";
+      this.outputToolStripMenuItem.Size = new System.Drawing.Size(128, 22);
+      this.outputToolStripMenuItem.Text = "Output";
       // 
       // counterToolStripMenuItem
       // 
@@ -780,7 +780,7 @@ namespace Comfort
     private void propertyListViewActions_DragDrop(object sender, DragEventArgs e)
     {
       ListViewItem item = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
-      ResponseAction action = (ResponseAction)response.UnpackedActions[item.Index];
+      ResponseAction action = response.UnpackedActions[item.Index];
       // The action is removed before the target index is worked out, so the index taken from the
       // list view refers to the old order.
       response.UnpackedActions.RemoveAt(item.Index);
@@ -1502,7 +1502,7 @@ namespace Comfort
         ResponseAction action = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
         // Rows inside a block are indented 2 more than their If. An EndIf has the same indent as
         // its If. The result is the indent of the If that encloses the insertion point.
-        if (action is ResponseEndIf) indent = action.Indent; else indent = action.Indent - 2;
+        if (action is ResponseEndIf) indent = action.Indent; else indent = action.Indent - Response.IndentSize;
 
         bool fElse = false;
         // An Else is offered only when there is an If at that indent above the insertion point,
@@ -1547,7 +1547,7 @@ namespace Comfort
         action.Indent = OldAction.Indent;
         // Inserting before an Else or EndIf puts the action at the end of the branch above it, one
         // level deeper.
-        if (OldAction is ResponseElse || OldAction is ResponseEndIf) action.Indent += 2;
+        if (OldAction is ResponseElse || OldAction is ResponseEndIf) action.Indent += Response.IndentSize;
         nIndex = propertyListViewActions.SelectedIndices[0];
         response.UnpackedActions.Insert(nIndex, action);
       }
@@ -1585,7 +1585,7 @@ namespace Comfort
       {
         ResponseAction action = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
         rif.Indent = action.Indent;
-        if (action is ResponseElse || action is ResponseEndIf) rif.Indent += 2;
+        if (action is ResponseElse || action is ResponseEndIf) rif.Indent += Response.IndentSize;
         endif.Indent = rif.Indent;
         n = propertyListViewActions.SelectedIndices[0];
         response.UnpackedActions.Insert(n, rif);
@@ -1609,15 +1609,17 @@ namespace Comfort
     private void contextMenuStripNewElse_Click(Object sender, EventArgs e)
     {
       if (propertyListViewActions.SelectedItems.Count == 0) return;
+      ResponseAction selected = (ResponseAction)propertyListViewActions.SelectedItems[0].Tag;
+      int indent = (selected is ResponseEndIf) ? selected.Indent : selected.Indent - Response.IndentSize;
       for (int n = propertyListViewActions.SelectedIndices[0]; n >= 0; n--)
       {
-        if (propertyListViewActions.Items[n].Tag is ResponseIf)
+        if (propertyListViewActions.Items[n].Tag is ResponseIf && ((ResponseAction)propertyListViewActions.Items[n].Tag).Indent == indent)
         {
           ResponseIf rif = (ResponseIf)propertyListViewActions.Items[n].Tag;
-          ResponseElse eif = new ResponseElse(rif);
-          eif.Indent = rif.Indent;
+          ResponseElse elseAction = new ResponseElse(rif);
+          elseAction.Indent = rif.Indent;
           int k = propertyListViewActions.SelectedIndices[0];
-          response.UnpackedActions.Insert(k, eif);
+          response.UnpackedActions.Insert(k, elseAction);
           propertyListViewActions.UpdateList();
           // Selection stays on the row that was selected before the Else was inserted ahead of it.
           propertyListViewActions.Items[k+1].Selected = true;

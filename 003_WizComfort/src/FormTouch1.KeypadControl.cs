@@ -228,7 +228,7 @@ namespace WizComfort
                 if (screen.Primary)
                 {
                     int taskbarHandle  = FindWindow("Shell_TrayWnd", "");
-                    ShowWindow(taskbarHandle, 1);   // SW_SHOWNORMAL
+                    ShowWindow(taskbarHandle, SW_SHOWNORMAL);
                 }
 
                 // The saved state and location are restored after the border is set back to
@@ -555,8 +555,7 @@ namespace WizComfort
             // to the UI thread before the trackbar is touched.
             if (this.InvokeRequired)
             {
-                Object[] objs = new Object[] { data };
-                this.Invoke(new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification), objs);
+                this.Invoke(new AudioEndpointVolumeNotificationDelegate(AudioEndpointVolume_OnVolumeNotification), data);
                 return;
             }
 
@@ -855,18 +854,18 @@ namespace WizComfort
 
         void ExpandControlMenuGroup(ControlMenuGroup controlMenuGroup, int index)
         {
-            foreach (ControlMenuItem cmsi in controlMenuGroup.ControlMenuItems)
+            foreach (ControlMenuItem menuItem in controlMenuGroup.ControlMenuItems)
             {
                 // Items with no phrase and no feedback are left out.
-                if (!String.IsNullOrEmpty(cmsi.Phrase) || cmsi.FeedbackType != ControlMenuItem.Feedback.None)
+                if (!String.IsNullOrEmpty(menuItem.Phrase) || menuItem.FeedbackType != ControlMenuItem.Feedback.None)
                 {
-                    GLItem insert = new GLItem();
-                    insert.SubItems.Add(string.Format("  {0} - {1}", cmsi.Number, cmsi.Phrase));
-                    insert.Tag = cmsi;
+                    GLItem row = new GLItem();
+                    row.SubItems.Add(string.Format("  {0} - {1}", menuItem.Number, menuItem.Phrase));
+                    row.Tag = menuItem;
 
                     // The feedback columns are filled before the row is inserted.
-                    UpdateFeedback(insert);
-                    listViewHomeControlMenu.Items.Insert(index++, insert);
+                    UpdateFeedback(row);
+                    listViewHomeControlMenu.Items.Insert(index++, row);
                 }
             }
         }
@@ -970,10 +969,10 @@ namespace WizComfort
                     subItems.Add(centreItem);
 
                     TrackBar feedbackTrackBar = new TrackBar();
-                    // The trackbar covers 0 to 255; a parsed value outside that range would not
-                    // fit its bounds.
+                    // The trackbar covers 0 to 255; a parsed value outside that range is shown at
+                    // the nearer end.
                     feedbackTrackBar.Maximum = 255;
-                    feedbackTrackBar.Value = feedbackTrackValue;
+                    feedbackTrackBar.Value = Math.Max(0, Math.Min(255, feedbackTrackValue));
                     feedbackTrackBar.Height = 32;
                     feedbackTrackBar.BackColor = Color.Silver;
                     feedbackTrackBar.TickStyle = TickStyle.Both;
@@ -1072,8 +1071,9 @@ namespace WizComfort
             {
                 comboBoxX10Name.Items.Add(x10rx.Name);
             }
-            // Selecting index 0 needs at least one X10 receiver in the configuration.
-            comboBoxX10Name.SelectedIndex = 0;
+            // The first X10 receiver is selected, if the configuration has one.
+            if (comboBoxX10Name.Items.Count > 0)
+                comboBoxX10Name.SelectedIndex = 0;
 
             comboBoxHousecode.SelectedIndex = 0;
 
