@@ -420,8 +420,8 @@ namespace Comfort
             }
             // Only a byte that is a defined enum value is applied; 0xFF and unknown values leave
             // the action at its default. One is added back to the stored byte.
-            if (kt03.Image[address + 14] != 0xFF && Enum.IsDefined(typeof(KT03.SystemActionType), (kt03.Image[address + 14] & 0xFF) + 1))
-                alarmState.systemAction = (KT03.SystemActionType)((kt03.Image[address + 14] & 0xFF) + 1);
+            if (Enum.IsDefined(typeof(KT03.SystemActionType), kt03.Image[address + 14] + 1))
+                alarmState.systemAction = (KT03.SystemActionType)(kt03.Image[address + 14] + 1);
             int noOfAddresses = kt03.Image[address + 19] + (kt03.Image[address + 20] << 8);
             // Each offset is relative to the record start, giving the absolute image address of
             // that state's bitmap.

@@ -448,7 +448,7 @@ namespace Comfort
             }
 
             // status
-            if (kt03.Image[address + 14] != 0xff && Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
+            if (Enum.IsDefined(typeof(KT03.SystemActionType), (int)kt03.Image[address + 14] + 1))
                 obj.systemAction = (KT03.SystemActionType)(kt03.Image[address + 14] + 1);
             // An unknown status byte leaves StatusType at None and leaves StatusName unset.
             if (Enum.IsDefined(typeof(ValueStatus), (int)kt03.Image[address + 15]))
