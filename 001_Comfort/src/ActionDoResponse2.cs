@@ -101,7 +101,8 @@ namespace Comfort
 		// Returns an array of bytes for this action, for downloading to the alarm
 		public override byte[] Encode()
         {
-            // Numbers up to 255 take two bytes; larger ones take three, with the low byte first,
+            // Numbers up to 255 take two bytes under ActionDoResponse's code, since this code
+            // always carries two operand bytes; larger ones take three, with the low byte first,
             // e.g. 300 becomes 44 then 1.
             if (ResponseNumber > 0xff)
             {
@@ -115,7 +116,7 @@ namespace Comfort
             else
             {
                 byte[] codes = new byte[2];
-                codes[0] = ActionCode;
+                codes[0] = ActionDoResponse.ActionCode;
                 codes[1] = (byte)ResponseNumber;
                 return codes;
             }
@@ -136,8 +137,7 @@ namespace Comfort
 		{
 			ActionDoResponse action = new ActionDoResponse();
             action.Configuration = configuration;
-            // Always reads two operand bytes little-endian and advances index by 3, whatever
-            // length Encode produced.
+            // Always reads two operand bytes little-endian and advances index by 3.
             action.ResponseNumber = (short)((int)codes[index + 1] + ((int)codes[index + 2] << 8));
             index += 3;
 			return action;
