@@ -434,8 +434,7 @@ namespace Comfort
             // Allow space, record an offset, and add the inactive image
             active = false;
             // The first image written is the inactive one, and its offset is stored at +19. Decode
-            // reads +19 into activeImage and +21 into inactiveImage, so the two images come back
-            // swapped relative to this order.
+            // reads +19 into inactiveImage and +21 into activeImage.
             byte[] inactiveButtonImage = kt03.BitmapToBytes(this, ConstrainCoordinates(kt03, rectangle));
             foreach (byte imageByte in inactiveButtonImage) kt03.Image[imageAddress++] = imageByte;
             offset = imageAddress - address;
@@ -521,10 +520,10 @@ namespace Comfort
             // Bitmaps
             int offset = kt03.Image[address + 19] + (kt03.Image[address + 20] << 8);
             int imageAddress = address + offset;
-            button.activeImage.Image = KT03.BytesToBitmap(kt03, button, imageAddress);
+            button.inactiveImage.Image = KT03.BytesToBitmap(kt03, button, imageAddress);
             offset = kt03.Image[address + 21] + (kt03.Image[address + 22] << 8);
             imageAddress = address + offset;
-            button.inactiveImage.Image = KT03.BytesToBitmap(kt03, button, imageAddress);
+            button.activeImage.Image = KT03.BytesToBitmap(kt03, button, imageAddress);
 
             return button;
         }
