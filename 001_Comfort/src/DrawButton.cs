@@ -324,9 +324,9 @@ namespace Comfort
             }
             else if (statusType == ButtonStatus.Flag)
             {
-                // The flag is looked up here but active is never set, so a Flag button keeps its
-                // previous state.
+                // A flag's status is its value as text, so only a positive number counts as active.
                 Flag flag = (Flag)ConfigListItem.GetListItem(configuration.Flags, statusName);
+                if (flag != null) active = (Int32.TryParse(flag.Status, out number) && number > 0);
             }
             else if (statusType == ButtonStatus.SensorRegister)
             {
