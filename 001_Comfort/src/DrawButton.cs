@@ -342,8 +342,8 @@ namespace Comfort
             {
                 // The status name is stored with spaces and the enum names have none, so the
                 // spaces are stripped before parsing. Enum.Parse throws if the name matches no
-                // member, or if statusName is null.
-                KT03.TroubleCondition tc = (KT03.TroubleCondition)Enum.Parse(typeof(KT03.TroubleCondition), statusName.Replace(" ", ""));
+                // member; no name yet stands for None.
+                KT03.TroubleCondition tc = (KT03.TroubleCondition)Enum.Parse(typeof(KT03.TroubleCondition), (statusName ?? "None").Replace(" ", ""));
                 if (tc == KT03.TroubleCondition.ACFail) active = configuration.ACFailure;
                 else if (tc == KT03.TroubleCondition.LowBattery) active = configuration.LowBattery.Count > 0;
                 else if (tc == KT03.TroubleCondition.ZoneTrouble) active = configuration.ZoneTrouble.Count > 0;
@@ -418,7 +418,7 @@ namespace Comfort
             else if (statusType == ButtonStatus.Flag) kt03.Image[address + 16] = (byte)ConfigListItem.GetListItemNumber(kt03.Parent.Flags, statusName);
             else if (statusType == ButtonStatus.X10) kt03.Image[address + 16] = (byte)ConfigListItem.GetListItemNumber(kt03.Parent.X10Txs, statusName); // Note, this should be an X10Tx list, not an X10Rx list
             else if (statusType == ButtonStatus.SensorRegister) kt03.Image[address + 16] = (byte)ConfigListItem.GetListItemNumber(kt03.Parent.SensorResponses, statusName);
-            else if (statusType == ButtonStatus.TroubleCondition) kt03.Image[address + 16] = (byte)(KT03.TroubleCondition)Enum.Parse(typeof(KT03.TroubleCondition), statusName.Replace(" ", "")); // For some reason, the GS2.0 displays the text of the trouble with the spaces removed
+            else if (statusType == ButtonStatus.TroubleCondition) kt03.Image[address + 16] = (byte)(KT03.TroubleCondition)Enum.Parse(typeof(KT03.TroubleCondition), (statusName ?? "None").Replace(" ", "")); // For some reason, the GS2.0 displays the text of the trouble with the spaces removed
             // Bytes 17 and 18 keep the layout aligned with the Input Zone object. Decode never
             // reads them.
             kt03.Image[address + 17] = 0xFF; // Not used here, but present for consistency with Input Zone object
