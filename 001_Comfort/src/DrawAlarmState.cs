@@ -262,13 +262,13 @@ namespace Comfort
             newObject.systemAction = this.systemAction;
             newObject.pageJump = this.pageJump;
             newObject.alarmState = this.alarmState;
-            // New arrays are made, but the elements are the same TextElement and ImageObject
-            // instances, so editing one in the copy also changes the original.
+            // The texts are copied, as they are edited in place; the images are shared, as the
+            // image editor replaces an ImageObject rather than changing it.
             newObject.texts = new TextElement[4];
-            newObject.texts[0] = this.texts[0];
-            newObject.texts[1] = this.texts[1];
-            newObject.texts[2] = this.texts[2];
-            newObject.texts[3] = this.texts[3];
+            newObject.texts[0] = this.texts[0].Clone();
+            newObject.texts[1] = this.texts[1].Clone();
+            newObject.texts[2] = this.texts[2].Clone();
+            newObject.texts[3] = this.texts[3].Clone();
             newObject.images = new ImageObject[4];
             newObject.images[0] = this.images[0];
             newObject.images[1] = this.images[1];

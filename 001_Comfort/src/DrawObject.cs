@@ -405,11 +405,11 @@ namespace Comfort
 			d.pageJump = pageJump;
 			d.securityMode = securityMode;
 
-			// New arrays are made, but the TextElement and ImageObject elements are the same
-			// instances as in the source object.
+			// The texts are copied, as they are edited in place; the images are shared, as the
+			// image editor replaces an ImageObject rather than changing it.
 			d.texts = new TextElement[5];
 			for (int x=0; x<d.texts.Length; x++)
-				d.texts[x] = texts[x];
+				d.texts[x] = texts[x].Clone();
 
 			d.images = new ImageObject[5];
 			for (int x=0; x<d.images.Length; x++)

@@ -69,8 +69,7 @@ namespace Comfort
 		{
 			DrawTextObject drawTextObject = new DrawTextObject();
 			drawTextObject.rectangle = rectangle;
-			// The DrawText reference is shared, so edits to the clone's text also change this one.
-			drawTextObject.text = text;
+			drawTextObject.text = (DrawText)text.Clone();
 			FillDrawObjectFields(drawTextObject, this.Parent);
 			return drawTextObject;
 		}

@@ -193,7 +193,7 @@ namespace Comfort
 
 			drawZoneState.rectangle = rectangle;
 			drawZoneState.border = border;
-			drawZoneState.text = text;
+			drawZoneState.text = text.Clone();
 			drawZoneState.textAlign = textAlign;
 			drawZoneState.imageAlign = imageAlign;
 			drawZoneState.zoneName = zoneName;
@@ -204,7 +204,7 @@ namespace Comfort
 			drawZoneState.zoneState = zoneState;
 
 			// The array is duplicated so the copy can swap images independently, but both arrays
-			// refer to the same ImageObject instances; text is also shared with the original.
+			// refer to the same ImageObject instances.
 			drawZoneState.images = (ImageObject[])images.Clone();
 
 			FillDrawObjectFields(drawZoneState, Parent);
