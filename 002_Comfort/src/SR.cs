@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text;
 using System.Globalization;
@@ -13,9 +14,10 @@ namespace Comfort
     public sealed class SR
     {
         /// <summary>
-        /// Holds one loader per resource name, created on first request.
+        /// Holds one loader per resource name, created on first request; read outside the lock,
+        /// so it is a concurrent dictionary.
         /// </summary>
-        static Dictionary<string, SR> _loaders = new Dictionary<string, SR>();
+        static ConcurrentDictionary<string, SR> _loaders = new ConcurrentDictionary<string, SR>();
         static object _lock = new Object();
 
         #region Text elements, like messages
