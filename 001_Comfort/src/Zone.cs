@@ -620,16 +620,16 @@ namespace Comfort
                 StringBuilder nameIn = new StringBuilder();
                 for (int i = 0; i < numDetChars; i++)
                 {
-                    // Characters outside 45..122 are skipped and the loop goes on, so the 255 test
-                    // further down never matches. The scan always covers the full field width.
+                    // A 255 ends the name; other characters outside 45..122 are skipped and the
+                    // loop goes on.
                     char c = (char)parent.Image[next + i];
+
+                    if (c == 255)
+                        break;
 
                     // Name characters are 45 thru 122, everything else is skipped
                     if ((c < 45) || (c > 122))
                         continue;
-
-                    if (c == 255)
-                        break;
 
                     // 1st character must be a letter
                     if ((i == 0) && !char.IsLetter(c))
