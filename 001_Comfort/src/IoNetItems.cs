@@ -797,11 +797,11 @@ namespace Comfort
                 for (int i = 0; i < maxChars; i++)
                 {
                     char c = (char)this.parent.Image[addr + i];
+                    if (c == 0xff)
+                        break;		// End of name has been reached
                     // Only characters from '-' to 'z' are considered.
                     if ((c < '-') || (c > 'z'))
                         continue;
-                    if (c == 0xff)
-                        break;		// End of name has been reached
                     // A stored name must start with a letter. Leading non-letters are dropped, and
                     // after that only letters, digits, '-' and '_' are kept.
                     if (i == 0)
