@@ -98,8 +98,8 @@ namespace Comfort
 		/// <param name="g">Graphics</param>
 		public override void Draw(Graphics g)
 		{
-			// With no image loaded, a fixed 40 x 20 placeholder is drawn, while Encode reads the
-			// image size and needs a loaded image.
+			// With no image loaded, a fixed 40 x 20 placeholder is drawn, which Encode takes as the
+			// object's size.
 			if (imageObject.Image == null)
 			{
 				// Not an image - draw rectangle with 'Image' text
@@ -144,9 +144,13 @@ namespace Comfort
 			// Coordinates
 			int x = Math.Max(0, Math.Min(rectangle.X, Parent.Width - 1));
 			int y = Math.Max(0, Math.Min(rectangle.Y, Parent.Height - 1));
-			int w = imageObject.Image.Size.Width;
-			int h = imageObject.Image.Size.Height;
-			if (imageObject.Resizeable)
+			// With no image loaded, the object is the 40 x 20 placeholder that Draw shows.
+			if (imageObject.Image == null)
+				rectangle.Size = new Size(40, 20);
+			Size imageSize = imageObject.Image != null ? imageObject.Image.Size : rectangle.Size;
+			int w = imageSize.Width;
+			int h = imageSize.Height;
+			if (imageObject.Resizeable && imageObject.Image != null)
 			{
 				w = w * imageObject.Percent / 100;
 				h = h * imageObject.Percent / 100;
