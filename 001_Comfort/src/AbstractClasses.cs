@@ -307,8 +307,8 @@ namespace Comfort
 
         /// <summary>
         /// Indexed by UcmType: entry i is the identify subtype that the panel reports for UcmType
-        /// i. Several types share 10, and the reverse lookup in Scan returns the first match, so
-        /// subtype 10 would give Dynalite; Scan handles 0x0A separately before this lookup.
+        /// i. Several types share 10, which Scan handles separately; EIB and KNX share 9, and the
+        /// reverse lookup in Scan returns the last match, so subtype 9 gives KNX.
         /// </summary>
         public static int[] UcmTypes = new int[] { 17, 6, 5, 10, 9, 0x1f, 10, 13, 0x1e, 9, 10, 10, 10, 7, 10, 20, 14 };
         UcmType type = UcmType.General;
@@ -469,24 +469,25 @@ namespace Comfort
                 else
                 {
                     // Get type of item in this slot
-                    int i = 0;
-                    // Reverse lookup of UcmTypes; the first index with a matching subtype wins,
+                    int i = UcmTypes.Length - 1;
+                    // Reverse lookup of UcmTypes; the last index with a matching subtype wins,
                     // and no match gives Other.
-                    for (; i < UcmTypes.Length; i++)
+                    for (; i >= 0; i--)
                         if (UcmTypes[i] == ucmInfo.SubType)
                             break;
 
-                    if (i < UcmTypes.Length)
+                    if (i >= 0)
                         thisUcmType = (UcmType)i;
                     else
                         thisUcmType = UcmType.Other;
 
-                    // If item is there, just update the number and version
+                    // If item is there, just update the number and version; an EIB item stays for a
+                    // KNX module
                     for (int itemIndex = 0; itemIndex < items.Count; itemIndex++)
                     {
                         UCM item = items[itemIndex];
 
-                        if (item.Type == thisUcmType)
+                        if (item.Type == thisUcmType || (thisUcmType == UcmType.KNX && item.Type == UcmType.EIB))
                         {
                             item.Number = ucmIndex;
                             item.Version = version;
