@@ -516,9 +516,8 @@ namespace Comfort
             ModulesIoMap map = parent.modulesIoMap;
             address = map.GetValue(typeof(KT03), "TextFormat");
             byte charSet = Image[address];
-            // Values above 3, including the 0xff of erased flash, fall back to ISO8859_1, so
-            // Chinese is never restored from an image.
-            if (charSet > 3)
+            // Values past Chinese, including the 0xff of erased flash, fall back to ISO8859_1.
+            if (charSet > (byte)CharacterSets.Chinese)
                 characterSet = CharacterSets.ISO8859_1;
             else
                 characterSet = (CharacterSets)charSet;
