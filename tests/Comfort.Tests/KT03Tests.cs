@@ -40,7 +40,8 @@ namespace Comfort.Tests
 		{
 			switch (kind)
 			{
-				case "button": return new DrawButton(20, 30, 60, 40) { SystemAction = KT03.SystemActionType.ScreenOn, ComfortAction = DrawButton.ButtonActionType.Key, Key = KT03.KeypadKey.KeyHash, PageJump = "Page2" };
+				// Placed on whole bytes of the keypad image, so its decoded images need no crop, which Mono does not do right for 1 bpp images.
+				case "button": return new DrawButton(16, 32, 64, 40) { SystemAction = KT03.SystemActionType.ScreenOn, ComfortAction = DrawButton.ButtonActionType.Key, Key = KT03.KeypadKey.KeyHash, PageJump = "Page2", TextStatusIndication = true, ActiveText = { Text = "ON" } };
 				case "clock": return new DrawClock(8, 8, 120, 30) { SystemAction = KT03.SystemActionType.ScreenOn, Show = DrawClock.ClockShow.DateAndTime, ShowSeconds = true, TextSize = 2 };
 				case "slider": return new DrawSlider(10, 20, 40, 200) { SystemAction = KT03.SystemActionType.ScreenOn, SliderOrientation = Orientation.Vertical, MinimumValue = 10, MaximumValue = 90, ComfortAction = DrawSlider.SliderActionType.SetCounter, SetCounterName = c.Counters[3].Name };
 				case "value": return new DrawValue(50, 60, 70, 24) { SystemAction = KT03.SystemActionType.ScreenOn, StatusType = DrawValue.ValueStatus.Counter, StatusName = c.Counters[2].Name };
@@ -52,6 +53,22 @@ namespace Comfort.Tests
 				case "drawn text": return new DrawText { Rectangle = new Rectangle(30, 40, 50, 20) };
 				default: return new DrawTextObject(200, 10);
 			}
+		}
+
+		private static int Dark(Image image)
+		{
+			Bitmap bitmap = (Bitmap)image;
+			int dark = 0;
+			for (int x = 0; x < bitmap.Width; x++)
+				for (int y = 0; y < bitmap.Height; y++)
+					if (bitmap.GetPixel(x, y).GetBrightness() < 0.5)
+						dark++;
+			return dark;
+		}
+
+		private static void Tick(DrawArea area)
+		{
+			typeof(DrawArea).GetMethod("statusTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(area, new object[] { null, System.EventArgs.Empty });
 		}
 
 		private static string Settings(DrawObject o)
@@ -102,6 +119,61 @@ namespace Comfort.Tests
 			DrawObject back = Assert.Single(decoded.Pages[1].GraphicsList.DrawObjects);
 			Assert.Equal(Settings(drawObject), Settings(back));
 			Assert.Equal(drawObject.EnclosingRectangle, back.EnclosingRectangle);
+			if (back is DrawButton button)
+				Assert.True(Dark(button.ActiveImage.Image) > Dark(button.InactiveImage.Image));
+		}
+
+		[Fact]
+		public void KeypadWithChineseTextsAnImageNotFoundAndNoTroubleNameEncodes()
+		{
+			Configuration configuration = ModelTests.NewConfiguration(18);
+			KT03 kt03 = AddKT03(configuration);
+			kt03.CharacterSet = KT03.CharacterSets.Chinese;
+			Add(kt03.Pages[0], new DrawImage(64, 16, "missing.bmp"));
+			Add(kt03.Pages[0], new DrawButton(20, 30, 60, 40) { StatusType = DrawButton.ButtonStatus.TroubleCondition });
+			kt03.Encode(new List<IoMapRange>());
+
+			KT03 decoded = new KT03(configuration) { Image = kt03.Image };
+			decoded.Decode();
+			Assert.Equal(KT03.CharacterSets.Chinese, decoded.CharacterSet);
+			List<DrawObject> objects = decoded.Pages[0].GraphicsList.DrawObjects;
+			Assert.Equal(new Rectangle(64, 16, 40, 20), objects[1].EnclosingRectangle);
+			Assert.Equal("None", ((DrawButton)objects[0]).StatusName);
+		}
+
+		[Fact]
+		public void SimulationButtonFollowsItsFlagOrTrouble()
+		{
+			Configuration configuration = ModelTests.NewConfiguration(18);
+			KT03Page page = AddKT03(configuration).Pages[0];
+			DrawButton flag = (DrawButton)Add(page, new DrawButton(0, 0, 50, 50) { StatusType = DrawButton.ButtonStatus.Flag, StatusName = configuration.Flags[2].Name });
+			DrawButton trouble = (DrawButton)Add(page, new DrawButton(100, 0, 50, 50) { StatusType = DrawButton.ButtonStatus.TroubleCondition, Active = true });
+			page.Screen.Simulation = true;
+			configuration.Flags[2].Status = "1";
+			Tick(page.Screen);
+			Assert.True(flag.Active);
+			Assert.False(trouble.Active);
+			configuration.Flags[2].Status = "0";
+			Tick(page.Screen);
+			Assert.False(flag.Active);
+		}
+
+		// The pointer tool keeps the state before a change to undo it; a text edited in place must not change it.
+		[Theory]
+		[InlineData("text", "Text")]
+		[InlineData("alarm state", "IdleText")]
+		[InlineData("security mode", "OffText")]
+		[InlineData("zone state", "Text")]
+		public void SavedStateKeepsTheTextThatIsEditedAfterIt(string kind, string property)
+		{
+			Configuration configuration = ModelTests.NewConfiguration(18);
+			KT03Page page = AddKT03(configuration).Pages[0];
+			DrawObject drawObject = Add(page, Sample(kind, configuration));
+			drawObject.Selected = true;
+			CommandChangeState saved = new CommandChangeState(page.GraphicsList);
+			object text = drawObject.GetType().GetProperty(property).GetValue(drawObject);
+			text.GetType().GetProperty("Text").SetValue(text, "Edited");
+			Assert.True(saved.NewState(page.GraphicsList));
 		}
 
 		[Fact]

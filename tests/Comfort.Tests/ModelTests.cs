@@ -106,6 +106,23 @@ namespace Comfort.Tests
 			Assert.Equal(source, Response.ToSource(AddResponse(configuration, "Notes", source).Actions, configuration));
 		}
 
+		// A panel's image may hold blank slots and bytes left after a name's 255 terminator.
+		[Fact]
+		public void PanelImageWithBlankSlotsAndOldNameBytesDecodes()
+		{
+			Configuration configuration = NewConfiguration(18);
+			configuration.Encode();
+			IoMap map = configuration.IoMap;
+			System.Array.Clear(configuration.Image, map.GetValue("cmsformtab"), 3);
+			foreach (int name in new[] { map.GetValue("zonetexttab"), map.GetValue("alarmtexttab") })
+				new byte[] { (byte)'A', (byte)'B', 255, (byte)'X', (byte)'Y' }.CopyTo(configuration.Image, name);
+
+			Configuration decoded = Decode(configuration);
+			Assert.Equal("AB", decoded.Zones[0].Name);
+			Assert.Equal("AB", decoded.AlarmTypes[0].Name);
+			Assert.Equal(CMSFormat.CmsDataType.Pulse, decoded.CMSFormats[0].DataType);
+		}
+
 		[Fact]
 		public void ExitIfDecodesToSourceThatEncodesAlike()
 		{

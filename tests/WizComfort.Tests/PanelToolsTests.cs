@@ -219,8 +219,9 @@ namespace WizComfort.Tests
 			standIn.Modules[0x21] = "010102";
 			standIn.Modules[0x32] = "010300";
 			standIn.Modules[0x41] = "010203";
+			standIn.Modules[0x12] = "090102";
 			Click("buttonScan");
-			Assert.Equal(new[] { "Ext34  7.201", "Slave 1 1.2", "KT03 1 2.3", "DoorStation 1 Unknown", "DoorStation 2 3.0", "UCM/General 1 7.220" }, Rows("listViewSystemInformation"));
+			Assert.Equal(new[] { "Ext34  7.201", "Slave 1 1.2", "KT03 1 2.3", "DoorStation 1 Unknown", "DoorStation 2 3.0", "UCM/General 1 7.220", "UCM/KNX 2 1.2" }, Rows("listViewSystemInformation"));
 			Assert.Equal(3, Get<ComboBox>(form, "comboBoxIntercom").Items.Count);
 		}
 	}
