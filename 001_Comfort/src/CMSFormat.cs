@@ -381,8 +381,9 @@ namespace Comfort
                 // Reverses the rate code through 150 instead of 1500/10, so a code of 15 reads
                 // back as 10 and 8 reads back as 18 rather than 20; the round trip is not exact. A
                 // rate code of zero, as in an unused slot, keeps the current rate.
-                if (((int)parent.Image[a] & 0x1f) != 0)
-                    dataRate = 150 / ((int)parent.Image[a] & 0x1f);
+                int rateCode = (int)parent.Image[a] & 0x1f;
+                if (rateCode != 0)
+                    dataRate = 150 / rateCode;
                 // Clamped to 1 so that a stray top-bit value still maps to a defined frequency.
                 dataFrequency = (CmsDataFrequency)Math.Min((int)parent.Image[a + 1] >> 6, 1);
             }
